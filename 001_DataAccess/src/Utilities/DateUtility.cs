@@ -1,0 +1,23 @@
+using System.Globalization;
+
+namespace DataAccess.Utilities;
+
+public static class DateUtility
+{
+    /// <summary>
+    /// Throws FormatException unless the text matches the pattern exactly, e.g. "2024-03-05
+    /// 14:07:09".
+    /// </summary>
+    public static DateTime GetDate(string date)
+    {
+        return DateTime.ParseExact(date, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// Writes the same pattern GetDate reads, but with the current culture.
+    /// </summary>
+    public static string GetString(DateTime date)
+    {
+        return $"{date:yyyy-MM-dd HH:mm:ss}";
+    }
+}

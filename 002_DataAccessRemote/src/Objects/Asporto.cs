@@ -1,0 +1,40 @@
+using DataAccessRemote.Objects.Base;
+using System;
+
+namespace DataAccessRemote.Objects
+{
+    /// <summary>
+    /// Classe che implementa un Asporto
+    /// </summary>
+    public class Asporto : Entity
+    {
+        /// <summary>
+        /// Id dell'utente
+        /// </summary>
+        public Guid IdU { get; set; }
+        /// <summary>
+        /// Ultima modifica
+        /// </summary>
+        public DateTime UM { get; set; }
+        /// <summary>
+        /// Descrizione
+        /// </summary>
+        public string N { get; set; }
+        /// <summary>
+        /// Indirizzo
+        /// </summary>
+        public string O { get; set; }
+        /// <summary>
+        /// Numero di telefono
+        /// </summary>
+        public string T { get; set; }
+        /// <summary>
+        /// Tipo telefono
+        /// </summary>
+        public string In { get; set; }
+        /// <summary>
+        /// Conto relativo
+        /// </summary>
+        public virtual Conto C { get; set; }
+    }
+}

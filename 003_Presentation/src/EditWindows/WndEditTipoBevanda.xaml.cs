@@ -1,0 +1,97 @@
+using DataAccessRemote.Objects;
+using Presentation.Resources;
+using Presentation.Settings.Base;
+using Presentation.Utilities;
+using System;
+using System.Windows;
+
+namespace Presentation.EditWindows
+{
+    /// <summary>
+    /// Interaction logic for WndEditTipoBevanda.xaml
+    /// </summary>
+    public partial class WndEditTipoBevanda : Window, IEditWindow
+    {
+        #region Public Properties
+        /// <summary>
+        /// Null when a new drink type is being entered. GetFromForm then creates one; otherwise the
+        /// given instance is edited in place.
+        /// </summary>
+        public TipoBevanda TipoBevanda { get; set; }
+        #endregion
+
+        #region Constructors
+        public WndEditTipoBevanda()
+        {
+            InitializeComponent();
+            txtDescrizione.Focus();
+            InizializzaStringhe();
+        }
+        #endregion
+
+        #region Private Methods
+        private void InizializzaStringhe()
+        {
+            lblDescrizione.Content = Strings.LblDescrizione;
+        }
+        #endregion
+
+        #region IEditWindow Methods
+        /// <summary>
+        /// With no drink type given, the description box is left empty for a new entry.
+        /// </summary>
+        public void PopolaForm()
+        {
+            if (TipoBevanda is not null)
+            {
+                txtDescrizione.Text = TipoBevanda.D;
+            }
+        }
+
+        public bool ValidaCampi(ref string errorMessage)
+        {
+            bool flag = true;
+            Validations.ValidaStringaObbligatoria(txtDescrizione.Text, Strings.DescrizioneTipoBevandaObbligatoria, ref errorMessage, ref flag);
+            return flag;
+        }
+
+        /// <summary>
+        /// Call only after ValidaCampi succeeds. It overwrites the description and stamps the
+        /// current user and modification time.
+        /// </summary>
+        public void GetFromForm()
+        {
+            TipoBevanda ??= new TipoBevanda();
+            TipoBevanda.D = txtDescrizione.Text;
+            TipoBevanda.IdU = SettingsManager.IdUtente;
+            TipoBevanda.UM = DateTime.Now;
+        }
+
+        #endregion
+
+        #region events
+
+        private void btnAnnulla_Click(object sender, RoutedEventArgs e)
+        {
+            ControlsUtility.ChiudiFinestra(this, false);
+        }
+
+        private void btnConferma_Click(object sender, RoutedEventArgs e)
+        {
+            string errorMessage = string.Empty;
+            // On failure the window stays open and shows the collected message, so nothing is
+            // written back.
+            if (ValidaCampi(ref errorMessage))
+            {
+                GetFromForm();
+                ControlsUtility.ChiudiFinestra(this, true);
+            }
+            else
+            {
+                MessageBox.Show(errorMessage, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
+        }
+
+        #endregion
+    }
+}
