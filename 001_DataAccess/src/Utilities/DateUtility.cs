@@ -8,7 +8,7 @@ public static class DateUtility
     /// Throws FormatException unless the text matches the pattern exactly, e.g. "2024-03-05
     /// 14:07:09".
     /// </summary>
-    public static DateTime GetDate(string date)
+    public static DateTime GetDate(this string date)
     {
         return DateTime.ParseExact(date, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
     }

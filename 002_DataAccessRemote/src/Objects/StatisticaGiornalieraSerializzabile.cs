@@ -30,7 +30,7 @@ namespace DataAccessRemote.Objects
         /// Copies every total and rebuilds the three lists from the dictionaries, one entry per
         /// key; an empty dictionary gives an empty list, not null.
         /// </summary>
-        public StatisticaGiornalieraSerializzabile(DataAccess.Objects.StatisticaGiornaliera statisticaGiornaliera)
+        public StatisticaGiornalieraSerializzabile(StatisticaGiornaliera statisticaGiornaliera)
         {
             Sconti = statisticaGiornaliera.Sconti;
             Sovrapprezzi = statisticaGiornaliera.Sovrapprezzi;
