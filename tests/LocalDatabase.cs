@@ -4,10 +4,11 @@ namespace Tests;
 
 /// <summary>
 /// Model opens db.db relative to the working directory, so the tests that use the local cache
-/// run in one temporary directory, one at a time, each on a freshly created schema.
+/// run in one temporary directory, one at a time, each on a freshly created schema. The collection
+/// also starts the remote-service stand-in, for the tests that go through the proxies.
 /// </summary>
 [CollectionDefinition("local db", DisableParallelization = true)]
-public class LocalDatabase
+public class LocalDatabase : ICollectionFixture<RemoteServiceFixture>
 {
     static LocalDatabase()
     {

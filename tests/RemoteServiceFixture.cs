@@ -19,6 +19,3 @@ public sealed class RemoteServiceFixture : IDisposable
 
     public void Dispose() => app.StopAsync().GetAwaiter().GetResult();
 }
-
-[CollectionDefinition("remote service")]
-public class RemoteServiceCollection : ICollectionFixture<RemoteServiceFixture> { }
