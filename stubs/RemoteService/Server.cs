@@ -11,6 +11,8 @@ public static class Server
     public static WebApplication Build(string[] args)
     {
         WebApplication app = WebApplication.CreateBuilder(args).Build();
+        CatalogoRoutes.Map(app);
+        UtenteRoutes.Map(app);
         return app;
     }
 

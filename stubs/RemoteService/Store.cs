@@ -9,6 +9,21 @@ public static partial class Store
 {
     public static readonly object Lock = new();
 
+    /// <summary>
+    /// Reads under Lock and answers with the result as JSON.
+    /// </summary>
+    public static IResult Answer(Func<object> read)
+    {
+        lock (Lock)
+            return Server.Json(read());
+    }
+
+    public static void Change(Action change)
+    {
+        lock (Lock)
+            change();
+    }
+
     public static readonly List<TipoPortata> TipiPortata = new();
     public static readonly List<Portata> Portate = new();
     public static readonly List<TipoBevanda> TipiBevanda = new();
