@@ -11,13 +11,20 @@ public static class Server
     public static WebApplication Build(string[] args)
     {
         WebApplication app = WebApplication.CreateBuilder(args).Build();
+        ContoRoutes.Map(app);
+        ComandaRoutes.Map(app);
+        StatisticheRoutes.Map(app);
+        MagazzinoRoutes.Map(app);
         return app;
     }
 
     public static async Task<T> Body<T>(HttpRequest request)
     {
         using StreamReader reader = new(request.Body);
-        return JsonConvert.DeserializeObject<T>(await reader.ReadToEndAsync());
+        // Replace: by default Newtonsoft first reads a property to fill the object it holds, and the
+        // items' Po, Pz and B getters would then read a local SQLite file.
+        return JsonConvert.DeserializeObject<T>(await reader.ReadToEndAsync(),
+            new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
     }
 
     public static IResult Json(object value) =>
