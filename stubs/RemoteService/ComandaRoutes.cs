@@ -32,9 +32,9 @@ public static class ComandaRoutes
     private static void MapConsegna<T>(WebApplication app, string path, Func<Comanda, List<T>> consegne, Action<T, DateTime> evadi) where T : Entity
     {
         app.MapDelete(path + "/{id:guid}", (Guid id) =>
-            ContoRoutes.Cambia(() => Store.Comande.ToList().ForEach(o => consegne(o).RemoveAll(c => c.I == id))));
+            Store.Change(() => Store.Comande.ToList().ForEach(o => consegne(o).RemoveAll(c => c.I == id))));
         app.MapGet(path + "/{id:guid}/{data}", (Guid id, string data) =>
-            ContoRoutes.Cambia(() => evadi(Store.Comande.SelectMany(consegne).First(c => c.I == id), ContoRoutes.Data(data))));
+            Store.Change(() => evadi(Store.Comande.SelectMany(consegne).First(c => c.I == id), ContoRoutes.Data(data))));
     }
 
     public static void Map(WebApplication app)
@@ -54,14 +54,14 @@ public static class ComandaRoutes
                     return Server.Json(new ComandeTavoliAsporti { TA = Store.TavoliAsporti(idUtente), C = Feed(idUtente, ids, portate, pizze, bevande) });
             });
         app.MapGet("comanda/stampata/{id:guid}/{cps:bool}/{cpzs:bool}/{cbs:bool}", (Guid id, bool cps, bool cpzs, bool cbs) =>
-            ContoRoutes.Cambia(() => (Comanda(id).CPS, Comanda(id).CPzS, Comanda(id).CBS) = (cps, cpzs, cbs)));
+            Store.Change(() => (Comanda(id).CPS, Comanda(id).CPzS, Comanda(id).CBS) = (cps, cpzs, cbs)));
         // Only the items not yet delivered get the date.
         app.MapGet("comanda/evadiportate/{id:guid}/{data}", (Guid id, string data) =>
-            ContoRoutes.Cambia(() => Comanda(id).CP.Where(o => o.DC == null).ToList().ForEach(o => o.DC = ContoRoutes.Data(data))));
+            Store.Change(() => Comanda(id).CP.Where(o => o.DC == null).ToList().ForEach(o => o.DC = ContoRoutes.Data(data))));
         app.MapGet("comanda/evadipizze/{id:guid}/{data}", (Guid id, string data) =>
-            ContoRoutes.Cambia(() => Comanda(id).CPz.Where(o => o.DC == null).ToList().ForEach(o => o.DC = ContoRoutes.Data(data))));
+            Store.Change(() => Comanda(id).CPz.Where(o => o.DC == null).ToList().ForEach(o => o.DC = ContoRoutes.Data(data))));
         app.MapGet("comanda/evadibevande/{id:guid}/{data}", (Guid id, string data) =>
-            ContoRoutes.Cambia(() => Comanda(id).CB.Where(o => o.DC == null).ToList().ForEach(o => o.DC = ContoRoutes.Data(data))));
+            Store.Change(() => Comanda(id).CB.Where(o => o.DC == null).ToList().ForEach(o => o.DC = ContoRoutes.Data(data))));
 
         MapConsegna<ConsegnaPortata>(app, "consegnaportata", o => o.CP, (o, d) => o.DC = d);
         MapConsegna<ConsegnaPizza>(app, "consegnapizza", o => o.CPz, (o, d) => o.DC = d);

@@ -15,25 +15,13 @@ public static class ContoRoutes
     private static Conto NonSaldato(Guid idUtente, int numero) =>
         Store.ContiAperti(idUtente).FirstOrDefault(o => Store.Tavoli.Find(t => t.I == o.IdT)?.Num == numero);
 
-    public static IResult Rispondi(Func<object> risposta)
-    {
-        lock (Store.Lock)
-            return Server.Json(risposta());
-    }
-
-    public static void Cambia(Action cambia)
-    {
-        lock (Store.Lock)
-            cambia();
-    }
-
     public static void Map(WebApplication app)
     {
         // A new bill of a table, or of a takeaway with its Asporto.
         app.MapPut("conto/", async (HttpRequest request) =>
         {
             Conto conto = await Server.Body<Conto>(request);
-            return Rispondi(() =>
+            return Store.Answer(() =>
             {
                 Store.Conti.Add(conto);
                 if (conto.A != null)
@@ -45,7 +33,7 @@ public static class ContoRoutes
         app.MapPost("conto/", async (HttpRequest request) =>
         {
             Conto conto = await Server.Body<Conto>(request);
-            return Rispondi(() =>
+            return Store.Answer(() =>
             {
                 Conto stored = Conto(conto.I);
                 conto.Com.ForEach(o => (o.IdC, o.C) = (stored.I, null));
@@ -56,12 +44,12 @@ public static class ContoRoutes
         app.MapPut("conto/banco", async (HttpRequest request) =>
         {
             Conto conto = await Server.Body<Conto>(request);
-            Cambia(() => Store.Conti.Add(conto));
+            Store.Change(() => Store.Conti.Add(conto));
         });
         app.MapPost("conto/salda/{id:guid}/{data}", async (Guid id, string data, HttpRequest request) =>
         {
             decimal totale = await Server.Body<decimal>(request);
-            return Rispondi(() =>
+            return Store.Answer(() =>
             {
                 Conto conto = Conto(id);
                 conto.DS = Data(data);
@@ -73,7 +61,7 @@ public static class ContoRoutes
         app.MapPost("conto/saldaparziale/{numeroCoperti:int}/{data}", async (int numeroCoperti, string data, HttpRequest request) =>
         {
             Conto pagato = await Server.Body<Conto>(request);
-            return Rispondi(() =>
+            return Store.Answer(() =>
             {
                 Conto conto = Conto(pagato.I);
                 DateTime quando = Data(data);
@@ -93,39 +81,39 @@ public static class ContoRoutes
             });
         });
         // The bill goes with its comande, items, covers and takeaway.
-        app.MapDelete("conto/{id:guid}", (Guid id) => Cambia(() => Store.Conti.RemoveAll(o => o.I == id)));
-        app.MapGet("conto/ripristina/{id:guid}", (Guid id) => Cambia(() => (Conto(id).DS, Conto(id).TI) = (null, null)));
+        app.MapDelete("conto/{id:guid}", (Guid id) => Store.Change(() => Store.Conti.RemoveAll(o => o.I == id)));
+        app.MapGet("conto/ripristina/{id:guid}", (Guid id) => Store.Change(() => (Conto(id).DS, Conto(id).TI) = (null, null)));
         app.MapGet("conto/nonsaldato/{idUtente:guid}/{numero:int}", (Guid idUtente, int numero) =>
-            Rispondi(() => NonSaldato(idUtente, numero) is Conto conto ? Store.Vista(conto, true, false) : null));
+            Store.Answer(() => NonSaldato(idUtente, numero) is Conto conto ? Store.Vista(conto, true, false) : null));
         app.MapGet("conto/nonsaldatonocomande/{idUtente:guid}/{numero:int}", (Guid idUtente, int numero) =>
-            Rispondi(() => NonSaldato(idUtente, numero) is Conto conto ? Store.Vista(conto, false, false) : null));
-        app.MapGet("conto/tavoliasportoconconto/{idUtente:guid}", (Guid idUtente) => Rispondi(() => Store.TavoliConConto(idUtente)));
-        app.MapGet("conto/tavoliconcontoasporti/{idUtente:guid}", (Guid idUtente) => Rispondi(() => Store.TavoliAsporti(idUtente)));
+            Store.Answer(() => NonSaldato(idUtente, numero) is Conto conto ? Store.Vista(conto, false, false) : null));
+        app.MapGet("conto/tavoliasportoconconto/{idUtente:guid}", (Guid idUtente) => Store.Answer(() => Store.TavoliConConto(idUtente)));
+        app.MapGet("conto/tavoliconcontoasporti/{idUtente:guid}", (Guid idUtente) => Store.Answer(() => Store.TavoliAsporti(idUtente)));
         app.MapGet("conto/tavoliconcontoasportisaldati/{idUtente:guid}", (Guid idUtente) =>
-            Rispondi(() => new TavoliAsportiSaldati { TA = Store.TavoliAsporti(idUtente), S = UltimiSaldati(idUtente) }));
-        app.MapGet("conto/ultimisaldati/{idUtente:guid}", (Guid idUtente) => Rispondi(() => UltimiSaldati(idUtente)));
+            Store.Answer(() => new TavoliAsportiSaldati { TA = Store.TavoliAsporti(idUtente), S = UltimiSaldati(idUtente) }));
+        app.MapGet("conto/ultimisaldati/{idUtente:guid}", (Guid idUtente) => Store.Answer(() => UltimiSaldati(idUtente)));
         app.MapPost("conto/sconto/{id:guid}", async (Guid id, HttpRequest request) =>
         {
             decimal? sconto = await Server.Body<decimal?>(request);
-            Cambia(() => Conto(id).Sc = sconto);
+            Store.Change(() => Conto(id).Sc = sconto);
         });
         app.MapPost("conto/sovrapprezzo/{id:guid}", async (Guid id, HttpRequest request) =>
         {
             Sovrapprezzo sovrapprezzo = await Server.Body<Sovrapprezzo>(request);
-            Cambia(() => (Conto(id).DSovr, Conto(id).Sovr) = (sovrapprezzo?.D, sovrapprezzo?.S));
+            Store.Change(() => (Conto(id).DSovr, Conto(id).Sovr) = (sovrapprezzo?.D, sovrapprezzo?.S));
         });
 
         app.MapPut("coperto/", async (HttpRequest request) =>
         {
             Coperto coperto = await Server.Body<Coperto>(request);
-            Cambia(() => Conto(coperto.IdC).Cop.Add(coperto));
+            Store.Change(() => Conto(coperto.IdC).Cop.Add(coperto));
         });
-        app.MapDelete("coperto/{id:guid}", (Guid id) => Cambia(() => Store.Conti.ForEach(o => o.Cop.RemoveAll(c => c.I == id))));
+        app.MapDelete("coperto/{id:guid}", (Guid id) => Store.Change(() => Store.Conti.ForEach(o => o.Cop.RemoveAll(c => c.I == id))));
 
         app.MapGet("asporto/single/{id:guid}", (Guid id) =>
-            Rispondi(() => Store.Conti.Find(o => o.IdA == id) is Conto conto ? Store.VistaAsporto(conto, true) : null));
+            Store.Answer(() => Store.Conti.Find(o => o.IdA == id) is Conto conto ? Store.VistaAsporto(conto, true) : null));
         // Only takeaways with a comanda: the tablet shows the first comanda of each.
-        app.MapGet("asporto/contoaperto/{idUtente:guid}", (Guid idUtente) => Rispondi(() =>
+        app.MapGet("asporto/contoaperto/{idUtente:guid}", (Guid idUtente) => Store.Answer(() =>
             Store.ContiAperti(idUtente).Where(o => o.IdA != null && o.Com.Count > 0).Select(o => Store.VistaAsporto(o, true)).ToList()));
     }
 

@@ -13,13 +13,13 @@ public static class MagazzinoRoutes
     public static void Map(WebApplication app)
     {
         app.MapGet("operazionemagazzinoportata/{id:guid}/{scarico:bool}/{quantita:int}", (Guid id, bool scarico, int quantita) =>
-            ContoRoutes.Cambia(() =>
+            Store.Change(() =>
             {
                 Portata portata = Store.Portate.First(o => o.I == id);
                 (portata.GiacM, portata.UM) = (portata.GiacM + (scarico ? -quantita : quantita), DateTime.Now);
             }));
         app.MapGet("operazionemagazzinobevanda/{id:guid}/{scarico:bool}/{quantita:int}", (Guid id, bool scarico, int quantita) =>
-            ContoRoutes.Cambia(() =>
+            Store.Change(() =>
             {
                 Bevanda bevanda = Store.Bevande.First(o => o.I == id);
                 (bevanda.GiacM, bevanda.UM) = (bevanda.GiacM + (scarico ? -quantita : quantita), DateTime.Now);

@@ -49,7 +49,7 @@ public static class StatisticheRoutes
     public static void Map(WebApplication app)
     {
         app.MapGet("conto/statistiche/{idUtente:guid}/{anno:int}/{mese:int}/{giorno:int}", (Guid idUtente, int anno, int mese, int giorno) =>
-            ContoRoutes.Rispondi(() =>
+            Store.Answer(() =>
             {
                 List<Conto> conti = Saldati(idUtente, anno, mese, giorno);
                 return new StatisticaGiornalieraSerializzabile
@@ -61,10 +61,10 @@ public static class StatisticheRoutes
                 };
             }));
         app.MapGet("conto/statistiche/{idUtente:guid}/{anno:int}/{mese:int}", (Guid idUtente, int anno, int mese) =>
-            ContoRoutes.Rispondi(() => Statistica(Saldati(idUtente, anno, mese, 0), DateTime.DaysInMonth(anno, mese), o => o.Day)));
+            Store.Answer(() => Statistica(Saldati(idUtente, anno, mese, 0), DateTime.DaysInMonth(anno, mese), o => o.Day)));
         app.MapGet("conto/statistiche/{idUtente:guid}/{anno:int}", (Guid idUtente, int anno) =>
-            ContoRoutes.Rispondi(() => Statistica(Saldati(idUtente, anno, 0, 0), 12, o => o.Month)));
+            Store.Answer(() => Statistica(Saldati(idUtente, anno, 0, 0), 12, o => o.Month)));
         app.MapDelete("conto/statistiche/{idUtente:guid}", (Guid idUtente) =>
-            ContoRoutes.Cambia(() => Store.Conti.RemoveAll(o => o.IdU == idUtente && o.DS != null)));
+            Store.Change(() => Store.Conti.RemoveAll(o => o.IdU == idUtente && o.DS != null)));
     }
 }
