@@ -43,15 +43,13 @@ public static class ComandaRoutes
             async (Guid idUtente, bool portate, bool pizze, bool bevande, HttpRequest request) =>
             {
                 List<Guid> ids = await Server.Body<List<Guid>>(request);
-                lock (Store.Lock)
-                    return Server.Json(Feed(idUtente, ids, portate, pizze, bevande));
+                return Store.Answer(() => Feed(idUtente, ids, portate, pizze, bevande));
             });
         app.MapPost("comanda/contoapertotavoliasporti/{idUtente:guid}/{portate:bool}/{pizze:bool}/{bevande:bool}",
             async (Guid idUtente, bool portate, bool pizze, bool bevande, HttpRequest request) =>
             {
                 List<Guid> ids = await Server.Body<List<Guid>>(request);
-                lock (Store.Lock)
-                    return Server.Json(new ComandeTavoliAsporti { TA = Store.TavoliAsporti(idUtente), C = Feed(idUtente, ids, portate, pizze, bevande) });
+                return Store.Answer(() => new ComandeTavoliAsporti { TA = Store.TavoliAsporti(idUtente), C = Feed(idUtente, ids, portate, pizze, bevande) });
             });
         app.MapGet("comanda/stampata/{id:guid}/{cps:bool}/{cpzs:bool}/{cbs:bool}", (Guid id, bool cps, bool cpzs, bool cbs) =>
             Store.Change(() => (Comanda(id).CPS, Comanda(id).CPzS, Comanda(id).CBS) = (cps, cpzs, cbs)));
