@@ -24,8 +24,6 @@ public static class ContoRoutes
             return Store.Answer(() =>
             {
                 Store.Conti.Add(conto);
-                if (conto.A != null)
-                    conto.A.C = null;
                 return Store.TavoliConConto(conto.IdU);
             });
         });
@@ -35,9 +33,7 @@ public static class ContoRoutes
             Conto conto = await Server.Body<Conto>(request);
             return Store.Answer(() =>
             {
-                Conto stored = Conto(conto.I);
-                conto.Com.ForEach(o => (o.IdC, o.C) = (stored.I, null));
-                stored.Com.AddRange(conto.Com);
+                Conto(conto.I).Com.AddRange(conto.Com);
                 return Store.TavoliConConto(conto.IdU);
             });
         });

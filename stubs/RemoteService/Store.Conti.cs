@@ -6,9 +6,10 @@ using DataAccessRemote.Objects;
 namespace RemoteService;
 
 /// <summary>
-/// A bill is stored as it was sent, with its Com, Cop and takeaway A; a stored Comanda has no C and
-/// a stored Asporto no C, so no stored object points back to its bill. A bill is open while DS is
-/// null; counter bills (B) are never open, since they are settled as soon as they are stored.
+/// A bill is stored as it was sent, with its Com, Cop and takeaway A; the clients send comande and
+/// takeaways without their C, so no stored object points back to its bill and the answers are built
+/// as copies that never loop. A bill is open while DS is null; counter bills (B) are never open,
+/// since they are settled as soon as they are stored.
 /// </summary>
 public static partial class Store
 {
