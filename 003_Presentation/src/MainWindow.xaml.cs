@@ -13,7 +13,6 @@ namespace Presentation {
     using DataAccessRemote.Objects.Base;
     using Login;
     using Presentation.Banco;
-    using Presentation.Base.Utility;
     using Presentation.Cassa;
     using Presentation.Magazzino;
     using Presentation.Settings.Base;
@@ -299,13 +298,13 @@ namespace Presentation {
                                 localObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.TipoPortataManager.Add(localObjectToAdd);
-                        _ = DataAccess.Managers.TipoPortataManager.Update(localObjectToUpdate);
+                        DataAccess.Managers.TipoPortataManager.Add(localObjectToAdd);
+                        DataAccess.Managers.TipoPortataManager.Update(localObjectToUpdate);
                     }
                 }
                 // Removal runs even when no fetch was needed or the fetch returned null, so rows
                 // the server no longer lists are dropped in any case.
-                _ = DataAccess.Managers.TipoPortataManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.TipoPortataManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -325,11 +324,11 @@ namespace Presentation {
                                 localObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.TipoBevandaManager.Add(localObjectToAdd);
-                        _ = DataAccess.Managers.TipoBevandaManager.Update(localObjectToUpdate);
+                        DataAccess.Managers.TipoBevandaManager.Add(localObjectToAdd);
+                        DataAccess.Managers.TipoBevandaManager.Update(localObjectToUpdate);
                     }
                 }
-                _ = DataAccess.Managers.TipoBevandaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.TipoBevandaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -349,11 +348,11 @@ namespace Presentation {
                                 localObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.TipoPizzaManager.Add(localObjectToAdd);
-                        _ = DataAccess.Managers.TipoPizzaManager.Update(localObjectToUpdate);
+                        DataAccess.Managers.TipoPizzaManager.Add(localObjectToAdd);
+                        DataAccess.Managers.TipoPizzaManager.Update(localObjectToUpdate);
                     }
                 }
-                _ = DataAccess.Managers.TipoPizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.TipoPizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -373,11 +372,11 @@ namespace Presentation {
                                 LocalObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.PortataManager.Add(LocalObjectToAdd);
-                        _ = DataAccess.Managers.PortataManager.Update(LocalObjectToUpdate);
+                        DataAccess.Managers.PortataManager.Add(LocalObjectToAdd);
+                        DataAccess.Managers.PortataManager.Update(LocalObjectToUpdate);
                     }
                 }
-                _ = DataAccess.Managers.PortataManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.PortataManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -397,11 +396,11 @@ namespace Presentation {
                                 LocalObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.BevandaManager.Add(LocalObjectToAdd);
-                        _ = DataAccess.Managers.BevandaManager.Update(LocalObjectToUpdate);
+                        DataAccess.Managers.BevandaManager.Add(LocalObjectToAdd);
+                        DataAccess.Managers.BevandaManager.Update(LocalObjectToUpdate);
                     }
                 }
-                _ = DataAccess.Managers.BevandaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.BevandaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -421,11 +420,11 @@ namespace Presentation {
                                 LocalObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.PizzaManager.Add(LocalObjectToAdd);
-                        _ = DataAccess.Managers.PizzaManager.Update(LocalObjectToUpdate);
+                        DataAccess.Managers.PizzaManager.Add(LocalObjectToAdd);
+                        DataAccess.Managers.PizzaManager.Update(LocalObjectToUpdate);
                     }
                 }
-                _ = DataAccess.Managers.PizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.PizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -445,11 +444,11 @@ namespace Presentation {
                                 LocalObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.IngredienteManager.Add(LocalObjectToAdd);
-                        _ = DataAccess.Managers.IngredienteManager.Update(LocalObjectToUpdate);
+                        DataAccess.Managers.IngredienteManager.Add(LocalObjectToAdd);
+                        DataAccess.Managers.IngredienteManager.Update(LocalObjectToUpdate);
                     }
                 }
-                _ = DataAccess.Managers.IngredienteManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.IngredienteManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -469,11 +468,11 @@ namespace Presentation {
                                 localObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.IngredientePizzaManager.Add(LocalObjectToAdd);
-                        _ = DataAccess.Managers.IngredientePizzaManager.Update(localObjectToUpdate);
+                        DataAccess.Managers.IngredientePizzaManager.Add(LocalObjectToAdd);
+                        DataAccess.Managers.IngredientePizzaManager.Update(localObjectToUpdate);
                     }
                 }
-                _ = DataAccess.Managers.IngredientePizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.IngredientePizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -493,11 +492,11 @@ namespace Presentation {
                                 LocalObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        _ = DataAccess.Managers.TavoloManager.Add(LocalObjectToAdd);
-                        _ = DataAccess.Managers.TavoloManager.Update(LocalObjectToUpdate);
+                        DataAccess.Managers.TavoloManager.Add(LocalObjectToAdd);
+                        DataAccess.Managers.TavoloManager.Update(LocalObjectToUpdate);
                     }
                 }
-                _ = DataAccess.Managers.TavoloManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.TavoloManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 

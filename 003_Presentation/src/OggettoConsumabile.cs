@@ -1,5 +1,3 @@
-using DataAccess.DB;
-
 namespace Presentation
 {
     /// <summary>

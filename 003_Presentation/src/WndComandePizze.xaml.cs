@@ -10,15 +10,12 @@ using DataAccessRemote.Managers;
 using DataAccessRemote.Managers.Base;
 using DataAccessRemote.Objects;
 using DataAccessRemote.Objects.Base;
-using DataAccessRemote.Objects.Enums;
-using DataAccessRemote.Objects.Setting;
 using Presentation.Cassa.UserControls;
 using Presentation.Resources;
 using Presentation.Settings.Base;
 using Presentation.Utilities;
 using Presentation.UserControls;
 using Presentation.Tablet;
-using DataAccessRemote.Objects.Setting.Sconti;
 
 namespace Presentation
 {

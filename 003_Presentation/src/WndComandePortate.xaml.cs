@@ -581,7 +581,7 @@ public partial class WndComandePortate : Window, IDisposable
         {
             portata.UM = DateTime.Now;
             DataAccessManager.PortataManager.Modify(portata);
-            _ = PortataManager.Update(portata.GetLocal());
+            PortataManager.Update(portata.GetLocal());
         }
         catch (Exception ex)
         {
@@ -623,7 +623,7 @@ public partial class WndComandePortate : Window, IDisposable
         {
             ingrediente.UM = DateTime.Now;
             DataAccessManager.IngredienteManager.Modify(ingrediente);
-            _ = IngredienteManager.Update(ingrediente.GetLocal());
+            IngredienteManager.Update(ingrediente.GetLocal());
         }
         catch (Exception ex)
         {
