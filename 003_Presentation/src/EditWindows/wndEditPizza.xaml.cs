@@ -85,7 +85,7 @@ public partial class WndEditPizza : Window, IEditWindow
         }
         Pizza.C = decimal.Parse(txtCostoPizza.Text.Replace(".", ","));
         Pizza.D = txtDescrizione.Text;
-        // SelectedValue holds the Id of the chosen type because SelectedValuePath is "Id".
+        // SelectedValue holds the I of the chosen type because SelectedValuePath is "I".
         Pizza.IdTP = (Guid)cmbTipoPizza.SelectedValue;
         Pizza.N = txtNomePizza.Text;
         Pizza.F = ucFoto.GetFoto();
