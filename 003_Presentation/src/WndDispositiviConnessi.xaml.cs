@@ -58,7 +58,7 @@ namespace Presentation
             // falling back to the selected row. IsChecked is never null because the box is not
             // three-state.
             var device = ((CheckBox)sender).DataContext as DataAccessRemote.Objects.Device ?? (DataAccessRemote.Objects.Device)dtgDevice.SelectedItem;
-            DataAccessManager.DeviceManager.SetSoloOrdini(device.Id, ((CheckBox)sender).IsChecked.Value);
+            DataAccessManager.DeviceManager.SetSoloOrdini(device.I, ((CheckBox)sender).IsChecked.Value);
         }
 
         private void btnScollegaDispositivo_Click(object sender, RoutedEventArgs e)
@@ -68,7 +68,7 @@ namespace Presentation
                 if (MessageBox.Show(Presentation.Resources.Strings.ConfermaScollegaDispositivo, Presentation.Resources.Strings.Conferma, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     var device = (DataAccessRemote.Objects.Device)((Button)sender).DataContext;
-                    DataAccessManager.DeviceManager.Remove(device.Id);
+                    DataAccessManager.DeviceManager.Remove(device.I);
                     // Reloading drops the disconnected device from the grid.
                     BindDevice();
                 }
