@@ -456,13 +456,13 @@ public static class Prints
         var printableItemsPizze = new List<PrintableItem>();
         foreach (var consegnaPizza in consegnePizzeOrdinate)
         {
-            if (printableItemsPortate.Where(o => o.Id == consegnaPizza.Pz.I && o.Descrizione == consegnaPizza.Descrizione).Any())
+            if (printableItemsPizze.Where(o => o.Id == consegnaPizza.Pz.I && o.Descrizione == consegnaPizza.Descrizione).Any())
             {
-                printableItemsPortate.Where(o => o.Id == consegnaPizza.Pz.I && o.Descrizione == consegnaPizza.Descrizione).FirstOrDefault()!.Quantita++;
-                printableItemsPortate.Where(o => o.Id == consegnaPizza.Pz.I && o.Descrizione == consegnaPizza.Descrizione).FirstOrDefault()!.Totale += consegnaPizza.GetCosto(SettingsManager.VarieSetting.ScalaCostoIngrediente, SettingsManager.VarieSetting.PercentualeScontoPizzaBaby);
+                printableItemsPizze.Where(o => o.Id == consegnaPizza.Pz.I && o.Descrizione == consegnaPizza.Descrizione).FirstOrDefault()!.Quantita++;
+                printableItemsPizze.Where(o => o.Id == consegnaPizza.Pz.I && o.Descrizione == consegnaPizza.Descrizione).FirstOrDefault()!.Totale += consegnaPizza.GetCosto(SettingsManager.VarieSetting.ScalaCostoIngrediente, SettingsManager.VarieSetting.PercentualeScontoPizzaBaby);
                 continue;
             }
-            printableItemsPortate.Add(new PrintableItem
+            printableItemsPizze.Add(new PrintableItem
             {
                 Id = consegnaPizza.Pz.I,
                 Quantita = 1,
