@@ -116,39 +116,39 @@ namespace Presentation {
             if (SettingsManager.BloccaInterfacciaSetting.BloccaInterfaccia) {
                 this.lblBloccaInterfaccia.Content = Strings.SbloccaInterfaccia;
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaCucina) {
-                    this.btnGestionePortate.Visibility = Visibility.Hidden;
+                    this.btnGestionePortate.Visibility = Visibility.Collapsed;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaBevande) {
-                    this.btnGestioneBevande.Visibility = Visibility.Hidden;
+                    this.btnGestioneBevande.Visibility = Visibility.Collapsed;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaPizzeria || !SettingsManager.VarieSetting.AbilitaPostazionePizzeria) {
-                    this.btnGestionePizze.Visibility = Visibility.Hidden;
+                    this.btnGestionePizze.Visibility = Visibility.Collapsed;
                 } else {
                     this.btnGestionePizze.Visibility = Visibility.Visible;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaCassa) {
-                    this.btnCassa.Visibility = Visibility.Hidden;
+                    this.btnCassa.Visibility = Visibility.Collapsed;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaOrdinazioni) {
-                    this.btnTablet.Visibility = Visibility.Hidden;
+                    this.btnTablet.Visibility = Visibility.Collapsed;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaBanco) {
-                    this.btnBanco.Visibility = Visibility.Hidden;
+                    this.btnBanco.Visibility = Visibility.Collapsed;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaMenu) {
-                    this.btnMenu.Visibility = Visibility.Hidden;
+                    this.btnMenu.Visibility = Visibility.Collapsed;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaStatistiche) {
-                    this.btnStatistiche.Visibility = Visibility.Hidden;
+                    this.btnStatistiche.Visibility = Visibility.Collapsed;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaMagazzino) {
-                    this.btnMagazzino.Visibility = Visibility.Hidden;
+                    this.btnMagazzino.Visibility = Visibility.Collapsed;
                 }
                 if (SettingsManager.BloccaInterfacciaSetting.BloccaImpostazioni) {
-                    this.btnAmministrazione.Visibility = Visibility.Hidden;
+                    this.btnAmministrazione.Visibility = Visibility.Collapsed;
                 }
                 if(SettingsManager.BloccaInterfacciaSetting.BloccaAccount) {
-                    this.btnAccount.Visibility = Visibility.Hidden;
+                    this.btnAccount.Visibility = Visibility.Collapsed;
                 }
             } else {
                 this.lblBloccaInterfaccia.Content = Strings.BloccaInterfaccia;
