@@ -1,6 +1,6 @@
-// Stand-in for the OxyPlot.Wpf package, which NuGet does not serve here. It holds only what the
-// program uses: a PlotView under the "http://oxyplot.org/wpf" XAML namespace with a Model
-// property, drawn by OxyPlot.Core through a plain WPF render context.
+// Stand-in for the OxyPlot.Wpf package, which NuGet does not serve here: a plain control under the
+// "http://oxyplot.org/wpf" XAML namespace that holds the Model the program sets. It draws nothing;
+// the chart renderer is not rebuilt.
 using System.Windows;
 using System.Windows.Markup;
 
@@ -10,21 +10,5 @@ namespace OxyPlot.Wpf;
 
 public class PlotView : FrameworkElement
 {
-    public static readonly DependencyProperty ModelProperty = DependencyProperty.Register(
-        nameof(Model), typeof(PlotModel), typeof(PlotView),
-        new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
-
-    public PlotModel Model
-    {
-        get => (PlotModel)GetValue(ModelProperty);
-        set => SetValue(ModelProperty, value);
-    }
-
-    protected override void OnRender(System.Windows.Media.DrawingContext drawingContext)
-    {
-        if (Model is not IPlotModel model || ActualWidth <= 0 || ActualHeight <= 0)
-            return;
-        model.Update(true);
-        model.Render(new WpfRenderContext(drawingContext), new OxyRect(0, 0, ActualWidth, ActualHeight));
-    }
+    public PlotModel Model { get; set; }
 }
