@@ -104,7 +104,9 @@ namespace Presentation
             tbiIngredienti.Header = Strings.WndComandePortateChkIngredienti;
             tbiIngredientiPizza.Header = Strings.WndComandePortateChkIngredienti + " (" + Strings.Pizze + ")";
             tbiTavoli.Header = Strings.WndTabletLblTavoli;
-            btnModifica.Content = Strings.BtnApri;
+            btnNuovo.Content = Strings.BtnNuovo;
+            btnModifica.Content = Strings.BtnModifica;
+            btnElimina.Content = Strings.BtnElimina;
         }
 
         /// <summary>
@@ -196,7 +198,7 @@ namespace Presentation
             var item = GrigliaCorrente.SelectedItem;
             if (item == null)
                 return;
-            var conferma = new WndMessageBox { FinestraDiConferma = true, Testo = Strings.Attenzione };
+            var conferma = new WndMessageBox { FinestraDiConferma = true, Testo = Strings.ConfermaEliminazione };
             conferma.MostraMessaggio();
             if (conferma.ShowDialog() == true)
                 _elenchi[GrigliaCorrente].Elimina(item);

@@ -174,6 +174,15 @@ namespace Presentation.Resources {
         }
         
         /// <summary>
+        ///   Cerca una stringa localizzata simile a Elimina.
+        /// </summary>
+        internal static string BtnElimina {
+            get {
+                return ResourceManager.GetString("BtnElimina", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Cerca una stringa localizzata simile a Elimina foto.
         /// </summary>
         internal static string BtnEliminaFoto {
@@ -206,6 +215,24 @@ namespace Presentation.Resources {
         internal static string BtnFinito {
             get {
                 return ResourceManager.GetString("BtnFinito", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Modifica.
+        /// </summary>
+        internal static string BtnModifica {
+            get {
+                return ResourceManager.GetString("BtnModifica", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Nuovo.
+        /// </summary>
+        internal static string BtnNuovo {
+            get {
+                return ResourceManager.GetString("BtnNuovo", resourceCulture);
             }
         }
         
@@ -323,6 +350,15 @@ namespace Presentation.Resources {
         internal static string ConfermaCancellazioneStatistiche {
             get {
                 return ResourceManager.GetString("ConfermaCancellazioneStatistiche", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Eliminare l'elemento selezionato?.
+        /// </summary>
+        internal static string ConfermaEliminazione {
+            get {
+                return ResourceManager.GetString("ConfermaEliminazione", resourceCulture);
             }
         }
         
