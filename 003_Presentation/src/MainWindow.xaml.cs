@@ -190,6 +190,7 @@ namespace Presentation {
                     messageBox.MostraMessaggio();
                     messageBox.ShowDialog();
                     Application.Current.Shutdown();
+                    return;
                 } else if (GiorniAllaScadenza < 7) {
                     WndMessageBox messageBox = new WndMessageBox { FinestraDiConferma = false, Testo = Strings.LicenzaInScadenza1 + GiorniAllaScadenza.ToString() + Strings.LicenzaInScadenza2 };
                     messageBox.MostraMessaggio();
@@ -205,6 +206,7 @@ namespace Presentation {
                     LocalSettings.Default.IdUtente = Guid.Empty;
                     LocalSettings.Default.Save();
                     Application.Current.Shutdown();
+                    return;
                 }
                 this.InizializzaTimers();
             } catch {
