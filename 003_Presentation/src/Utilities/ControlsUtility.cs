@@ -1,7 +1,6 @@
 using DataAccessRemote.Objects;
 using Presentation.Resources;
 using Presentation.Settings.Base;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -17,20 +16,12 @@ namespace Presentation.Utilities
         private const int DimensioneCarattereRiga = 20;
 
         /// <summary>
-        /// Closes the window with the given result. Every window is shown with ShowDialog, where
-        /// setting DialogResult closes it; a window shown with Show cannot take a result and is
-        /// just closed.
+        /// Closes the window with the given result: every window is shown with ShowDialog, where
+        /// setting DialogResult closes it.
         /// </summary>
         public static void ChiudiFinestra(this Window finestra, bool dialogResult)
         {
-            try
-            {
-                finestra.DialogResult = dialogResult;
-            }
-            catch (InvalidOperationException)
-            {
-                finestra.Close();
-            }
+            finestra.DialogResult = dialogResult;
         }
 
         /// <summary>
