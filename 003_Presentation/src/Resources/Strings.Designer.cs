@@ -9,7 +9,7 @@ namespace Presentation.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Strings {
+    public class Strings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -23,7 +23,7 @@ namespace Presentation.Resources {
         ///   Restituisce l'istanza di ResourceManager nella cache utilizzata da questa classe.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
+        public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Presentation.Resources.Strings", typeof(Strings).Assembly);
@@ -38,7 +38,7 @@ namespace Presentation.Resources {
         ///   ricerche di risorse eseguite utilizzando la classe di risorse fortemente tipizzata.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
+        public static global::System.Globalization.CultureInfo Culture {
             get {
                 return resourceCulture;
             }
@@ -50,7 +50,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Abilita coperto.
         /// </summary>
-        internal static string AbilitaCoperto {
+        public static string AbilitaCoperto {
             get {
                 return ResourceManager.GetString("AbilitaCoperto", resourceCulture);
             }
@@ -59,7 +59,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Abilita servizio.
         /// </summary>
-        internal static string AbilitaServizio {
+        public static string AbilitaServizio {
             get {
                 return ResourceManager.GetString("AbilitaServizio", resourceCulture);
             }
@@ -68,7 +68,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nessun account trovato per questa email.
         /// </summary>
-        internal static string AccountNonTrovatoPerEmail {
+        public static string AccountNonTrovatoPerEmail {
             get {
                 return ResourceManager.GetString("AccountNonTrovatoPerEmail", resourceCulture);
             }
@@ -77,7 +77,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Aggiorna.
         /// </summary>
-        internal static string Aggiorna {
+        public static string Aggiorna {
             get {
                 return ResourceManager.GetString("Aggiorna", resourceCulture);
             }
@@ -86,7 +86,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Aggiungi sconto.
         /// </summary>
-        internal static string AggiungiSconto {
+        public static string AggiungiSconto {
             get {
                 return ResourceManager.GetString("AggiungiSconto", resourceCulture);
             }
@@ -95,7 +95,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Aggiungi sovrapprezzo.
         /// </summary>
-        internal static string AggiungiSovrapprezzo {
+        public static string AggiungiSovrapprezzo {
             get {
                 return ResourceManager.GetString("AggiungiSovrapprezzo", resourceCulture);
             }
@@ -104,7 +104,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Attenzione.
         /// </summary>
-        internal static string Attenzione {
+        public static string Attenzione {
             get {
                 return ResourceManager.GetString("Attenzione", resourceCulture);
             }
@@ -113,7 +113,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Bevande.
         /// </summary>
-        internal static string Bevande {
+        public static string Bevande {
             get {
                 return ResourceManager.GetString("Bevande", resourceCulture);
             }
@@ -122,7 +122,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Blocca interfaccia.
         /// </summary>
-        internal static string BloccaInterfaccia {
+        public static string BloccaInterfaccia {
             get {
                 return ResourceManager.GetString("BloccaInterfaccia", resourceCulture);
             }
@@ -131,7 +131,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Annulla.
         /// </summary>
-        internal static string BtnAnnulla {
+        public static string BtnAnnulla {
             get {
                 return ResourceManager.GetString("BtnAnnulla", resourceCulture);
             }
@@ -140,7 +140,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Annulla evasione.
         /// </summary>
-        internal static string BtnAnnullaEvasioneComanda {
+        public static string BtnAnnullaEvasioneComanda {
             get {
                 return ResourceManager.GetString("BtnAnnullaEvasioneComanda", resourceCulture);
             }
@@ -149,7 +149,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Apri.
         /// </summary>
-        internal static string BtnApri {
+        public static string BtnApri {
             get {
                 return ResourceManager.GetString("BtnApri", resourceCulture);
             }
@@ -158,7 +158,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Carica magazzino.
         /// </summary>
-        internal static string BtnCaricaMagazzino {
+        public static string BtnCaricaMagazzino {
             get {
                 return ResourceManager.GetString("BtnCaricaMagazzino", resourceCulture);
             }
@@ -167,7 +167,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Conferma.
         /// </summary>
-        internal static string BtnConferma {
+        public static string BtnConferma {
             get {
                 return ResourceManager.GetString("BtnConferma", resourceCulture);
             }
@@ -176,7 +176,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Elimina.
         /// </summary>
-        internal static string BtnElimina {
+        public static string BtnElimina {
             get {
                 return ResourceManager.GetString("BtnElimina", resourceCulture);
             }
@@ -185,7 +185,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Elimina foto.
         /// </summary>
-        internal static string BtnEliminaFoto {
+        public static string BtnEliminaFoto {
             get {
                 return ResourceManager.GetString("BtnEliminaFoto", resourceCulture);
             }
@@ -194,7 +194,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Evadi comanda.
         /// </summary>
-        internal static string BtnEvadiComanda {
+        public static string BtnEvadiComanda {
             get {
                 return ResourceManager.GetString("BtnEvadiComanda", resourceCulture);
             }
@@ -203,7 +203,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Evadi selezionati.
         /// </summary>
-        internal static string BtnEvadiComandaParziale {
+        public static string BtnEvadiComandaParziale {
             get {
                 return ResourceManager.GetString("BtnEvadiComandaParziale", resourceCulture);
             }
@@ -212,7 +212,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Fine.
         /// </summary>
-        internal static string BtnFinito {
+        public static string BtnFinito {
             get {
                 return ResourceManager.GetString("BtnFinito", resourceCulture);
             }
@@ -221,7 +221,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Modifica.
         /// </summary>
-        internal static string BtnModifica {
+        public static string BtnModifica {
             get {
                 return ResourceManager.GetString("BtnModifica", resourceCulture);
             }
@@ -230,7 +230,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nuovo.
         /// </summary>
-        internal static string BtnNuovo {
+        public static string BtnNuovo {
             get {
                 return ResourceManager.GetString("BtnNuovo", resourceCulture);
             }
@@ -239,7 +239,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a OK.
         /// </summary>
-        internal static string BtnOk {
+        public static string BtnOk {
             get {
                 return ResourceManager.GetString("BtnOk", resourceCulture);
             }
@@ -248,7 +248,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nuova ordinazione.
         /// </summary>
-        internal static string BtnOrdinazione {
+        public static string BtnOrdinazione {
             get {
                 return ResourceManager.GetString("BtnOrdinazione", resourceCulture);
             }
@@ -257,7 +257,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Salva.
         /// </summary>
-        internal static string BtnSalva {
+        public static string BtnSalva {
             get {
                 return ResourceManager.GetString("BtnSalva", resourceCulture);
             }
@@ -266,7 +266,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Scarica magazzino.
         /// </summary>
-        internal static string BtnScaricaMagazzino {
+        public static string BtnScaricaMagazzino {
             get {
                 return ResourceManager.GetString("BtnScaricaMagazzino", resourceCulture);
             }
@@ -275,7 +275,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Seleziona foto.
         /// </summary>
-        internal static string BtnSelezionaFoto {
+        public static string BtnSelezionaFoto {
             get {
                 return ResourceManager.GetString("BtnSelezionaFoto", resourceCulture);
             }
@@ -284,7 +284,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampa comanda.
         /// </summary>
-        internal static string BtnStampaComanda {
+        public static string BtnStampaComanda {
             get {
                 return ResourceManager.GetString("BtnStampaComanda", resourceCulture);
             }
@@ -293,7 +293,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Cameriere:.
         /// </summary>
-        internal static string Cameriere {
+        public static string Cameriere {
             get {
                 return ResourceManager.GetString("Cameriere", resourceCulture);
             }
@@ -302,7 +302,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Gestisci in magazzino.
         /// </summary>
-        internal static string ChkGestisciInMagazzino {
+        public static string ChkGestisciInMagazzino {
             get {
                 return ResourceManager.GetString("ChkGestisciInMagazzino", resourceCulture);
             }
@@ -311,7 +311,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Comande effettuate: .
         /// </summary>
-        internal static string ComandeEffettuate {
+        public static string ComandeEffettuate {
             get {
                 return ResourceManager.GetString("ComandeEffettuate", resourceCulture);
             }
@@ -320,7 +320,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Conferma.
         /// </summary>
-        internal static string Conferma {
+        public static string Conferma {
             get {
                 return ResourceManager.GetString("Conferma", resourceCulture);
             }
@@ -329,7 +329,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Annullare la comanda in corso?.
         /// </summary>
-        internal static string ConfermaAnnullamentoComanda {
+        public static string ConfermaAnnullamentoComanda {
             get {
                 return ResourceManager.GetString("ConfermaAnnullamentoComanda", resourceCulture);
             }
@@ -338,7 +338,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Eliminare definitivamente il conto?.
         /// </summary>
-        internal static string ConfermaCancellazioneConto {
+        public static string ConfermaCancellazioneConto {
             get {
                 return ResourceManager.GetString("ConfermaCancellazioneConto", resourceCulture);
             }
@@ -347,7 +347,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Eliminare tutte le statistiche?.
         /// </summary>
-        internal static string ConfermaCancellazioneStatistiche {
+        public static string ConfermaCancellazioneStatistiche {
             get {
                 return ResourceManager.GetString("ConfermaCancellazioneStatistiche", resourceCulture);
             }
@@ -356,7 +356,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Eliminare l'elemento selezionato?.
         /// </summary>
-        internal static string ConfermaEliminazione {
+        public static string ConfermaEliminazione {
             get {
                 return ResourceManager.GetString("ConfermaEliminazione", resourceCulture);
             }
@@ -365,7 +365,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Eliminare la bevanda dalla comanda?.
         /// </summary>
-        internal static string ConfermaEliminazioneComandaBevanda {
+        public static string ConfermaEliminazioneComandaBevanda {
             get {
                 return ResourceManager.GetString("ConfermaEliminazioneComandaBevanda", resourceCulture);
             }
@@ -374,7 +374,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Eliminare la pizza dalla comanda?.
         /// </summary>
-        internal static string ConfermaEliminazioneComandaPizza {
+        public static string ConfermaEliminazioneComandaPizza {
             get {
                 return ResourceManager.GetString("ConfermaEliminazioneComandaPizza", resourceCulture);
             }
@@ -383,7 +383,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Eliminare la portata dalla comanda?.
         /// </summary>
-        internal static string ConfermaEliminazioneComandaPortata {
+        public static string ConfermaEliminazioneComandaPortata {
             get {
                 return ResourceManager.GetString("ConfermaEliminazioneComandaPortata", resourceCulture);
             }
@@ -392,7 +392,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Scollegare il dispositivo?.
         /// </summary>
-        internal static string ConfermaScollegaDispositivo {
+        public static string ConfermaScollegaDispositivo {
             get {
                 return ResourceManager.GetString("ConfermaScollegaDispositivo", resourceCulture);
             }
@@ -401,7 +401,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Conti saldati: .
         /// </summary>
-        internal static string ContiSaldati {
+        public static string ContiSaldati {
             get {
                 return ResourceManager.GetString("ContiSaldati", resourceCulture);
             }
@@ -410,7 +410,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperti: .
         /// </summary>
-        internal static string CopertiEffettuati {
+        public static string CopertiEffettuati {
             get {
                 return ResourceManager.GetString("CopertiEffettuati", resourceCulture);
             }
@@ -419,7 +419,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Costo del coperto non valido.
         /// </summary>
-        internal static string CostoCopertoNonValido {
+        public static string CostoCopertoNonValido {
             get {
                 return ResourceManager.GetString("CostoCopertoNonValido", resourceCulture);
             }
@@ -428,7 +428,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Costo non valido.
         /// </summary>
-        internal static string CostoNonValido {
+        public static string CostoNonValido {
             get {
                 return ResourceManager.GetString("CostoNonValido", resourceCulture);
             }
@@ -437,7 +437,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a {0:dd/MM/yyyy HH:mm}.
         /// </summary>
-        internal static string DateFormat {
+        public static string DateFormat {
             get {
                 return ResourceManager.GetString("DateFormat", resourceCulture);
             }
@@ -446,7 +446,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La descrizione dell'ingrediente è obbligatoria.
         /// </summary>
-        internal static string DescrizioneIngredienteObbligatoria {
+        public static string DescrizioneIngredienteObbligatoria {
             get {
                 return ResourceManager.GetString("DescrizioneIngredienteObbligatoria", resourceCulture);
             }
@@ -455,7 +455,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La descrizione del sovrapprezzo è obbligatoria.
         /// </summary>
-        internal static string DescrizioneSovrapprezzoObbligatoria {
+        public static string DescrizioneSovrapprezzoObbligatoria {
             get {
                 return ResourceManager.GetString("DescrizioneSovrapprezzoObbligatoria", resourceCulture);
             }
@@ -464,7 +464,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La descrizione del tipo bevanda è obbligatoria.
         /// </summary>
-        internal static string DescrizioneTipoBevandaObbligatoria {
+        public static string DescrizioneTipoBevandaObbligatoria {
             get {
                 return ResourceManager.GetString("DescrizioneTipoBevandaObbligatoria", resourceCulture);
             }
@@ -473,7 +473,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La descrizione del tipo pizza è obbligatoria.
         /// </summary>
-        internal static string DescrizioneTipoPizzaObbligatoria {
+        public static string DescrizioneTipoPizzaObbligatoria {
             get {
                 return ResourceManager.GetString("DescrizioneTipoPizzaObbligatoria", resourceCulture);
             }
@@ -482,7 +482,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La descrizione del tipo portata è obbligatoria.
         /// </summary>
-        internal static string DescrizioneTipoPortataObbligatoria {
+        public static string DescrizioneTipoPortataObbligatoria {
             get {
                 return ResourceManager.GetString("DescrizioneTipoPortataObbligatoria", resourceCulture);
             }
@@ -491,7 +491,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Id dispositivo.
         /// </summary>
-        internal static string DeviceId {
+        public static string DeviceId {
             get {
                 return ResourceManager.GetString("DeviceId", resourceCulture);
             }
@@ -500,7 +500,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nome dispositivo.
         /// </summary>
-        internal static string DeviceName {
+        public static string DeviceName {
             get {
                 return ResourceManager.GetString("DeviceName", resourceCulture);
             }
@@ -509,7 +509,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tipo dispositivo.
         /// </summary>
-        internal static string DeviceType {
+        public static string DeviceType {
             get {
                 return ResourceManager.GetString("DeviceType", resourceCulture);
             }
@@ -518,7 +518,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Dimensione caratteri non valida.
         /// </summary>
-        internal static string DimensioneCaratteriNonValida {
+        public static string DimensioneCaratteriNonValida {
             get {
                 return ResourceManager.GetString("DimensioneCaratteriNonValida", resourceCulture);
             }
@@ -527,7 +527,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Dispositivi connessi.
         /// </summary>
-        internal static string DispositiviConnessi {
+        public static string DispositiviConnessi {
             get {
                 return ResourceManager.GetString("DispositiviConnessi", resourceCulture);
             }
@@ -536,7 +536,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Questo dispositivo è stato scollegato. Accedi di nuovo..
         /// </summary>
-        internal static string DispositivoDisconnesso {
+        public static string DispositivoDisconnesso {
             get {
                 return ResourceManager.GetString("DispositivoDisconnesso", resourceCulture);
             }
@@ -545,7 +545,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Attivo.
         /// </summary>
-        internal static string DtgAttivo {
+        public static string DtgAttivo {
             get {
                 return ResourceManager.GetString("DtgAttivo", resourceCulture);
             }
@@ -554,7 +554,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Carica.
         /// </summary>
-        internal static string DtgCarica {
+        public static string DtgCarica {
             get {
                 return ResourceManager.GetString("DtgCarica", resourceCulture);
             }
@@ -563,7 +563,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Descrizione.
         /// </summary>
-        internal static string DtgDescrizione {
+        public static string DtgDescrizione {
             get {
                 return ResourceManager.GetString("DtgDescrizione", resourceCulture);
             }
@@ -572,7 +572,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Gestisci in magazzino.
         /// </summary>
-        internal static string DtgGestisciInMagazzino {
+        public static string DtgGestisciInMagazzino {
             get {
                 return ResourceManager.GetString("DtgGestisciInMagazzino", resourceCulture);
             }
@@ -581,7 +581,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Giacenza.
         /// </summary>
-        internal static string DtgGiacenzaMagazzino {
+        public static string DtgGiacenzaMagazzino {
             get {
                 return ResourceManager.GetString("DtgGiacenzaMagazzino", resourceCulture);
             }
@@ -590,7 +590,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nome.
         /// </summary>
-        internal static string DtgNome {
+        public static string DtgNome {
             get {
                 return ResourceManager.GetString("DtgNome", resourceCulture);
             }
@@ -599,7 +599,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Scarica.
         /// </summary>
-        internal static string DtgScarica {
+        public static string DtgScarica {
             get {
                 return ResourceManager.GetString("DtgScarica", resourceCulture);
             }
@@ -608,7 +608,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Elimina conto.
         /// </summary>
-        internal static string EliminaConto {
+        public static string EliminaConto {
             get {
                 return ResourceManager.GetString("EliminaConto", resourceCulture);
             }
@@ -617,7 +617,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Elimina logo.
         /// </summary>
-        internal static string EliminaLogo {
+        public static string EliminaLogo {
             get {
                 return ResourceManager.GetString("EliminaLogo", resourceCulture);
             }
@@ -626,7 +626,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Email per gli avvisi di magazzino non valida.
         /// </summary>
-        internal static string EmailMagazzinoNonValida {
+        public static string EmailMagazzinoNonValida {
             get {
                 return ResourceManager.GetString("EmailMagazzinoNonValida", resourceCulture);
             }
@@ -635,7 +635,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Email per gli avvisi di magazzino obbligatoria.
         /// </summary>
-        internal static string EmailMagazzinoObbligatoria {
+        public static string EmailMagazzinoObbligatoria {
             get {
                 return ResourceManager.GetString("EmailMagazzinoObbligatoria", resourceCulture);
             }
@@ -644,7 +644,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Email non valida.
         /// </summary>
-        internal static string EmailNonValida {
+        public static string EmailNonValida {
             get {
                 return ResourceManager.GetString("EmailNonValida", resourceCulture);
             }
@@ -653,7 +653,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a L'email è obbligatoria.
         /// </summary>
-        internal static string EmailObbligatoria {
+        public static string EmailObbligatoria {
             get {
                 return ResourceManager.GetString("EmailObbligatoria", resourceCulture);
             }
@@ -662,7 +662,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Errore di connessione al server. L'applicazione verrà chiusa..
         /// </summary>
-        internal static string ErroreConnessione {
+        public static string ErroreConnessione {
             get {
                 return ResourceManager.GetString("ErroreConnessione", resourceCulture);
             }
@@ -671,7 +671,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Giacenza di magazzino non valida.
         /// </summary>
-        internal static string GiacenzaMagazzinoNonValida {
+        public static string GiacenzaMagazzinoNonValida {
             get {
                 return ResourceManager.GetString("GiacenzaMagazzinoNonValida", resourceCulture);
             }
@@ -680,7 +680,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Già evasa.
         /// </summary>
-        internal static string GiaProcessata {
+        public static string GiaProcessata {
             get {
                 return ResourceManager.GetString("GiaProcessata", resourceCulture);
             }
@@ -689,7 +689,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Impostazioni salvate con successo.
         /// </summary>
-        internal static string ImpostazioniSalvateConSuccesso {
+        public static string ImpostazioniSalvateConSuccesso {
             get {
                 return ResourceManager.GetString("ImpostazioniSalvateConSuccesso", resourceCulture);
             }
@@ -698,7 +698,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Indirizzo attività.
         /// </summary>
-        internal static string IndirizzoAttivita {
+        public static string IndirizzoAttivita {
             get {
                 return ResourceManager.GetString("IndirizzoAttivita", resourceCulture);
             }
@@ -707,7 +707,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Intestazione comanda.
         /// </summary>
-        internal static string IntestazioneComanda {
+        public static string IntestazioneComanda {
             get {
                 return ResourceManager.GetString("IntestazioneComanda", resourceCulture);
             }
@@ -716,7 +716,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Intestazione conto.
         /// </summary>
-        internal static string IntestazioneConto {
+        public static string IntestazioneConto {
             get {
                 return ResourceManager.GetString("IntestazioneConto", resourceCulture);
             }
@@ -725,7 +725,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Costo.
         /// </summary>
-        internal static string LblCosto {
+        public static string LblCosto {
             get {
                 return ResourceManager.GetString("LblCosto", resourceCulture);
             }
@@ -734,7 +734,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Descrizione.
         /// </summary>
-        internal static string LblDescrizione {
+        public static string LblDescrizione {
             get {
                 return ResourceManager.GetString("LblDescrizione", resourceCulture);
             }
@@ -743,7 +743,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Giacenza magazzino.
         /// </summary>
-        internal static string LblGiacenzaMagazzino {
+        public static string LblGiacenzaMagazzino {
             get {
                 return ResourceManager.GetString("LblGiacenzaMagazzino", resourceCulture);
             }
@@ -752,7 +752,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Descrizione.
         /// </summary>
-        internal static string LblHeaderDescrizione {
+        public static string LblHeaderDescrizione {
             get {
                 return ResourceManager.GetString("LblHeaderDescrizione", resourceCulture);
             }
@@ -761,7 +761,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Foto.
         /// </summary>
-        internal static string LblHeaderFoto {
+        public static string LblHeaderFoto {
             get {
                 return ResourceManager.GetString("LblHeaderFoto", resourceCulture);
             }
@@ -770,7 +770,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nome.
         /// </summary>
-        internal static string LblNome {
+        public static string LblNome {
             get {
                 return ResourceManager.GetString("LblNome", resourceCulture);
             }
@@ -779,7 +779,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Numero.
         /// </summary>
-        internal static string LblNumero {
+        public static string LblNumero {
             get {
                 return ResourceManager.GetString("LblNumero", resourceCulture);
             }
@@ -788,7 +788,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Soglia di avviso.
         /// </summary>
-        internal static string LblSogliaAlertMagazzino {
+        public static string LblSogliaAlertMagazzino {
             get {
                 return ResourceManager.GetString("LblSogliaAlertMagazzino", resourceCulture);
             }
@@ -797,7 +797,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tipo bevanda.
         /// </summary>
-        internal static string LblTipoBevanda {
+        public static string LblTipoBevanda {
             get {
                 return ResourceManager.GetString("LblTipoBevanda", resourceCulture);
             }
@@ -806,7 +806,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tipo pizza.
         /// </summary>
-        internal static string LblTipoPizza {
+        public static string LblTipoPizza {
             get {
                 return ResourceManager.GetString("LblTipoPizza", resourceCulture);
             }
@@ -815,7 +815,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tipo portata.
         /// </summary>
-        internal static string LblTipoPortata {
+        public static string LblTipoPortata {
             get {
                 return ResourceManager.GetString("LblTipoPortata", resourceCulture);
             }
@@ -824,7 +824,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a A.
         /// </summary>
-        internal static string LetteraAsporto {
+        public static string LetteraAsporto {
             get {
                 return ResourceManager.GetString("LetteraAsporto", resourceCulture);
             }
@@ -833,7 +833,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La licenza scade tra .
         /// </summary>
-        internal static string LicenzaInScadenza1 {
+        public static string LicenzaInScadenza1 {
             get {
                 return ResourceManager.GetString("LicenzaInScadenza1", resourceCulture);
             }
@@ -842,7 +842,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a  giorni. Rinnovala per continuare a usare il programma..
         /// </summary>
-        internal static string LicenzaInScadenza2 {
+        public static string LicenzaInScadenza2 {
             get {
                 return ResourceManager.GetString("LicenzaInScadenza2", resourceCulture);
             }
@@ -851,7 +851,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La licenza è scaduta. L'applicazione verrà chiusa..
         /// </summary>
-        internal static string LicenzaScaduta {
+        public static string LicenzaScaduta {
             get {
                 return ResourceManager.GetString("LicenzaScaduta", resourceCulture);
             }
@@ -860,7 +860,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Username o password non validi.
         /// </summary>
-        internal static string Login_CredenzialiNonValide {
+        public static string Login_CredenzialiNonValide {
             get {
                 return ResourceManager.GetString("Login_CredenzialiNonValide", resourceCulture);
             }
@@ -869,7 +869,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Logo.
         /// </summary>
-        internal static string Logo {
+        public static string Logo {
             get {
                 return ResourceManager.GetString("Logo", resourceCulture);
             }
@@ -878,7 +878,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Registrazione completata.
         /// </summary>
-        internal static string MessaggioCompletamentoRegistrazione {
+        public static string MessaggioCompletamentoRegistrazione {
             get {
                 return ResourceManager.GetString("MessaggioCompletamentoRegistrazione", resourceCulture);
             }
@@ -887,7 +887,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Dispositivi collegati a questo account.
         /// </summary>
-        internal static string MessaggioUtentiConnessi {
+        public static string MessaggioUtentiConnessi {
             get {
                 return ResourceManager.GetString("MessaggioUtentiConnessi", resourceCulture);
             }
@@ -896,7 +896,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a  min.
         /// </summary>
-        internal static string MinutiAbbreviati {
+        public static string MinutiAbbreviati {
             get {
                 return ResourceManager.GetString("MinutiAbbreviati", resourceCulture);
             }
@@ -905,7 +905,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a N..
         /// </summary>
-        internal static string N_ {
+        public static string N_ {
             get {
                 return ResourceManager.GetString("N_", resourceCulture);
             }
@@ -914,7 +914,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nome attività.
         /// </summary>
-        internal static string NomeAttivita {
+        public static string NomeAttivita {
             get {
                 return ResourceManager.GetString("NomeAttivita", resourceCulture);
             }
@@ -923,7 +923,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Il nome della bevanda è obbligatorio.
         /// </summary>
-        internal static string NomeBevandaObbligatorio {
+        public static string NomeBevandaObbligatorio {
             get {
                 return ResourceManager.GetString("NomeBevandaObbligatorio", resourceCulture);
             }
@@ -932,7 +932,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Il nome della pizza è obbligatorio.
         /// </summary>
-        internal static string NomePizzaObbligatorio {
+        public static string NomePizzaObbligatorio {
             get {
                 return ResourceManager.GetString("NomePizzaObbligatorio", resourceCulture);
             }
@@ -941,7 +941,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Il nome della portata è obbligatorio.
         /// </summary>
-        internal static string NomePortataObbligatorio {
+        public static string NomePortataObbligatorio {
             get {
                 return ResourceManager.GetString("NomePortataObbligatorio", resourceCulture);
             }
@@ -950,7 +950,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Note.
         /// </summary>
-        internal static string Note {
+        public static string Note {
             get {
                 return ResourceManager.GetString("Note", resourceCulture);
             }
@@ -959,7 +959,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Numero copie.
         /// </summary>
-        internal static string NumeroCopie {
+        public static string NumeroCopie {
             get {
                 return ResourceManager.GetString("NumeroCopie", resourceCulture);
             }
@@ -968,7 +968,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Una comanda da asporto non ha numero di tavolo.
         /// </summary>
-        internal static string NumeroTavoloDaComandaAsporto {
+        public static string NumeroTavoloDaComandaAsporto {
             get {
                 return ResourceManager.GetString("NumeroTavoloDaComandaAsporto", resourceCulture);
             }
@@ -977,7 +977,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Numero tavolo non valido.
         /// </summary>
-        internal static string NumeroTavoloNonValido {
+        public static string NumeroTavoloNonValido {
             get {
                 return ResourceManager.GetString("NumeroTavoloNonValido", resourceCulture);
             }
@@ -986,7 +986,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La password non può contenere spazi.
         /// </summary>
-        internal static string PasswordContieneSpazi {
+        public static string PasswordContieneSpazi {
             get {
                 return ResourceManager.GetString("PasswordContieneSpazi", resourceCulture);
             }
@@ -995,7 +995,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Password modificata. Accedi di nuovo..
         /// </summary>
-        internal static string PasswordModificataConSuccesso {
+        public static string PasswordModificataConSuccesso {
             get {
                 return ResourceManager.GetString("PasswordModificataConSuccesso", resourceCulture);
             }
@@ -1004,7 +1004,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Le password non corrispondono.
         /// </summary>
-        internal static string PasswordNonCorrispondenti {
+        public static string PasswordNonCorrispondenti {
             get {
                 return ResourceManager.GetString("PasswordNonCorrispondenti", resourceCulture);
             }
@@ -1013,7 +1013,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La password è obbligatoria.
         /// </summary>
-        internal static string PasswordObbligatoria {
+        public static string PasswordObbligatoria {
             get {
                 return ResourceManager.GetString("PasswordObbligatoria", resourceCulture);
             }
@@ -1022,7 +1022,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Password reimpostata: controlla la tua email.
         /// </summary>
-        internal static string PasswordReimpostataConSuccesso {
+        public static string PasswordReimpostataConSuccesso {
             get {
                 return ResourceManager.GetString("PasswordReimpostataConSuccesso", resourceCulture);
             }
@@ -1031,7 +1031,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La password deve avere almeno 4 caratteri.
         /// </summary>
-        internal static string PasswordTroppoCorta {
+        public static string PasswordTroppoCorta {
             get {
                 return ResourceManager.GetString("PasswordTroppoCorta", resourceCulture);
             }
@@ -1040,7 +1040,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La vecchia password non è corretta.
         /// </summary>
-        internal static string PasswordVecchiaSbagliata {
+        public static string PasswordVecchiaSbagliata {
             get {
                 return ResourceManager.GetString("PasswordVecchiaSbagliata", resourceCulture);
             }
@@ -1049,7 +1049,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a %.
         /// </summary>
-        internal static string Percentuale {
+        public static string Percentuale {
             get {
                 return ResourceManager.GetString("Percentuale", resourceCulture);
             }
@@ -1058,7 +1058,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizza 1.
         /// </summary>
-        internal static string Pizza1 {
+        public static string Pizza1 {
             get {
                 return ResourceManager.GetString("Pizza1", resourceCulture);
             }
@@ -1067,7 +1067,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizza 2.
         /// </summary>
-        internal static string Pizza2 {
+        public static string Pizza2 {
             get {
                 return ResourceManager.GetString("Pizza2", resourceCulture);
             }
@@ -1076,7 +1076,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizza 2 gusti.
         /// </summary>
-        internal static string Pizza2Gusti {
+        public static string Pizza2Gusti {
             get {
                 return ResourceManager.GetString("Pizza2Gusti", resourceCulture);
             }
@@ -1085,7 +1085,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Baby.
         /// </summary>
-        internal static string PizzaBaby {
+        public static string PizzaBaby {
             get {
                 return ResourceManager.GetString("PizzaBaby", resourceCulture);
             }
@@ -1094,7 +1094,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizze.
         /// </summary>
-        internal static string Pizze {
+        public static string Pizze {
             get {
                 return ResourceManager.GetString("Pizze", resourceCulture);
             }
@@ -1103,7 +1103,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Portate.
         /// </summary>
-        internal static string Portate {
+        public static string Portate {
             get {
                 return ResourceManager.GetString("Portate", resourceCulture);
             }
@@ -1112,7 +1112,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Richiedi assistenza.
         /// </summary>
-        internal static string RichiediAssistenza {
+        public static string RichiediAssistenza {
             get {
                 return ResourceManager.GetString("RichiediAssistenza", resourceCulture);
             }
@@ -1121,7 +1121,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Rimuovi sconto.
         /// </summary>
-        internal static string RimuoviSconto {
+        public static string RimuoviSconto {
             get {
                 return ResourceManager.GetString("RimuoviSconto", resourceCulture);
             }
@@ -1130,7 +1130,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Rimuovi sovrapprezzo.
         /// </summary>
-        internal static string RimuoviSovrapprezzo {
+        public static string RimuoviSovrapprezzo {
             get {
                 return ResourceManager.GetString("RimuoviSovrapprezzo", resourceCulture);
             }
@@ -1139,7 +1139,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Rinnova.
         /// </summary>
-        internal static string Rinnova {
+        public static string Rinnova {
             get {
                 return ResourceManager.GetString("Rinnova", resourceCulture);
             }
@@ -1148,7 +1148,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Ripristina conti.
         /// </summary>
-        internal static string RipristinaConti {
+        public static string RipristinaConti {
             get {
                 return ResourceManager.GetString("RipristinaConti", resourceCulture);
             }
@@ -1157,7 +1157,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sblocca interfaccia.
         /// </summary>
-        internal static string SbloccaInterfaccia {
+        public static string SbloccaInterfaccia {
             get {
                 return ResourceManager.GetString("SbloccaInterfaccia", resourceCulture);
             }
@@ -1166,7 +1166,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Scadenza licenza: .
         /// </summary>
-        internal static string ScadenzaLicenza {
+        public static string ScadenzaLicenza {
             get {
                 return ResourceManager.GetString("ScadenzaLicenza", resourceCulture);
             }
@@ -1175,7 +1175,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Scollega.
         /// </summary>
-        internal static string Scollega {
+        public static string Scollega {
             get {
                 return ResourceManager.GetString("Scollega", resourceCulture);
             }
@@ -1184,7 +1184,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sconto.
         /// </summary>
-        internal static string Sconto {
+        public static string Sconto {
             get {
                 return ResourceManager.GetString("Sconto", resourceCulture);
             }
@@ -1193,7 +1193,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sconto non valido (1-100).
         /// </summary>
-        internal static string ScontoNonValido {
+        public static string ScontoNonValido {
             get {
                 return ResourceManager.GetString("ScontoNonValido", resourceCulture);
             }
@@ -1202,7 +1202,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Seleziona le interfacce da bloccare.
         /// </summary>
-        internal static string SelezionaInterfacceDaBloccare {
+        public static string SelezionaInterfacceDaBloccare {
             get {
                 return ResourceManager.GetString("SelezionaInterfacceDaBloccare", resourceCulture);
             }
@@ -1211,7 +1211,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Seleziona logo.
         /// </summary>
-        internal static string SelezionaLogo {
+        public static string SelezionaLogo {
             get {
                 return ResourceManager.GetString("SelezionaLogo", resourceCulture);
             }
@@ -1220,7 +1220,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Selezionare entrambe le pizze.
         /// </summary>
-        internal static string Selezionare2Pizza {
+        public static string Selezionare2Pizza {
             get {
                 return ResourceManager.GetString("Selezionare2Pizza", resourceCulture);
             }
@@ -1229,7 +1229,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Senza:.
         /// </summary>
-        internal static string Senza {
+        public static string Senza {
             get {
                 return ResourceManager.GetString("Senza", resourceCulture);
             }
@@ -1238,7 +1238,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Soglia di avviso non valida.
         /// </summary>
-        internal static string SogliaAlertMagazzinoNonValida {
+        public static string SogliaAlertMagazzinoNonValida {
             get {
                 return ResourceManager.GetString("SogliaAlertMagazzinoNonValida", resourceCulture);
             }
@@ -1247,7 +1247,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Solo ordinazioni.
         /// </summary>
-        internal static string SoloOrdinazioni {
+        public static string SoloOrdinazioni {
             get {
                 return ResourceManager.GetString("SoloOrdinazioni", resourceCulture);
             }
@@ -1256,7 +1256,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sovrapprezzo.
         /// </summary>
-        internal static string Sovrapprezzo {
+        public static string Sovrapprezzo {
             get {
                 return ResourceManager.GetString("Sovrapprezzo", resourceCulture);
             }
@@ -1265,7 +1265,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sovrapprezzo non valido.
         /// </summary>
-        internal static string SovrapprezzoNonValido {
+        public static string SovrapprezzoNonValido {
             get {
                 return ResourceManager.GetString("SovrapprezzoNonValido", resourceCulture);
             }
@@ -1274,7 +1274,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Percentuale.
         /// </summary>
-        internal static string SovrapprezzoPercentuale {
+        public static string SovrapprezzoPercentuale {
             get {
                 return ResourceManager.GetString("SovrapprezzoPercentuale", resourceCulture);
             }
@@ -1283,7 +1283,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Per coperto.
         /// </summary>
-        internal static string SovrapprezzoPerCoperto {
+        public static string SovrapprezzoPerCoperto {
             get {
                 return ResourceManager.GetString("SovrapprezzoPerCoperto", resourceCulture);
             }
@@ -1292,7 +1292,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Importo fisso.
         /// </summary>
-        internal static string SovrapprezzoSecco {
+        public static string SovrapprezzoSecco {
             get {
                 return ResourceManager.GetString("SovrapprezzoSecco", resourceCulture);
             }
@@ -1301,7 +1301,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampa automatica.
         /// </summary>
-        internal static string StampaAutomatica {
+        public static string StampaAutomatica {
             get {
                 return ResourceManager.GetString("StampaAutomatica", resourceCulture);
             }
@@ -1310,7 +1310,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampa in.
         /// </summary>
-        internal static string StampaIn {
+        public static string StampaIn {
             get {
                 return ResourceManager.GetString("StampaIn", resourceCulture);
             }
@@ -1319,7 +1319,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampante bevande.
         /// </summary>
-        internal static string StampanteBevande {
+        public static string StampanteBevande {
             get {
                 return ResourceManager.GetString("StampanteBevande", resourceCulture);
             }
@@ -1328,7 +1328,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampante cassa.
         /// </summary>
-        internal static string StampanteCassa {
+        public static string StampanteCassa {
             get {
                 return ResourceManager.GetString("StampanteCassa", resourceCulture);
             }
@@ -1337,7 +1337,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampante pizze.
         /// </summary>
-        internal static string StampantePizze {
+        public static string StampantePizze {
             get {
                 return ResourceManager.GetString("StampantePizze", resourceCulture);
             }
@@ -1346,7 +1346,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampante portate.
         /// </summary>
-        internal static string StampantePortate {
+        public static string StampantePortate {
             get {
                 return ResourceManager.GetString("StampantePortate", resourceCulture);
             }
@@ -1355,7 +1355,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampanti.
         /// </summary>
-        internal static string Stampanti {
+        public static string Stampanti {
             get {
                 return ResourceManager.GetString("Stampanti", resourceCulture);
             }
@@ -1364,7 +1364,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Telefono attività.
         /// </summary>
-        internal static string TelefonoAttivita {
+        public static string TelefonoAttivita {
             get {
                 return ResourceManager.GetString("TelefonoAttivita", resourceCulture);
             }
@@ -1373,7 +1373,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Conti aperti.
         /// </summary>
-        internal static string UcContiApertiLblContiAperti {
+        public static string UcContiApertiLblContiAperti {
             get {
                 return ResourceManager.GetString("UcContiApertiLblContiAperti", resourceCulture);
             }
@@ -1382,7 +1382,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Ultimo accesso.
         /// </summary>
-        internal static string UltimoAccesso {
+        public static string UltimoAccesso {
             get {
                 return ResourceManager.GetString("UltimoAccesso", resourceCulture);
             }
@@ -1391,7 +1391,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a https://www.example.com/acquista.
         /// </summary>
-        internal static string UrlAcquisto {
+        public static string UrlAcquisto {
             get {
                 return ResourceManager.GetString("UrlAcquisto", resourceCulture);
             }
@@ -1400,7 +1400,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a https://www.example.com/guida.
         /// </summary>
-        internal static string UrlGuida {
+        public static string UrlGuida {
             get {
                 return ResourceManager.GetString("UrlGuida", resourceCulture);
             }
@@ -1409,7 +1409,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a https://www.example.com.
         /// </summary>
-        internal static string UrlSito {
+        public static string UrlSito {
             get {
                 return ResourceManager.GetString("UrlSito", resourceCulture);
             }
@@ -1418,7 +1418,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Uscita.
         /// </summary>
-        internal static string Uscita {
+        public static string Uscita {
             get {
                 return ResourceManager.GetString("Uscita", resourceCulture);
             }
@@ -1427,7 +1427,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Usc..
         /// </summary>
-        internal static string UscitaHeader {
+        public static string UscitaHeader {
             get {
                 return ResourceManager.GetString("UscitaHeader", resourceCulture);
             }
@@ -1436,7 +1436,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Lo username non può contenere spazi.
         /// </summary>
-        internal static string UsernameContieneSpazi {
+        public static string UsernameContieneSpazi {
             get {
                 return ResourceManager.GetString("UsernameContieneSpazi", resourceCulture);
             }
@@ -1445,7 +1445,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Lo username è obbligatorio.
         /// </summary>
-        internal static string UsernameObbligatorio {
+        public static string UsernameObbligatorio {
             get {
                 return ResourceManager.GetString("UsernameObbligatorio", resourceCulture);
             }
@@ -1454,7 +1454,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Username o email già in uso.
         /// </summary>
-        internal static string UsernameOEmailGiaInUso {
+        public static string UsernameOEmailGiaInUso {
             get {
                 return ResourceManager.GetString("UsernameOEmailGiaInUso", resourceCulture);
             }
@@ -1463,7 +1463,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Descrizione.
         /// </summary>
-        internal static string UtilityPrint_Print_HeaderDescrizione {
+        public static string UtilityPrint_Print_HeaderDescrizione {
             get {
                 return ResourceManager.GetString("UtilityPrint_Print_HeaderDescrizione", resourceCulture);
             }
@@ -1472,7 +1472,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Q.tà.
         /// </summary>
-        internal static string UtilityPrint_Print_HeaderQuantita {
+        public static string UtilityPrint_Print_HeaderQuantita {
             get {
                 return ResourceManager.GetString("UtilityPrint_Print_HeaderQuantita", resourceCulture);
             }
@@ -1481,7 +1481,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Totale.
         /// </summary>
-        internal static string UtilityPrint_Print_HeaderTotale {
+        public static string UtilityPrint_Print_HeaderTotale {
             get {
                 return ResourceManager.GetString("UtilityPrint_Print_HeaderTotale", resourceCulture);
             }
@@ -1490,7 +1490,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Asporto per:.
         /// </summary>
-        internal static string UtilityPrint_PrintComanda_AsportoPer {
+        public static string UtilityPrint_PrintComanda_AsportoPer {
             get {
                 return ResourceManager.GetString("UtilityPrint_PrintComanda_AsportoPer", resourceCulture);
             }
@@ -1499,7 +1499,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Comanda N. .
         /// </summary>
-        internal static string UtilityPrint_PrintComanda_ComandaN {
+        public static string UtilityPrint_PrintComanda_ComandaN {
             get {
                 return ResourceManager.GetString("UtilityPrint_PrintComanda_ComandaN", resourceCulture);
             }
@@ -1508,7 +1508,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tavolo N. .
         /// </summary>
-        internal static string UtilityPrint_PrintComanda_TavoloN {
+        public static string UtilityPrint_PrintComanda_TavoloN {
             get {
                 return ResourceManager.GetString("UtilityPrint_PrintComanda_TavoloN", resourceCulture);
             }
@@ -1517,7 +1517,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperto.
         /// </summary>
-        internal static string UtilityPrint_PrintConto_Coperto {
+        public static string UtilityPrint_PrintConto_Coperto {
             get {
                 return ResourceManager.GetString("UtilityPrint_PrintConto_Coperto", resourceCulture);
             }
@@ -1526,7 +1526,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Servizio.
         /// </summary>
-        internal static string UtilityPrint_PrintConto_Servizio {
+        public static string UtilityPrint_PrintConto_Servizio {
             get {
                 return ResourceManager.GetString("UtilityPrint_PrintConto_Servizio", resourceCulture);
             }
@@ -1535,7 +1535,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Totale.
         /// </summary>
-        internal static string UtilityPrint_PrintConto_Totale {
+        public static string UtilityPrint_PrintConto_Totale {
             get {
                 return ResourceManager.GetString("UtilityPrint_PrintConto_Totale", resourceCulture);
             }
@@ -1544,7 +1544,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a La valuta è obbligatoria.
         /// </summary>
-        internal static string ValutaObbligatoria {
+        public static string ValutaObbligatoria {
             get {
                 return ResourceManager.GetString("ValutaObbligatoria", resourceCulture);
             }
@@ -1553,7 +1553,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Visibile al cliente.
         /// </summary>
-        internal static string VisibileACliente {
+        public static string VisibileACliente {
             get {
                 return ResourceManager.GetString("VisibileACliente", resourceCulture);
             }
@@ -1562,7 +1562,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Modifica password.
         /// </summary>
-        internal static string WndAmministrazione_Account_BtnModificaPassword {
+        public static string WndAmministrazione_Account_BtnModificaPassword {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Account_BtnModificaPassword", resourceCulture);
             }
@@ -1571,7 +1571,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nuova password.
         /// </summary>
-        internal static string WndAmministrazione_Account_LblNuovaPassword {
+        public static string WndAmministrazione_Account_LblNuovaPassword {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Account_LblNuovaPassword", resourceCulture);
             }
@@ -1580,7 +1580,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Ripeti nuova password.
         /// </summary>
-        internal static string WndAmministrazione_Account_LblRipetiNuovaPassword {
+        public static string WndAmministrazione_Account_LblRipetiNuovaPassword {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Account_LblRipetiNuovaPassword", resourceCulture);
             }
@@ -1589,7 +1589,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Vecchia password.
         /// </summary>
-        internal static string WndAmministrazione_Account_LblVecchiaPassword {
+        public static string WndAmministrazione_Account_LblVecchiaPassword {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Account_LblVecchiaPassword", resourceCulture);
             }
@@ -1598,7 +1598,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Ripristina.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_BtnRipristinaImpostazioni {
+        public static string WndAmministrazione_Impostazioni_BtnRipristinaImpostazioni {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_BtnRipristinaImpostazioni", resourceCulture);
             }
@@ -1607,7 +1607,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Salva impostazioni.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_BtnSalvaImpostazioni {
+        public static string WndAmministrazione_Impostazioni_BtnSalvaImpostazioni {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_BtnSalvaImpostazioni", resourceCulture);
             }
@@ -1616,7 +1616,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Abilita postazione pizzeria.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkAbilitaPostazionePizzeria {
+        public static string WndAmministrazione_Impostazioni_ChkAbilitaPostazionePizzeria {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkAbilitaPostazionePizzeria", resourceCulture);
             }
@@ -1625,7 +1625,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Suono per nuove comande bevande.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkAbilitaSuoniBevande {
+        public static string WndAmministrazione_Impostazioni_ChkAbilitaSuoniBevande {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkAbilitaSuoniBevande", resourceCulture);
             }
@@ -1634,7 +1634,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Suono per nuove comande pizze.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkAbilitaSuoniPizze {
+        public static string WndAmministrazione_Impostazioni_ChkAbilitaSuoniPizze {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkAbilitaSuoniPizze", resourceCulture);
             }
@@ -1643,7 +1643,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Suono per nuove comande portate.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkAbilitaSuoniPortate {
+        public static string WndAmministrazione_Impostazioni_ChkAbilitaSuoniPortate {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkAbilitaSuoniPortate", resourceCulture);
             }
@@ -1652,7 +1652,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Avviso via email per scorte basse.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkAlertEmail {
+        public static string WndAmministrazione_Impostazioni_ChkAlertEmail {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkAlertEmail", resourceCulture);
             }
@@ -1661,7 +1661,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Scala il costo degli ingredienti rimossi.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkScalaCostoIngrediente {
+        public static string WndAmministrazione_Impostazioni_ChkScalaCostoIngrediente {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkScalaCostoIngrediente", resourceCulture);
             }
@@ -1670,7 +1670,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampa comande bevande.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkStampaBevande {
+        public static string WndAmministrazione_Impostazioni_ChkStampaBevande {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkStampaBevande", resourceCulture);
             }
@@ -1679,7 +1679,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampa comande pizze.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkStampaPizze {
+        public static string WndAmministrazione_Impostazioni_ChkStampaPizze {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkStampaPizze", resourceCulture);
             }
@@ -1688,7 +1688,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampa comande portate.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkStampaPortate {
+        public static string WndAmministrazione_Impostazioni_ChkStampaPortate {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkStampaPortate", resourceCulture);
             }
@@ -1697,7 +1697,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Visualizza nome dei tavoli.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_ChkVisualizzaNomeTavoli {
+        public static string WndAmministrazione_Impostazioni_ChkVisualizzaNomeTavoli {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_ChkVisualizzaNomeTavoli", resourceCulture);
             }
@@ -1706,7 +1706,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Costo coperto.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_LblCostoCoperto {
+        public static string WndAmministrazione_Impostazioni_LblCostoCoperto {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_LblCostoCoperto", resourceCulture);
             }
@@ -1715,7 +1715,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Dimensione caratteri.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_LblDimensioneCaratteri {
+        public static string WndAmministrazione_Impostazioni_LblDimensioneCaratteri {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_LblDimensioneCaratteri", resourceCulture);
             }
@@ -1724,7 +1724,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Indirizzo email.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_LblIndirizziEmail {
+        public static string WndAmministrazione_Impostazioni_LblIndirizziEmail {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_LblIndirizziEmail", resourceCulture);
             }
@@ -1733,7 +1733,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sconto pizza baby.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_LblScontoPizzaBaby {
+        public static string WndAmministrazione_Impostazioni_LblScontoPizzaBaby {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_LblScontoPizzaBaby", resourceCulture);
             }
@@ -1742,7 +1742,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Valuta.
         /// </summary>
-        internal static string WndAmministrazione_Impostazioni_LblValuta {
+        public static string WndAmministrazione_Impostazioni_LblValuta {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Impostazioni_LblValuta", resourceCulture);
             }
@@ -1751,7 +1751,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Anno.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblAnno {
+        public static string WndAmministrazione_Statistiche_LblAnno {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblAnno", resourceCulture);
             }
@@ -1760,7 +1760,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Giorno.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblGiorno {
+        public static string WndAmministrazione_Statistiche_LblGiorno {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblGiorno", resourceCulture);
             }
@@ -1769,7 +1769,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Incassi.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_lblGrbIncassi {
+        public static string WndAmministrazione_Statistiche_lblGrbIncassi {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_lblGrbIncassi", resourceCulture);
             }
@@ -1778,7 +1778,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Bevande consumate.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblGrpBevandeConsumate {
+        public static string WndAmministrazione_Statistiche_LblGrpBevandeConsumate {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblGrpBevandeConsumate", resourceCulture);
             }
@@ -1787,7 +1787,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizze consumate.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblGrpPizzeConsumate {
+        public static string WndAmministrazione_Statistiche_LblGrpPizzeConsumate {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblGrpPizzeConsumate", resourceCulture);
             }
@@ -1796,7 +1796,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Portate consumate.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblGrpPortateConsumate {
+        public static string WndAmministrazione_Statistiche_LblGrpPortateConsumate {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblGrpPortateConsumate", resourceCulture);
             }
@@ -1805,7 +1805,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Incassi asporto.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblIncassiAsporto {
+        public static string WndAmministrazione_Statistiche_LblIncassiAsporto {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblIncassiAsporto", resourceCulture);
             }
@@ -1814,7 +1814,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Incassi banco.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblIncassiBanco {
+        public static string WndAmministrazione_Statistiche_LblIncassiBanco {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblIncassiBanco", resourceCulture);
             }
@@ -1823,7 +1823,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Incassi tavoli.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblIncassiTavoli {
+        public static string WndAmministrazione_Statistiche_LblIncassiTavoli {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblIncassiTavoli", resourceCulture);
             }
@@ -1832,7 +1832,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Incassi totali.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblIncassiTotali {
+        public static string WndAmministrazione_Statistiche_LblIncassiTotali {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblIncassiTotali", resourceCulture);
             }
@@ -1841,7 +1841,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Mese.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblMese {
+        public static string WndAmministrazione_Statistiche_LblMese {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblMese", resourceCulture);
             }
@@ -1850,7 +1850,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Numero comande.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblNumeroComande {
+        public static string WndAmministrazione_Statistiche_LblNumeroComande {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblNumeroComande", resourceCulture);
             }
@@ -1859,7 +1859,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Numero conti.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblNumeroConti {
+        public static string WndAmministrazione_Statistiche_LblNumeroConti {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblNumeroConti", resourceCulture);
             }
@@ -1868,7 +1868,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperti:.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblNumeroCoperti {
+        public static string WndAmministrazione_Statistiche_LblNumeroCoperti {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblNumeroCoperti", resourceCulture);
             }
@@ -1877,7 +1877,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sconti.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblSconti {
+        public static string WndAmministrazione_Statistiche_LblSconti {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblSconti", resourceCulture);
             }
@@ -1886,7 +1886,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sovrapprezzi.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LblSovrapprezzi {
+        public static string WndAmministrazione_Statistiche_LblSovrapprezzi {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LblSovrapprezzi", resourceCulture);
             }
@@ -1895,7 +1895,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Giorni.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LnrGiorni {
+        public static string WndAmministrazione_Statistiche_LnrGiorni {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LnrGiorni", resourceCulture);
             }
@@ -1904,7 +1904,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Mesi.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LnrMesi {
+        public static string WndAmministrazione_Statistiche_LnrMesi {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LnrMesi", resourceCulture);
             }
@@ -1913,7 +1913,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperti.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LnrYCoperti {
+        public static string WndAmministrazione_Statistiche_LnrYCoperti {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LnrYCoperti", resourceCulture);
             }
@@ -1922,7 +1922,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Incassi ({0}).
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LnrYIncassi {
+        public static string WndAmministrazione_Statistiche_LnrYIncassi {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LnrYIncassi", resourceCulture);
             }
@@ -1931,7 +1931,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Asporto.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LnsAsporto {
+        public static string WndAmministrazione_Statistiche_LnsAsporto {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LnsAsporto", resourceCulture);
             }
@@ -1940,7 +1940,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Banco.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LnsBanco {
+        public static string WndAmministrazione_Statistiche_LnsBanco {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LnsBanco", resourceCulture);
             }
@@ -1949,7 +1949,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Incassi.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LnsIncassi {
+        public static string WndAmministrazione_Statistiche_LnsIncassi {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LnsIncassi", resourceCulture);
             }
@@ -1958,7 +1958,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tavoli.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_LnsTavoli {
+        public static string WndAmministrazione_Statistiche_LnsTavoli {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_LnsTavoli", resourceCulture);
             }
@@ -1967,7 +1967,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperti.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_PltStatisticheCoperti_Title {
+        public static string WndAmministrazione_Statistiche_PltStatisticheCoperti_Title {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_PltStatisticheCoperti_Title", resourceCulture);
             }
@@ -1976,7 +1976,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Incassi.
         /// </summary>
-        internal static string WndAmministrazione_Statistiche_PltStatisticheIncassi_Title {
+        public static string WndAmministrazione_Statistiche_PltStatisticheIncassi_Title {
             get {
                 return ResourceManager.GetString("WndAmministrazione_Statistiche_PltStatisticheIncassi_Title", resourceCulture);
             }
@@ -1985,7 +1985,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Abbonamento.
         /// </summary>
-        internal static string WndAmministrazioneHeaderAbbonamento {
+        public static string WndAmministrazioneHeaderAbbonamento {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderAbbonamento", resourceCulture);
             }
@@ -1994,7 +1994,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Bevande.
         /// </summary>
-        internal static string WndAmministrazioneHeaderBevande {
+        public static string WndAmministrazioneHeaderBevande {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderBevande", resourceCulture);
             }
@@ -2003,7 +2003,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperto e servizio.
         /// </summary>
-        internal static string WndAmministrazioneHeaderCopertoServizio {
+        public static string WndAmministrazioneHeaderCopertoServizio {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderCopertoServizio", resourceCulture);
             }
@@ -2012,7 +2012,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Magazzino.
         /// </summary>
-        internal static string WndAmministrazioneHeaderMagazzino {
+        public static string WndAmministrazioneHeaderMagazzino {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderMagazzino", resourceCulture);
             }
@@ -2021,7 +2021,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Modifica password.
         /// </summary>
-        internal static string WndAmministrazioneHeaderModificaPassword {
+        public static string WndAmministrazioneHeaderModificaPassword {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderModificaPassword", resourceCulture);
             }
@@ -2030,7 +2030,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Portate.
         /// </summary>
-        internal static string WndAmministrazioneHeaderPortate {
+        public static string WndAmministrazioneHeaderPortate {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderPortate", resourceCulture);
             }
@@ -2039,7 +2039,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampe.
         /// </summary>
-        internal static string WndAmministrazioneHeaderStampe {
+        public static string WndAmministrazioneHeaderStampe {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderStampe", resourceCulture);
             }
@@ -2048,7 +2048,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Suoni.
         /// </summary>
-        internal static string WndAmministrazioneHeaderSuoni {
+        public static string WndAmministrazioneHeaderSuoni {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderSuoni", resourceCulture);
             }
@@ -2057,7 +2057,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Varie.
         /// </summary>
-        internal static string WndAmministrazioneHeaderVarie {
+        public static string WndAmministrazioneHeaderVarie {
             get {
                 return ResourceManager.GetString("WndAmministrazioneHeaderVarie", resourceCulture);
             }
@@ -2066,7 +2066,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Account.
         /// </summary>
-        internal static string WndAmministrazioneTbiAccount {
+        public static string WndAmministrazioneTbiAccount {
             get {
                 return ResourceManager.GetString("WndAmministrazioneTbiAccount", resourceCulture);
             }
@@ -2075,7 +2075,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Impostazioni.
         /// </summary>
-        internal static string WndAmministrazioneTbiImpostazioni {
+        public static string WndAmministrazioneTbiImpostazioni {
             get {
                 return ResourceManager.GetString("WndAmministrazioneTbiImpostazioni", resourceCulture);
             }
@@ -2084,7 +2084,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Magazzino.
         /// </summary>
-        internal static string WndAmministrazioneTbiMagazzino {
+        public static string WndAmministrazioneTbiMagazzino {
             get {
                 return ResourceManager.GetString("WndAmministrazioneTbiMagazzino", resourceCulture);
             }
@@ -2093,7 +2093,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Statistiche.
         /// </summary>
-        internal static string WndAmministrazioneTbiStatistiche {
+        public static string WndAmministrazioneTbiStatistiche {
             get {
                 return ResourceManager.GetString("WndAmministrazioneTbiStatistiche", resourceCulture);
             }
@@ -2102,7 +2102,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Annuali.
         /// </summary>
-        internal static string WndAmministrazioneTbiStatisticheAnnuali {
+        public static string WndAmministrazioneTbiStatisticheAnnuali {
             get {
                 return ResourceManager.GetString("WndAmministrazioneTbiStatisticheAnnuali", resourceCulture);
             }
@@ -2111,7 +2111,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Giornaliere.
         /// </summary>
-        internal static string WndAmministrazioneTbiStatisticheGiornaliere {
+        public static string WndAmministrazioneTbiStatisticheGiornaliere {
             get {
                 return ResourceManager.GetString("WndAmministrazioneTbiStatisticheGiornaliere", resourceCulture);
             }
@@ -2120,7 +2120,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Mensili.
         /// </summary>
-        internal static string WndAmministrazioneTbiStatisticheMensili {
+        public static string WndAmministrazioneTbiStatisticheMensili {
             get {
                 return ResourceManager.GetString("WndAmministrazioneTbiStatisticheMensili", resourceCulture);
             }
@@ -2129,7 +2129,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Calcola resto.
         /// </summary>
-        internal static string WndBancoCalcolaResto {
+        public static string WndBancoCalcolaResto {
             get {
                 return ResourceManager.GetString("WndBancoCalcolaResto", resourceCulture);
             }
@@ -2138,7 +2138,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Contante.
         /// </summary>
-        internal static string WndBancoContante {
+        public static string WndBancoContante {
             get {
                 return ResourceManager.GetString("WndBancoContante", resourceCulture);
             }
@@ -2147,7 +2147,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Resto.
         /// </summary>
-        internal static string WndBancoResto {
+        public static string WndBancoResto {
             get {
                 return ResourceManager.GetString("WndBancoResto", resourceCulture);
             }
@@ -2156,7 +2156,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Salda e stampa.
         /// </summary>
-        internal static string WndBancoSaldaEStampa {
+        public static string WndBancoSaldaEStampa {
             get {
                 return ResourceManager.GetString("WndBancoSaldaEStampa", resourceCulture);
             }
@@ -2165,7 +2165,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Bevande.
         /// </summary>
-        internal static string WndComandeBevandeChkBevande {
+        public static string WndComandeBevandeChkBevande {
             get {
                 return ResourceManager.GetString("WndComandeBevandeChkBevande", resourceCulture);
             }
@@ -2174,7 +2174,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Conti.
         /// </summary>
-        internal static string WndComandeBevandeChkConto {
+        public static string WndComandeBevandeChkConto {
             get {
                 return ResourceManager.GetString("WndComandeBevandeChkConto", resourceCulture);
             }
@@ -2183,7 +2183,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizze.
         /// </summary>
-        internal static string WndComandePizzeChkPizze {
+        public static string WndComandePizzeChkPizze {
             get {
                 return ResourceManager.GetString("WndComandePizzeChkPizze", resourceCulture);
             }
@@ -2192,7 +2192,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Conti.
         /// </summary>
-        internal static string WndComandePortateChkConto {
+        public static string WndComandePortateChkConto {
             get {
                 return ResourceManager.GetString("WndComandePortateChkConto", resourceCulture);
             }
@@ -2201,7 +2201,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Ingredienti.
         /// </summary>
-        internal static string WndComandePortateChkIngredienti {
+        public static string WndComandePortateChkIngredienti {
             get {
                 return ResourceManager.GetString("WndComandePortateChkIngredienti", resourceCulture);
             }
@@ -2210,7 +2210,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Portate.
         /// </summary>
-        internal static string WndComandePortateChkPortate {
+        public static string WndComandePortateChkPortate {
             get {
                 return ResourceManager.GetString("WndComandePortateChkPortate", resourceCulture);
             }
@@ -2219,7 +2219,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Confermi l'evasione della comanda?.
         /// </summary>
-        internal static string WndConfermaEvasioneComandaLblMessaggio {
+        public static string WndConfermaEvasioneComandaLblMessaggio {
             get {
                 return ResourceManager.GetString("WndConfermaEvasioneComandaLblMessaggio", resourceCulture);
             }
@@ -2228,7 +2228,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Registrati.
         /// </summary>
-        internal static string WndLoginBtnRegistra {
+        public static string WndLoginBtnRegistra {
             get {
                 return ResourceManager.GetString("WndLoginBtnRegistra", resourceCulture);
             }
@@ -2237,7 +2237,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Password dimenticata.
         /// </summary>
-        internal static string WndLoginBtnReimpostaPassword {
+        public static string WndLoginBtnReimpostaPassword {
             get {
                 return ResourceManager.GetString("WndLoginBtnReimpostaPassword", resourceCulture);
             }
@@ -2246,7 +2246,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Memorizza credenziali.
         /// </summary>
-        internal static string WndLoginChkMemorizza {
+        public static string WndLoginChkMemorizza {
             get {
                 return ResourceManager.GetString("WndLoginChkMemorizza", resourceCulture);
             }
@@ -2255,7 +2255,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Maiuscolo attivato.
         /// </summary>
-        internal static string WndLoginLblMaiuscoloAttivato {
+        public static string WndLoginLblMaiuscoloAttivato {
             get {
                 return ResourceManager.GetString("WndLoginLblMaiuscoloAttivato", resourceCulture);
             }
@@ -2264,7 +2264,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Password.
         /// </summary>
-        internal static string WndLoginLblPassword {
+        public static string WndLoginLblPassword {
             get {
                 return ResourceManager.GetString("WndLoginLblPassword", resourceCulture);
             }
@@ -2273,7 +2273,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Username.
         /// </summary>
-        internal static string WndLoginLblUsername {
+        public static string WndLoginLblUsername {
             get {
                 return ResourceManager.GetString("WndLoginLblUsername", resourceCulture);
             }
@@ -2282,7 +2282,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Banco.
         /// </summary>
-        internal static string WndMainWindowBtnBanco {
+        public static string WndMainWindowBtnBanco {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnBanco", resourceCulture);
             }
@@ -2291,7 +2291,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Cassa.
         /// </summary>
-        internal static string WndMainWindowBtnCassa {
+        public static string WndMainWindowBtnCassa {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnCassa", resourceCulture);
             }
@@ -2300,7 +2300,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Cucina.
         /// </summary>
-        internal static string WndMainWindowBtnCucina {
+        public static string WndMainWindowBtnCucina {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnCucina", resourceCulture);
             }
@@ -2309,7 +2309,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Esci.
         /// </summary>
-        internal static string WndMainWindowBtnEsci {
+        public static string WndMainWindowBtnEsci {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnEsci", resourceCulture);
             }
@@ -2318,7 +2318,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Guida.
         /// </summary>
-        internal static string WndMainWindowBtnHelp {
+        public static string WndMainWindowBtnHelp {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnHelp", resourceCulture);
             }
@@ -2327,7 +2327,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Menu.
         /// </summary>
-        internal static string WndMainWindowBtnMenu {
+        public static string WndMainWindowBtnMenu {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnMenu", resourceCulture);
             }
@@ -2336,7 +2336,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Ordinazioni.
         /// </summary>
-        internal static string WndMainWindowBtnOrdinazioni {
+        public static string WndMainWindowBtnOrdinazioni {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnOrdinazioni", resourceCulture);
             }
@@ -2345,7 +2345,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Piano bar.
         /// </summary>
-        internal static string WndMainWindowBtnPianoBar {
+        public static string WndMainWindowBtnPianoBar {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnPianoBar", resourceCulture);
             }
@@ -2354,7 +2354,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizzeria.
         /// </summary>
-        internal static string WndMainWindowBtnPizzeria {
+        public static string WndMainWindowBtnPizzeria {
             get {
                 return ResourceManager.GetString("WndMainWindowBtnPizzeria", resourceCulture);
             }
@@ -2363,7 +2363,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Asporto per.
         /// </summary>
-        internal static string WndMostraContoAsportoPer {
+        public static string WndMostraContoAsportoPer {
             get {
                 return ResourceManager.GetString("WndMostraContoAsportoPer", resourceCulture);
             }
@@ -2372,7 +2372,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperto.
         /// </summary>
-        internal static string WndMostraContoCoperto {
+        public static string WndMostraContoCoperto {
             get {
                 return ResourceManager.GetString("WndMostraContoCoperto", resourceCulture);
             }
@@ -2381,7 +2381,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a  - pagati.
         /// </summary>
-        internal static string WndMostraContoCopertoPagato {
+        public static string WndMostraContoCopertoPagato {
             get {
                 return ResourceManager.GetString("WndMostraContoCopertoPagato", resourceCulture);
             }
@@ -2390,7 +2390,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Annulla.
         /// </summary>
-        internal static string WndMostraContoLblAnnulla {
+        public static string WndMostraContoLblAnnulla {
             get {
                 return ResourceManager.GetString("WndMostraContoLblAnnulla", resourceCulture);
             }
@@ -2399,7 +2399,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperti da pagare.
         /// </summary>
-        internal static string WndMostraContoLblCoperti {
+        public static string WndMostraContoLblCoperti {
             get {
                 return ResourceManager.GetString("WndMostraContoLblCoperti", resourceCulture);
             }
@@ -2408,7 +2408,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Salda tutto.
         /// </summary>
-        internal static string WndMostraContoLblSaldaTutto {
+        public static string WndMostraContoLblSaldaTutto {
             get {
                 return ResourceManager.GetString("WndMostraContoLblSaldaTutto", resourceCulture);
             }
@@ -2417,7 +2417,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Saldo parziale.
         /// </summary>
-        internal static string WndMostraContoLblSaldoParziale {
+        public static string WndMostraContoLblSaldoParziale {
             get {
                 return ResourceManager.GetString("WndMostraContoLblSaldoParziale", resourceCulture);
             }
@@ -2426,7 +2426,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Stampa.
         /// </summary>
-        internal static string WndMostraContoLblStampa {
+        public static string WndMostraContoLblStampa {
             get {
                 return ResourceManager.GetString("WndMostraContoLblStampa", resourceCulture);
             }
@@ -2435,7 +2435,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a {0} - Pagato.
         /// </summary>
-        internal static string WndMostraContoPagato {
+        public static string WndMostraContoPagato {
             get {
                 return ResourceManager.GetString("WndMostraContoPagato", resourceCulture);
             }
@@ -2444,7 +2444,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Residuo.
         /// </summary>
-        internal static string WndMostraContoResiduo {
+        public static string WndMostraContoResiduo {
             get {
                 return ResourceManager.GetString("WndMostraContoResiduo", resourceCulture);
             }
@@ -2453,7 +2453,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sconto.
         /// </summary>
-        internal static string WndMostraContoSconto {
+        public static string WndMostraContoSconto {
             get {
                 return ResourceManager.GetString("WndMostraContoSconto", resourceCulture);
             }
@@ -2462,7 +2462,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Selezione: .
         /// </summary>
-        internal static string WndMostraContoSelezione {
+        public static string WndMostraContoSelezione {
             get {
                 return ResourceManager.GetString("WndMostraContoSelezione", resourceCulture);
             }
@@ -2471,7 +2471,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Servizio.
         /// </summary>
-        internal static string WndMostraContoServizio {
+        public static string WndMostraContoServizio {
             get {
                 return ResourceManager.GetString("WndMostraContoServizio", resourceCulture);
             }
@@ -2480,7 +2480,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Sovrapprezzo.
         /// </summary>
-        internal static string WndMostraContoSovrapprezzo {
+        public static string WndMostraContoSovrapprezzo {
             get {
                 return ResourceManager.GetString("WndMostraContoSovrapprezzo", resourceCulture);
             }
@@ -2489,7 +2489,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tavolo N. .
         /// </summary>
-        internal static string WndMostraContoTavoloN {
+        public static string WndMostraContoTavoloN {
             get {
                 return ResourceManager.GetString("WndMostraContoTavoloN", resourceCulture);
             }
@@ -2498,7 +2498,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Totale.
         /// </summary>
-        internal static string WndMostraContoTot {
+        public static string WndMostraContoTot {
             get {
                 return ResourceManager.GetString("WndMostraContoTot", resourceCulture);
             }
@@ -2507,7 +2507,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Quantità.
         /// </summary>
-        internal static string WndQuantitaLblQuantita {
+        public static string WndQuantitaLblQuantita {
             get {
                 return ResourceManager.GetString("WndQuantitaLblQuantita", resourceCulture);
             }
@@ -2516,7 +2516,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Email.
         /// </summary>
-        internal static string WndRegistraLblEmail {
+        public static string WndRegistraLblEmail {
             get {
                 return ResourceManager.GetString("WndRegistraLblEmail", resourceCulture);
             }
@@ -2525,7 +2525,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Password.
         /// </summary>
-        internal static string WndRegistraLblPassword {
+        public static string WndRegistraLblPassword {
             get {
                 return ResourceManager.GetString("WndRegistraLblPassword", resourceCulture);
             }
@@ -2534,7 +2534,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Ripeti password.
         /// </summary>
-        internal static string WndRegistraLblRipetiPassword {
+        public static string WndRegistraLblRipetiPassword {
             get {
                 return ResourceManager.GetString("WndRegistraLblRipetiPassword", resourceCulture);
             }
@@ -2543,7 +2543,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Username.
         /// </summary>
-        internal static string WndRegistraLblUsername {
+        public static string WndRegistraLblUsername {
             get {
                 return ResourceManager.GetString("WndRegistraLblUsername", resourceCulture);
             }
@@ -2552,7 +2552,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Inserisci l'email dell'account:.
         /// </summary>
-        internal static string WndReimpostaPasswordLbl1 {
+        public static string WndReimpostaPasswordLbl1 {
             get {
                 return ResourceManager.GetString("WndReimpostaPasswordLbl1", resourceCulture);
             }
@@ -2561,7 +2561,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a riceverai una nuova password.
         /// </summary>
-        internal static string WndReimpostaPasswordLbl2 {
+        public static string WndReimpostaPasswordLbl2 {
             get {
                 return ResourceManager.GetString("WndReimpostaPasswordLbl2", resourceCulture);
             }
@@ -2570,7 +2570,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Email.
         /// </summary>
-        internal static string WndReimpostaPasswordLbl3 {
+        public static string WndReimpostaPasswordLbl3 {
             get {
                 return ResourceManager.GetString("WndReimpostaPasswordLbl3", resourceCulture);
             }
@@ -2579,7 +2579,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Elimina statistiche.
         /// </summary>
-        internal static string WndStatisticheBtnEliminaStatistiche {
+        public static string WndStatisticheBtnEliminaStatistiche {
             get {
                 return ResourceManager.GetString("WndStatisticheBtnEliminaStatistiche", resourceCulture);
             }
@@ -2588,7 +2588,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Comanda N. .
         /// </summary>
-        internal static string WndTablet_GeneraOrdinazione_ComandaN {
+        public static string WndTablet_GeneraOrdinazione_ComandaN {
             get {
                 return ResourceManager.GetString("WndTablet_GeneraOrdinazione_ComandaN", resourceCulture);
             }
@@ -2597,7 +2597,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Totale.
         /// </summary>
-        internal static string WndTablet_GeneraOrdinazione_Totale {
+        public static string WndTablet_GeneraOrdinazione_Totale {
             get {
                 return ResourceManager.GetString("WndTablet_GeneraOrdinazione_Totale", resourceCulture);
             }
@@ -2606,7 +2606,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Asporto per: .
         /// </summary>
-        internal static string WndTablet_GeneraRiepilogo_AsportoPer {
+        public static string WndTablet_GeneraRiepilogo_AsportoPer {
             get {
                 return ResourceManager.GetString("WndTablet_GeneraRiepilogo_AsportoPer", resourceCulture);
             }
@@ -2615,7 +2615,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a  - Coperti: .
         /// </summary>
-        internal static string WndTablet_GeneraRiepilogo_Coperti {
+        public static string WndTablet_GeneraRiepilogo_Coperti {
             get {
                 return ResourceManager.GetString("WndTablet_GeneraRiepilogo_Coperti", resourceCulture);
             }
@@ -2624,7 +2624,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tavolo N. .
         /// </summary>
-        internal static string WndTablet_GeneraRiepilogo_TavoloN {
+        public static string WndTablet_GeneraRiepilogo_TavoloN {
             get {
                 return ResourceManager.GetString("WndTablet_GeneraRiepilogo_TavoloN", resourceCulture);
             }
@@ -2633,7 +2633,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Annulla comanda.
         /// </summary>
-        internal static string WndTabletBtnAnnullaComanda {
+        public static string WndTabletBtnAnnullaComanda {
             get {
                 return ResourceManager.GetString("WndTabletBtnAnnullaComanda", resourceCulture);
             }
@@ -2642,7 +2642,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a &lt; Pizze.
         /// </summary>
-        internal static string WndTabletBtnBevandePizza {
+        public static string WndTabletBtnBevandePizza {
             get {
                 return ResourceManager.GetString("WndTabletBtnBevandePizza", resourceCulture);
             }
@@ -2651,7 +2651,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a &lt; Portate.
         /// </summary>
-        internal static string WndTabletBtnBevandePortate {
+        public static string WndTabletBtnBevandePortate {
             get {
                 return ResourceManager.GetString("WndTabletBtnBevandePortate", resourceCulture);
             }
@@ -2660,7 +2660,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Riepilogo &gt;.
         /// </summary>
-        internal static string WndTabletBtnBevandeRiepilogo {
+        public static string WndTabletBtnBevandeRiepilogo {
             get {
                 return ResourceManager.GetString("WndTabletBtnBevandeRiepilogo", resourceCulture);
             }
@@ -2669,7 +2669,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Invia comanda.
         /// </summary>
-        internal static string WndTabletBtnInviaComanda {
+        public static string WndTabletBtnInviaComanda {
             get {
                 return ResourceManager.GetString("WndTabletBtnInviaComanda", resourceCulture);
             }
@@ -2678,7 +2678,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Bevande &gt;.
         /// </summary>
-        internal static string WndTabletBtnPizzeBevande {
+        public static string WndTabletBtnPizzeBevande {
             get {
                 return ResourceManager.GetString("WndTabletBtnPizzeBevande", resourceCulture);
             }
@@ -2687,7 +2687,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a &lt; Portate.
         /// </summary>
-        internal static string WndTabletBtnPizzePortate {
+        public static string WndTabletBtnPizzePortate {
             get {
                 return ResourceManager.GetString("WndTabletBtnPizzePortate", resourceCulture);
             }
@@ -2696,7 +2696,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Bevande &gt;.
         /// </summary>
-        internal static string WndTabletBtnPortateBevande {
+        public static string WndTabletBtnPortateBevande {
             get {
                 return ResourceManager.GetString("WndTabletBtnPortateBevande", resourceCulture);
             }
@@ -2705,7 +2705,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizze &gt;.
         /// </summary>
-        internal static string WndTabletBtnPortatePizza {
+        public static string WndTabletBtnPortatePizza {
             get {
                 return ResourceManager.GetString("WndTabletBtnPortatePizza", resourceCulture);
             }
@@ -2714,7 +2714,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a &lt; Tavoli.
         /// </summary>
-        internal static string WndTabletBtnPortateTavoli {
+        public static string WndTabletBtnPortateTavoli {
             get {
                 return ResourceManager.GetString("WndTabletBtnPortateTavoli", resourceCulture);
             }
@@ -2723,7 +2723,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a &lt; Bevande.
         /// </summary>
-        internal static string WndTabletBtnRiepilogoBevande {
+        public static string WndTabletBtnRiepilogoBevande {
             get {
                 return ResourceManager.GetString("WndTabletBtnRiepilogoBevande", resourceCulture);
             }
@@ -2732,7 +2732,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Portate &gt;.
         /// </summary>
-        internal static string WndTabletBtnTavoliPortate {
+        public static string WndTabletBtnTavoliPortate {
             get {
                 return ResourceManager.GetString("WndTabletBtnTavoliPortate", resourceCulture);
             }
@@ -2741,7 +2741,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Bevande.
         /// </summary>
-        internal static string WndTabletLblBevande {
+        public static string WndTabletLblBevande {
             get {
                 return ResourceManager.GetString("WndTabletLblBevande", resourceCulture);
             }
@@ -2750,7 +2750,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Coperti.
         /// </summary>
-        internal static string WndTabletLblCoperti {
+        public static string WndTabletLblCoperti {
             get {
                 return ResourceManager.GetString("WndTabletLblCoperti", resourceCulture);
             }
@@ -2759,7 +2759,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Indirizzo:.
         /// </summary>
-        internal static string WndTabletlblIndirizzoAsporto {
+        public static string WndTabletlblIndirizzoAsporto {
             get {
                 return ResourceManager.GetString("WndTabletlblIndirizzoAsporto", resourceCulture);
             }
@@ -2768,7 +2768,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Nome cliente.
         /// </summary>
-        internal static string WndTabletlblNomeCliente {
+        public static string WndTabletlblNomeCliente {
             get {
                 return ResourceManager.GetString("WndTabletlblNomeCliente", resourceCulture);
             }
@@ -2777,7 +2777,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Ora:.
         /// </summary>
-        internal static string WndTabletlblOraAsporto {
+        public static string WndTabletlblOraAsporto {
             get {
                 return ResourceManager.GetString("WndTabletlblOraAsporto", resourceCulture);
             }
@@ -2786,7 +2786,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Pizze.
         /// </summary>
-        internal static string WndTabletLblPizze {
+        public static string WndTabletLblPizze {
             get {
                 return ResourceManager.GetString("WndTabletLblPizze", resourceCulture);
             }
@@ -2795,7 +2795,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Portate.
         /// </summary>
-        internal static string WndTabletLblPortate {
+        public static string WndTabletLblPortate {
             get {
                 return ResourceManager.GetString("WndTabletLblPortate", resourceCulture);
             }
@@ -2804,7 +2804,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Riepilogo.
         /// </summary>
-        internal static string WndTabletLblRiepilogo {
+        public static string WndTabletLblRiepilogo {
             get {
                 return ResourceManager.GetString("WndTabletLblRiepilogo", resourceCulture);
             }
@@ -2813,7 +2813,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Tavoli.
         /// </summary>
-        internal static string WndTabletLblTavoli {
+        public static string WndTabletLblTavoli {
             get {
                 return ResourceManager.GetString("WndTabletLblTavoli", resourceCulture);
             }
@@ -2822,7 +2822,7 @@ namespace Presentation.Resources {
         /// <summary>
         ///   Cerca una stringa localizzata simile a Telefono:.
         /// </summary>
-        internal static string WndTabletlblTelefonoAsporto {
+        public static string WndTabletlblTelefonoAsporto {
             get {
                 return ResourceManager.GetString("WndTabletlblTelefonoAsporto", resourceCulture);
             }
