@@ -241,16 +241,26 @@ namespace Presentation {
                 lock (idSynching) {
                     try {
                         var sinchronization = DataAccessManager.SyncManager.Sync(SettingsManager.IdUtente);
-                        // Order matters: each type list goes before the entries of that kind, and
-                        // pizzas and ingredients go before the pizza-ingredient pairs. Keep this
-                        // order when adding a kind. An exception in any step skips the later steps
-                        // for this tick.
+                        // Order matters: each type list adds and updates before the entries of that
+                        // kind, and removes its types after them, so an entry has moved off or gone
+                        // before its old type is removed. Pizzas and ingredients go before the
+                        // pizza-ingredient pairs. Keep this order when adding a kind. An exception
+                        // in any step skips the later steps for this tick.
                         SyncTipiPortata(sinchronization.TP);
                         SyncPortate(sinchronization.P);
+                        if (sinchronization.TP != null) {
+                            DataAccess.Managers.TipoPortataManager.Remove(GetObjectsToDelete(DataAccess.Managers.TipoPortataManager.GetUpdatable(), sinchronization.TP));
+                        }
                         SyncTipiBevanda(sinchronization.TB);
                         SyncBevande(sinchronization.B);
+                        if (sinchronization.TB != null) {
+                            DataAccess.Managers.TipoBevandaManager.Remove(GetObjectsToDelete(DataAccess.Managers.TipoBevandaManager.GetUpdatable(), sinchronization.TB));
+                        }
                         SyncTipiPizza(sinchronization.TPz);
                         SyncPizze(sinchronization.Pz);
+                        if (sinchronization.TPz != null) {
+                            DataAccess.Managers.TipoPizzaManager.Remove(GetObjectsToDelete(DataAccess.Managers.TipoPizzaManager.GetUpdatable(), sinchronization.TPz));
+                        }
                         SyncIngredienti(sinchronization.I);
                         SyncIngredientiPizze(sinchronization.IP);
                         SyncTavoli(sinchronization.T);
@@ -283,7 +293,7 @@ namespace Presentation {
         private static void SyncTipiPortata(List<UO> remoteOrders) {
             var localOrders = DataAccess.Managers.TipoPortataManager.GetUpdatable();
             // A null remote list leaves the local rows untouched. An empty list is not null, so
-            // every local updatable row of this kind is removed.
+            // every local updatable row of this kind is removed (types by Sync, after their entries).
             if (remoteOrders != null) {
                 GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
                 if (objectToRequest.Count > 0) {
@@ -304,9 +314,6 @@ namespace Presentation {
                         DataAccess.Managers.TipoPortataManager.Update(localObjectToUpdate);
                     }
                 }
-                // Removal runs even when no fetch was needed or the fetch returned null, so rows
-                // the server no longer lists are dropped in any case.
-                DataAccess.Managers.TipoPortataManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -330,7 +337,6 @@ namespace Presentation {
                         DataAccess.Managers.TipoBevandaManager.Update(localObjectToUpdate);
                     }
                 }
-                DataAccess.Managers.TipoBevandaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
@@ -354,7 +360,6 @@ namespace Presentation {
                         DataAccess.Managers.TipoPizzaManager.Update(localObjectToUpdate);
                     }
                 }
-                DataAccess.Managers.TipoPizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
 
