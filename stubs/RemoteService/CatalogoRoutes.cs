@@ -6,13 +6,16 @@ namespace RemoteService;
 
 public static class CatalogoRoutes
 {
-    private static readonly Catalogo<TipoPortata> TipiPortata = new(Store.TipiPortata, o => o.IdU, o => o.UM);
+    private static readonly Catalogo<TipoPortata> TipiPortata = new(Store.TipiPortata, o => o.IdU, o => o.UM,
+        inUse: id => Store.Portate.Exists(p => p.IdTP == id));
     private static readonly Catalogo<Portata> Portate = new(Store.Portate, o => o.IdU, o => o.UM,
         o => o.TP = Store.TipiPortata.Find(t => t.I == o.IdTP));
-    private static readonly Catalogo<TipoBevanda> TipiBevanda = new(Store.TipiBevanda, o => o.IdU, o => o.UM);
+    private static readonly Catalogo<TipoBevanda> TipiBevanda = new(Store.TipiBevanda, o => o.IdU, o => o.UM,
+        inUse: id => Store.Bevande.Exists(b => b.IdTB == id));
     private static readonly Catalogo<Bevanda> Bevande = new(Store.Bevande, o => o.IdU, o => o.UM,
         o => o.TB = Store.TipiBevanda.Find(t => t.I == o.IdTB));
-    private static readonly Catalogo<TipoPizza> TipiPizza = new(Store.TipiPizza, o => o.IdU, o => o.UM);
+    private static readonly Catalogo<TipoPizza> TipiPizza = new(Store.TipiPizza, o => o.IdU, o => o.UM,
+        inUse: id => Store.Pizze.Exists(p => p.IdTP == id));
     private static readonly Catalogo<Pizza> Pizze = new(Store.Pizze, o => o.IdU, o => o.UM,
         o => o.TP = Store.TipiPizza.Find(t => t.I == o.IdTP));
     private static readonly Catalogo<Ingrediente> Ingredienti = new(Store.Ingredienti, o => o.IdU, o => o.UM);
