@@ -688,13 +688,14 @@ namespace Presentation {
             Storyboard sb = FindResource("FadeOut") as Storyboard;
             //Pulisco l'eventhandler per evitare che richiamandolo successivamente non venga lanciato il vecchio evento
             sb.Completed -= closeWindow;
-            // The handler shows the child modally, and only after it closes does it make the main
-            // window visible and fade it back in. FadeOut leaves Opacity at 0, so FadeIn is what
-            // makes the window visible again.
+            // The handler shows the child modally, and only after it closes, however it was closed,
+            // does it dispose the child (stopping its timer), make the main window visible and fade
+            // it back in. FadeOut leaves Opacity at 0, so FadeIn is what makes the window visible again.
             closeWindow = new EventHandler(delegate (Object sender1, EventArgs e1)
             {
                 this.Visibility = Visibility.Hidden;
                 window.ShowDialog();
+                (window as IDisposable)?.Dispose();
                 this.Visibility = Visibility.Visible;
                 Storyboard openSB = FindResource("FadeIn") as Storyboard;
                 Storyboard.SetTarget(openSB, this);
