@@ -236,21 +236,16 @@ namespace Presentation
                 var comandeNonEvase = comande.Where(o => o.CB.Any(a => !a.DC.HasValue) || o.CP.Any(a => !a.DC.HasValue) || o.CPz.Any(a => !a.DC.HasValue)).ToList();
                 var comandeEvase = comande.Where(o => o.CB.Count > 0 && !o.CB.Any(a => !a.DC.HasValue)).ToList();
 
-                List<UserControls.UCComanda> controlliGiaPresenti = new List<UserControls.UCComanda>();
-
                 // Invoke delle operazioni da eseguire quando popolo le comande.
                 Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.ApplicationIdle, new Action(() =>
                 {
                     BindGriglie();
 
-                    // The tiles present before the rebuild show which orders were already handled.
-                    // An order without a tile gets the alert and the print step.
-                    foreach (UCComanda controllo in wrpBevande.Children)
-                        controlliGiaPresenti.Add(controllo);
- 
+                    // An order received by this refresh, not held before, gets the alert and the
+                    // print step, once, even if it never gets a tile.
                     foreach (Comanda comanda in comandeNonEvase)
                     {
-                        if (!controlliGiaPresenti.Any(o => o.Comanda.I == comanda.I))
+                        if (!IdComande.Contains(comanda.I))
                         {
                             if (Presentation.Settings.Base.SettingsManager.SuoniSetting.SuoniBevande)
                                 Sounds.PlayAlert();

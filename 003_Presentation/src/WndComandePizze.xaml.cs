@@ -253,21 +253,15 @@ namespace Presentation
                 // after the open ones.
                 var comandeEvase =
                     comande.Where(o => o.CPz.Count > 0 && !o.CPz.Any(a => !a.DC.HasValue)).ToList();
-                List<UCComanda> controlliGiaPresenti = new List<UCComanda>();
                 Dispatcher.BeginInvoke(new Action(() =>
                     {
                         BindGriglie();
 
-                        // The controls from the previous build decide what counts as new. An order
-                        // with no control yet triggers the sound and the printing.
-                        foreach (UCComanda control in wrpPizze.Children)
-                        {
-                            controlliGiaPresenti.Add(control);
-                        }
-                       
+                        // An order received by this refresh, not held before, counts as new and
+                        // triggers the sound and the printing, once, even if it never gets a control.
                         foreach (var comanda in comandeNonEvase)
                         {
-                            if (controlliGiaPresenti.Where(o => o.Comanda.I == comanda.I).Any() == false)
+                            if (idComande.Contains(comanda.I) == false)
                             {
                                 if (SettingsManager.SuoniSetting.SuoniPizze)
                                     Sounds.PlayAlert();

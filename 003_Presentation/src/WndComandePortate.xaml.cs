@@ -246,19 +246,14 @@ public partial class WndComandePortate : Window, IDisposable
             // with a CP entry lacking DC, then those whose CP entries all have DC.
             List<Comanda> comandeNonEvase = [.. Comande.Where((Comanda o) => o.CP.Any((ConsegnaPortata a) => !a.DC.HasValue) || o.CB.Any((ConsegnaBevanda a) => !a.DC.HasValue) || o.CPz.Any((ConsegnaPizza a) => !a.DC.HasValue))];
             List<Comanda> comandeEvase = [.. Comande.Where((Comanda o) => o.CP.Count != 0 && !o.CP.Any((ConsegnaPortata a) => !a.DC.HasValue))];
-            List<UCComanda> controlliGiaPresenti = [];
             _ = Dispatcher.BeginInvoke(DispatcherPriority.Input, () =>
             {
                 BindGriglie();
-                foreach (UIElement child in wrpPortate.Children)
-                {
-                    controlliGiaPresenti.Add((UCComanda)child);
-                }
                 foreach (Comanda comanda in comandeNonEvase)
                 {
-                    // A Comanda counts as new when no card for it is on screen. Cards are rebuilt
-                    // on every refresh, so this compares against the previous refresh.
-                    if (!controlliGiaPresenti.Any(o => o.Comanda.I == comanda.I))
+                    // A Comanda counts as new when this refresh received it, not held before, so it
+                    // is announced once even if it never gets a card here.
+                    if (!IdComande.Contains(comanda.I))
                     {
                         if (SettingsManager.SuoniSetting.SuoniPortate)
                         {
