@@ -15,7 +15,7 @@ namespace Presentation.Cassa
     public partial class WndMostraConto : Window
     {
         private readonly UCContiAperti uCContiAperti;
-        private Conto Conto;
+        public Conto Conto { get; private set; }
         private decimal _Selezione, _Residuo, _ResiduoCoperto;
 
         private decimal Totale { get; set; }

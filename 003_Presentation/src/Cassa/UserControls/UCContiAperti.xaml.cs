@@ -178,10 +178,10 @@ namespace Presentation.Cassa.UserControls
             conto.A = asporto; //Aggiorno nel modello il rifetimento all'asporto aggiornato
             WndMostraConto wndConto = new WndMostraConto(this, conto);
             wndConto.MostraConto();
-            // The event carries the conto and the TavoliAsporti field, not the set passed to
-            // PopolaTavoli.
+            // The event carries the conto as the window holds it when it closes (reloaded after a
+            // delete) and the TavoliAsporti field, not the set passed to PopolaTavoli.
             if (wndConto.ShowDialog().HasValue == true)
-                RefreshComande?.Invoke(this, new ContoModificatoEventArgs() { Conto = conto, TavoliAsporti = TavoliAsporti } );
+                RefreshComande?.Invoke(this, new ContoModificatoEventArgs() { Conto = wndConto.Conto, TavoliAsporti = TavoliAsporti } );
         }
 
         private void btnTavolo_Click(object sender, EventArgs e)
@@ -193,7 +193,7 @@ namespace Presentation.Cassa.UserControls
             WndMostraConto wndConto = new WndMostraConto(this, conto);
             wndConto.MostraConto();
             if (wndConto.ShowDialog().HasValue == true)
-                RefreshComande?.Invoke(this, new ContoModificatoEventArgs() { Conto = conto, TavoliAsporti = TavoliAsporti });
+                RefreshComande?.Invoke(this, new ContoModificatoEventArgs() { Conto = wndConto.Conto, TavoliAsporti = TavoliAsporti });
         }
 
         #endregion
