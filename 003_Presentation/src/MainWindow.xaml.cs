@@ -156,7 +156,7 @@ namespace Presentation {
                 if (SettingsManager.VarieSetting.AbilitaPostazionePizzeria) {
                     this.btnGestionePizze.Visibility = Visibility.Visible;
                 } else {
-                    this.btnGestionePizze.Visibility = Visibility.Hidden;
+                    this.btnGestionePizze.Visibility = Visibility.Collapsed;
                 }
                 this.btnCassa.Visibility = Visibility.Visible;
                 this.btnTablet.Visibility = Visibility.Visible;
@@ -571,17 +571,13 @@ namespace Presentation {
             this.Visibility = Visibility.Hidden;
             bool? returnValue = new WndImpostazioni().ShowDialog();
             // Only a false or null result shows the main window again and reloads the settings. On
-            // true it stays hidden. The pizzeria button is re-evaluated because the settings
-            // dialog can change that station's flag.
+            // true it stays hidden. The buttons are set again by the rule used at start, lock
+            // included, because the settings dialog can change the pizzeria station's flag.
             if (returnValue == null || !returnValue.Value) {
                 try {
                     this.Visibility = Visibility.Visible;
                     SettingsManager.ResetImpostazioni();
-                    if (SettingsManager.VarieSetting.AbilitaPostazionePizzeria) {
-                        this.btnGestionePizze.Visibility = Visibility.Visible;
-                    } else {
-                        this.btnGestionePizze.Visibility = Visibility.Hidden;
-                    }
+                    this.InizializzaStringhe();
                 } catch { }
             }
         }
