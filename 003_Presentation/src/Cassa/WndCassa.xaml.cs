@@ -37,7 +37,7 @@ namespace Presentation.Cassa
         {
             lblBtnOrdinazione.Content = Strings.BtnOrdinazione;
             chkRipristinaConti.Content = Strings.RipristinaConti;
-            // Index 1 is the text column bound to I, so it depends on the column order in the
+            // Index 1 is the text column bound to Numero, so it depends on the column order in the
             // XAML.
             dtgRipristinaConti.Columns[1].Header = Strings.N_;
 
