@@ -246,21 +246,15 @@ namespace Presentation {
                         // before its old type is removed. Pizzas and ingredients go before the
                         // pizza-ingredient pairs. Keep this order when adding a kind. An exception
                         // in any step skips the later steps for this tick.
-                        SyncTipiPortata(sinchronization.TP);
+                        List<string> tipiPortataDaRimuovere = SyncTipiPortata(sinchronization.TP);
                         SyncPortate(sinchronization.P);
-                        if (sinchronization.TP != null) {
-                            DataAccess.Managers.TipoPortataManager.Remove(GetObjectsToDelete(DataAccess.Managers.TipoPortataManager.GetUpdatable(), sinchronization.TP));
-                        }
-                        SyncTipiBevanda(sinchronization.TB);
+                        DataAccess.Managers.TipoPortataManager.Remove(tipiPortataDaRimuovere);
+                        List<string> tipiBevandaDaRimuovere = SyncTipiBevanda(sinchronization.TB);
                         SyncBevande(sinchronization.B);
-                        if (sinchronization.TB != null) {
-                            DataAccess.Managers.TipoBevandaManager.Remove(GetObjectsToDelete(DataAccess.Managers.TipoBevandaManager.GetUpdatable(), sinchronization.TB));
-                        }
-                        SyncTipiPizza(sinchronization.TPz);
+                        DataAccess.Managers.TipoBevandaManager.Remove(tipiBevandaDaRimuovere);
+                        List<string> tipiPizzaDaRimuovere = SyncTipiPizza(sinchronization.TPz);
                         SyncPizze(sinchronization.Pz);
-                        if (sinchronization.TPz != null) {
-                            DataAccess.Managers.TipoPizzaManager.Remove(GetObjectsToDelete(DataAccess.Managers.TipoPizzaManager.GetUpdatable(), sinchronization.TPz));
-                        }
+                        DataAccess.Managers.TipoPizzaManager.Remove(tipiPizzaDaRimuovere);
                         SyncIngredienti(sinchronization.I);
                         SyncIngredientiPizze(sinchronization.IP);
                         SyncTavoli(sinchronization.T);
@@ -290,10 +284,11 @@ namespace Presentation {
             }
         }
 
-        private static void SyncTipiPortata(List<UO> remoteOrders) {
+        private static List<string> SyncTipiPortata(List<UO> remoteOrders) {
             var localOrders = DataAccess.Managers.TipoPortataManager.GetUpdatable();
             // A null remote list leaves the local rows untouched. An empty list is not null, so
-            // every local updatable row of this kind is removed (types by Sync, after their entries).
+            // every local updatable row of this kind is removed. For a type the ids to remove are
+            // returned, and Sync removes them after the entries of that kind.
             if (remoteOrders != null) {
                 GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
                 if (objectToRequest.Count > 0) {
@@ -314,10 +309,12 @@ namespace Presentation {
                         DataAccess.Managers.TipoPortataManager.Update(localObjectToUpdate);
                     }
                 }
+                return GetObjectsToDelete(localOrders, remoteOrders);
             }
+            return [];
         }
 
-        private static void SyncTipiBevanda(List<UO> remoteOrders) {
+        private static List<string> SyncTipiBevanda(List<UO> remoteOrders) {
             var localOrders = DataAccess.Managers.TipoBevandaManager.GetUpdatable();
             if (remoteOrders != null) {
                 GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
@@ -337,10 +334,12 @@ namespace Presentation {
                         DataAccess.Managers.TipoBevandaManager.Update(localObjectToUpdate);
                     }
                 }
+                return GetObjectsToDelete(localOrders, remoteOrders);
             }
+            return [];
         }
 
-        private static void SyncTipiPizza(List<UO> remoteOrders) {
+        private static List<string> SyncTipiPizza(List<UO> remoteOrders) {
             var localOrders = DataAccess.Managers.TipoPizzaManager.GetUpdatable();
             if (remoteOrders != null) {
                 GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
@@ -360,7 +359,9 @@ namespace Presentation {
                         DataAccess.Managers.TipoPizzaManager.Update(localObjectToUpdate);
                     }
                 }
+                return GetObjectsToDelete(localOrders, remoteOrders);
             }
+            return [];
         }
 
         private static void SyncPortate(List<UO> remoteOrders) {
