@@ -101,5 +101,20 @@ public class CatalogueProxyTests
         DataAccessManager.TavoloManager.Remove(tavolo.I);
         Assert.Empty(DataAccessManager.TavoloManager.GetAll(idUtente));
         Assert.Empty(DataAccessManager.SyncManager.Sync(idUtente).T);
+
+        // A service that answers an error status: the editor is told, so it stores nothing locally.
+        string url = Environment.GetEnvironmentVariable("DATAACCESSREMOTE_URL");
+        Environment.SetEnvironmentVariable("DATAACCESSREMOTE_URL", url.TrimEnd('/') + "/nessuno/");
+        ManagerProxy.ResetConnection();
+        try
+        {
+            Assert.Throws<HttpRequestException>(() => DataAccessManager.BevandaManager.Add(new Bevanda { IdU = idUtente, N = "Acqua" }));
+            Assert.Throws<HttpRequestException>(() => DataAccessManager.TavoloManager.Modify(tavolo));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("DATAACCESSREMOTE_URL", url);
+            ManagerProxy.ResetConnection();
+        }
     }
 }

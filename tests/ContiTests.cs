@@ -107,6 +107,11 @@ public class ContiTests
         Assert.Equal(conto.I, letto.C.I);
         Assert.Equal("Naturale", letto.C.Com.Single().CB.Single().B.N);
         Assert.Equal(conto.A.I, Assert.Single(ContoManager.GetTavoliConContoAsporti(idUtente).A).I);
+
+        // A baby half-and-half with both halves baby: the halves are averaged, then discounted once.
+        ConsegnaPizza meta = new() { Pz = margherita, IB = true, CP2 = new() { Pz = margherita, IB = true } };
+        meta.IdCP2 = meta.CP2.I;
+        Assert.Equal(4.8m, meta.GetCosto(false, 20));
     }
 
     [Fact]

@@ -6,18 +6,19 @@ namespace DataAccessRemote.Managers
 {
     /// <summary>
     /// Add uses PUT and Modify uses POST on the same path, and the service tells them apart by the
-    /// verb. Neither checks the response status.
+    /// verb. Both throw on an error status, so the caller does not store a change the service
+    /// refused.
     /// </summary>
     public class BevandaManagerProxy : ManagerProxy
     {
         private readonly string remotePath = "bevanda/";
         public void Add(Bevanda bevanda)
         {
-            Client.PutAsJsonAsync(remotePath, bevanda).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, bevanda).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(Bevanda bevanda)
         {
-            Client.PostAsJsonAsync(remotePath, bevanda).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, bevanda).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         /// <summary>
         /// The second OrderBy replaces the first as the primary key, so drinks sort by type

@@ -9,11 +9,11 @@ namespace DataAccessRemote.Managers
         private readonly string remotePath = "ingrediente/";
         public void Add(Ingrediente ingrediente)
         {
-            Client.PutAsJsonAsync(remotePath, ingrediente).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, ingrediente).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(Ingrediente ingrediente)
         {
-            Client.PostAsJsonAsync(remotePath, ingrediente).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, ingrediente).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         /// <summary>
         /// Reads from the local store, not the service.

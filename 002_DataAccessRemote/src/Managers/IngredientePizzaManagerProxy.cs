@@ -9,11 +9,11 @@ namespace DataAccessRemote.Managers
         private readonly string remotePath = "ingredientepizza/";
         public void Add(IngredientePizza ingredientePizza)
         {
-            Client.PutAsJsonAsync(remotePath, ingredientePizza).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, ingredientePizza).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(IngredientePizza ingredientePizza)
         {
-            Client.PostAsJsonAsync(remotePath, ingredientePizza).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, ingredientePizza).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         /// <summary>
         /// Reads from the local store, not the service.

@@ -9,11 +9,11 @@ namespace DataAccessRemote.Managers
         private readonly string remotePath = "pizza/";
         public void Add(Pizza pizza)
         {
-            Client.PutAsJsonAsync(remotePath, pizza).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, pizza).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(Pizza pizza)
         {
-            Client.PostAsJsonAsync(remotePath, pizza).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, pizza).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         /// <summary>
         /// Reads from the local store, not the service.

@@ -9,11 +9,11 @@ namespace DataAccessRemote.Managers
         private readonly string remotePath = "portata/";
         public void Add(Portata portata)
         {
-            Client.PutAsJsonAsync(remotePath, portata).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, portata).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(Portata portata)
         {
-            Client.PostAsJsonAsync(remotePath, portata).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, portata).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         /// <summary>
         /// Reads from the local store, not the service.

@@ -9,11 +9,11 @@ namespace DataAccessRemote.Managers
         private readonly string remotePath = "tavolo/";
         public void Add(Tavolo tavolo)
         {
-            Client.PutAsJsonAsync(remotePath, tavolo).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, tavolo).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(Tavolo tavolo)
         {
-            Client.PostAsJsonAsync(remotePath, tavolo).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, tavolo).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public List<Objects.Tavolo> GetAll(Guid IdUtente)
         {

@@ -9,11 +9,11 @@ namespace DataAccessRemote.Managers
         private readonly string remotePath = "tipobevanda/";
         public void Add(TipoBevanda tipoBevanda)
         {
-            Client.PutAsJsonAsync(remotePath, tipoBevanda).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, tipoBevanda).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(TipoBevanda tipoBevanda)
         {
-            Client.PostAsJsonAsync(remotePath, tipoBevanda).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, tipoBevanda).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Remove(Guid IdTipoBevanda)
         {

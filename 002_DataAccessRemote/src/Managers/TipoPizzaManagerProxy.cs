@@ -9,11 +9,11 @@ namespace DataAccessRemote.Managers
         private readonly string remotePath = "tipopizza/";
         public void Add(TipoPizza tipoPizza)
         {
-            Client.PutAsJsonAsync(remotePath, tipoPizza).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, tipoPizza).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(TipoPizza tipoPizza)
         {
-            Client.PostAsJsonAsync(remotePath, tipoPizza).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, tipoPizza).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Remove(Guid IdTipoPizza)
         {

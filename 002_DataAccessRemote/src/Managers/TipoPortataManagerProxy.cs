@@ -9,11 +9,11 @@ namespace DataAccessRemote.Managers
         private readonly string remotePath = "tipoportata/";
         public void Add(TipoPortata tipoPortata)
         {
-            Client.PutAsJsonAsync(remotePath, tipoPortata).GetAwaiter().GetResult();
+            Client.PutAsJsonAsync(remotePath, tipoPortata).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Modify(TipoPortata tipoPortata)
         {
-            Client.PostAsJsonAsync(remotePath, tipoPortata).GetAwaiter().GetResult();
+            Client.PostAsJsonAsync(remotePath, tipoPortata).GetAwaiter().GetResult().EnsureSuccessStatusCode();
         }
         public void Remove(Guid IdTipoPortata)
         {

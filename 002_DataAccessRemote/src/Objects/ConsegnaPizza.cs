@@ -180,10 +180,11 @@ namespace DataAccessRemote.Objects
             // Base price plus additions, minus removals only when ScalaCostoIngredienti is set.
             // E.g. 6 + 1.5 - 1 = 6.5, or 7.5 without scaling.
             decimal Costo = Pz.C + Ing.Select(o => o.C).Sum() - (ScalaCostoIngredienti ? IngRim.Select(o => o.C).Sum() : decimal.Zero);
-            // Half-and-half averages this half with CP2's full cost, with CP2's own baby discount
-            // already applied: (6.5 + 8) / 2 = 7.25.
+            // Half-and-half averages this half with CP2's full cost: (6.5 + 8) / 2 = 7.25. CP2's
+            // own baby discount applies only when this half is not baby, since a baby pizza's
+            // discount below already covers both halves.
             if (IdCP2.HasValue)
-                Costo = (Costo + CP2.GetCosto(ScalaCostoIngredienti, ScontoBaby)) / 2;
+                Costo = (Costo + CP2.GetCosto(ScalaCostoIngredienti, IB ? 0 : ScontoBaby)) / 2;
             // ScontoBaby is a whole percent applied with no rounding: 20 on 7.25 gives 5.80. A
             // value of 0 leaves the cost unchanged.
             if (IB)
