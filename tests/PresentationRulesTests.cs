@@ -16,6 +16,10 @@ public class PresentationRulesTests
         var varie = new VarieSetting(new VarieSetting { Valuta = "€", VisualizzaNomiTavoli = true, ScalaCostoIngrediente = true, PercentualeScontoPizzaBaby = 20 }.ToString());
         Assert.Equal(("€", true, false, true, 20), (varie.Valuta, varie.VisualizzaNomiTavoli, varie.AbilitaPostazionePizzeria, varie.ScalaCostoIngrediente, varie.PercentualeScontoPizzaBaby));
 
+        // An empty text field keeps its place, so the values after it are read back too.
+        var senzaValuta = new VarieSetting(new VarieSetting { ScalaCostoIngrediente = true, PercentualeScontoPizzaBaby = 20 }.ToString());
+        Assert.Equal(("", true, 20), (senzaValuta.Valuta, senzaValuta.ScalaCostoIngrediente, senzaValuta.PercentualeScontoPizzaBaby));
+
         var coperto = new CopertoServizioSetting(new CopertoServizioSetting { CopertoAttivo = true, CostoCoperto = 2.5m, PercentualeServizio = 10 }.ToString());
         Assert.Equal((true, false, 2.5m, 10), (coperto.CopertoAttivo, coperto.ServizioAttivo, coperto.CostoCoperto, coperto.PercentualeServizio));
 

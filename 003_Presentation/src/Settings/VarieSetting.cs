@@ -49,9 +49,9 @@ namespace Presentation.Settings
         /// <param name="settingValue">Stringa che rappresenta l'impostazione</param>
         public VarieSetting(String settingValue)
         {
-            // Empty pieces are dropped. An empty Valuta writes "|True|...", which gives four
-            // values and leaves every property at its default, currency included.
-            String[] values = settingValue.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+            // Empty pieces keep their place, so an empty Valuta ("|True|...") still gives five
+            // values and the options after it are read back.
+            String[] values = settingValue.Split(separator);
             if (values.Length >= 5)
             {
                 // Valuta is shown after totals on the table buttons and must not contain '|'.
