@@ -108,16 +108,16 @@ namespace DataAccess.Managers {
 			if (Nome.Equals(string.Empty)) {
 				List<Pizza> pizze = new();
 				pizze.AddRange(model.Pizza.Include("TipoPizza")
-										  .OrderBy(o => o.Nome.ToLower())
-										  .OrderBy(o => o.TipoPizza.Descrizione.ToLower()));
+										  .OrderBy(o => o.TipoPizza.Descrizione.ToLower())
+										  .ThenBy(o => o.Nome.ToLower()));
 				return pizze;
 			}
 
 			List<Pizza> pizze1 = new();
 			pizze1.AddRange(model.Pizza.Include("TipoPizza")
 									  .Where(o => o.Nome.ToLower().Contains(Nome.ToLower()))
-									  .OrderBy(o => o.Nome.ToLower())
-									  .OrderBy(o => o.TipoPizza.Descrizione.ToLower()));
+									  .OrderBy(o => o.TipoPizza.Descrizione.ToLower())
+									  .ThenBy(o => o.Nome.ToLower()));
 			return pizze1;
 		}
 
@@ -141,8 +141,8 @@ namespace DataAccess.Managers {
 			List<Pizza> pizze = new();
 			pizze.AddRange(model.Pizza.Include("TipoPizza")
 									  .Where(o => o.Nome.ToLower().Contains(nome.ToLower()) && o.Attivo > 0)
-									  .OrderBy(o => o.Nome.ToLower())
-									  .OrderBy(o => o.TipoPizza.Descrizione.ToLower()));
+									  .OrderBy(o => o.TipoPizza.Descrizione.ToLower())
+									  .ThenBy(o => o.Nome.ToLower()));
 			return pizze;
 		}
 
@@ -151,8 +151,8 @@ namespace DataAccess.Managers {
 			List<Pizza> pizze = new();
 			pizze.AddRange(model.Pizza.Include("TipoPizza")
 									  .Where(o => o.Attivo > 0)
-									  .OrderBy(o => o.Nome.ToLower())
 									  .OrderBy(o => o.TipoPizza.Descrizione.ToLower())
+									  .ThenBy(o => o.Nome.ToLower())
 									  .Where(o => o.Attivo > 0));
 			return pizze;
 		}

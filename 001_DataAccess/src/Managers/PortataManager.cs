@@ -142,9 +142,9 @@ public static class PortataManager
         using (var db = new Model())
         {
             if (Nome.Equals(string.Empty))
-                return new List<Portata>(db.Portata.Include("TipoPortata").OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoPortata.Descrizione.ToLower()));
+                return new List<Portata>(db.Portata.Include("TipoPortata").OrderBy(o => o.TipoPortata.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
             else
-                return new List<Portata>(db.Portata.Include("TipoPortata").Where(o => o.Nome.ToLower().Contains(Nome.ToLower())).OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoPortata.Descrizione.ToLower()));
+                return new List<Portata>(db.Portata.Include("TipoPortata").Where(o => o.Nome.ToLower().Contains(Nome.ToLower())).OrderBy(o => o.TipoPortata.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
         }
     }
     /// <summary>
@@ -168,7 +168,7 @@ public static class PortataManager
         using (var db = new Model())
         {
             var lst = new List<Portata>();
-            lst.AddRange(db.Portata.Include("TipoPortata").Where(o => o.Nome.ToLower().Contains(nome.ToLower()) && o.Attivo > 0).OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoPortata.Descrizione.ToLower()));
+            lst.AddRange(db.Portata.Include("TipoPortata").Where(o => o.Nome.ToLower().Contains(nome.ToLower()) && o.Attivo > 0).OrderBy(o => o.TipoPortata.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
             return lst;
         }
     }
@@ -177,7 +177,7 @@ public static class PortataManager
         using (var db = new Model())
         {
             var lst = new List<Portata>();
-            lst.AddRange(db.Portata.Include("TipoPortata").Where(o => o.Attivo > 0).OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoPortata.Descrizione.ToLower()).Where(o => o.Attivo > 0));
+            lst.AddRange(db.Portata.Include("TipoPortata").Where(o => o.Attivo > 0).OrderBy(o => o.TipoPortata.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()).Where(o => o.Attivo > 0));
             return lst;
         }
     }

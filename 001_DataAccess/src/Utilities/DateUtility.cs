@@ -14,10 +14,10 @@ public static class DateUtility
     }
 
     /// <summary>
-    /// Writes the same pattern GetDate reads, but with the current culture.
+    /// Writes the same pattern GetDate reads, with the same invariant culture.
     /// </summary>
     public static string GetString(DateTime date)
     {
-        return $"{date:yyyy-MM-dd HH:mm:ss}";
+        return date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
     }
 }
