@@ -148,8 +148,8 @@ namespace Presentation
         }
 
         /// <summary>
-        /// Blocks the calling thread for 10 s. When called from the print loop, that thread is the
-        /// UI thread. The counter goes back to 0 only after a success, so three failures in a row
+        /// Blocks the calling thread for 10 s, so the print loop runs it on a pool thread and
+        /// awaits it. The counter goes back to 0 only after a success, so three failures in a row
         /// end the application.
         /// </summary>
         private void VerificaNumeroTentativi()
@@ -213,6 +213,8 @@ namespace Presentation
                 List<Comanda> comandeRicevute = new List<Comanda>();
 
                 GetComandeContoAperto(IdComande, ref comandeRicevute, ref tavoliAsporti);
+                // After the last failed attempt no list was received.
+                comandeRicevute ??= new List<Comanda>();
 
                 // Orders the server returns with an id this window already holds count as closed.
                 // The AddRange below runs before this removal loop, so both the old copy and the
@@ -237,7 +239,7 @@ namespace Presentation
                 var comandeEvase = comande.Where(o => o.CB.Count > 0 && !o.CB.Any(a => !a.DC.HasValue)).ToList();
 
                 // Invoke delle operazioni da eseguire quando popolo le comande.
-                Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.ApplicationIdle, new Action(() =>
+                Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.ApplicationIdle, new Action(async () =>
                 {
                     BindGriglie();
 
@@ -259,14 +261,13 @@ namespace Presentation
                                     {
                                         if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaBevande && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Bar)
                                         {
-                                            // The flag is set before printing. If a later step
-                                            // throws, the catch resets only CBS, so a retry can
-                                            // print the drink ticket again but not the dish or
-                                            // pizza ticket. The flag is also set when the section
-                                            // is empty, so that section is never tried again.
-                                            comanda.CBS = true;
+                                            // The flag is set once the ticket has printed, so a
+                                            // retry after a later failure prints only the tickets
+                                            // still missing. It is also set when the section is
+                                            // empty, so that section is never tried again.
                                             if (comanda.CB.Count > 0)
                                                 Presentation.Utilities.Prints.PrintComandaBevanda(comanda, NumeroStampa, comanda.C.Cop.Count);
+                                            comanda.CBS = true;
                                         }
                                     }
 
@@ -274,9 +275,9 @@ namespace Presentation
                                     {
                                         if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPortate && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Bar)
                                         {
-                                            comanda.CPS = true;
                                             if (comanda.CP.Count > 0)
                                                 Presentation.Utilities.Prints.PrintComandaPortata(comanda, NumeroStampa, comanda.C.Cop.Count);
+                                            comanda.CPS = true;
                                         }
                                     }
 
@@ -284,9 +285,9 @@ namespace Presentation
                                     {
                                         if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPizze && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Bar)
                                         {
-                                            comanda.CPzS = true;
                                             if (comanda.CPz.Count > 0)
                                                 Presentation.Utilities.Prints.PrintComandaPizza(comanda, NumeroStampa, comanda.C.Cop.Count);
+                                            comanda.CPzS = true;
                                         }
                                     }
 
@@ -302,8 +303,7 @@ namespace Presentation
                                 }
                                 catch
                                 {
-                                    comanda.CBS = false;
-                                    VerificaNumeroTentativi();
+                                    await Task.Run(VerificaNumeroTentativi);
                                 }
                             }
                         }
@@ -437,12 +437,11 @@ namespace Presentation
         }
 
         /// <summary>
-        /// The row's data is read from the grid's selected item, not from the checkbox's own row,
-        /// so the clicked row must be the selected one.
+        /// The row's data is read from the checkbox's own row, which need not be the selected one.
         /// </summary>
         private void OnSelezionaBevanda(object sender, RoutedEventArgs e)
         {
-            ConsegnaBevanda consegnaBevanda = (ConsegnaBevanda)dtgComandaBevanda.SelectedItem;
+            ConsegnaBevanda consegnaBevanda = (ConsegnaBevanda)((CheckBox)sender).DataContext;
             if (((CheckBox)sender).IsChecked.Value)
                 BevandeSelezionatePerEvasione.Add(consegnaBevanda.I);
             else
@@ -460,7 +459,7 @@ namespace Presentation
             bool? result = msgBox.ShowDialog();
             if (result != null && result.Value)
             {
-                ConsegnaBevanda consegnaBevanda = (ConsegnaBevanda)dtgComandaBevanda.SelectedItem;
+                ConsegnaBevanda consegnaBevanda = (ConsegnaBevanda)((Button)sender).DataContext;
                 // Removed on the server first, then from the in-memory order, and the grid is
                 // rebound from that list.
                 DataAccessManager.ConsegnaBevandaManager.Remove(consegnaBevanda.I);
@@ -523,7 +522,7 @@ namespace Presentation
 
         private void OnAbilitaDisabilita(object sender, RoutedEventArgs e)
         {
-            Bevanda bevanda = (Bevanda)dtgBevande.SelectedItem;
+            Bevanda bevanda = (Bevanda)((CheckBox)sender).DataContext;
             // The binding is OneWay, so the new state is written here and then saved. The remote
             // save runs first; if it throws, the local copy is not updated and a warning is shown.
             bevanda.A = ((CheckBox)sender).IsChecked.Value;
@@ -577,17 +576,21 @@ namespace Presentation
         /// </summary>
         private void RefreshComande(object sender, ContoModificatoEventArgs e)
         {
-            if (e.Conto != null)
+            // Under the refresh lock, so a timer refresh does not merge into the list meanwhile.
+            lock (isRefreshing)
             {
-                foreach (var comanda in e.Conto.Com)
+                if (e.Conto != null)
                 {
-                    var comandaRemovibile = comande.Where(o => o.I == comanda.I).SingleOrDefault();
-                    if (comandaRemovibile != null)
+                    foreach (var comanda in e.Conto.Com)
                     {
-                        comanda.C = e.Conto;
-                        comande.Remove(comandaRemovibile);
-                        comande.Add(comanda);
-                        comande = comande.OrderBy(o => o.D).ToList();
+                        var comandaRemovibile = comande.Where(o => o.I == comanda.I).SingleOrDefault();
+                        if (comandaRemovibile != null)
+                        {
+                            comanda.C = e.Conto;
+                            comande.Remove(comandaRemovibile);
+                            comande.Add(comanda);
+                            comande = comande.OrderBy(o => o.D).ToList();
+                        }
                     }
                 }
             }

@@ -150,8 +150,9 @@ namespace Presentation
         }
 
         /// <summary>
-        /// Blocks the calling thread for 10 s after resetting the connection. The third failure in
-        /// a row, with no success between, ends the application.
+        /// Blocks the calling thread for 10 s after resetting the connection, so the print loop
+        /// runs it on a pool thread and awaits it. The third failure in a row, with no success
+        /// between, ends the application.
         /// </summary>
         private void VerificaNumeroTentativi()
         {
@@ -231,6 +232,8 @@ namespace Presentation
                 var idComande = comande.Select(o => o.I).ToList();
                 List<Comanda> comandeRicevute = new List<Comanda>();
                 GetComandeContoAperto(idComande,	ref comandeRicevute, ref tavoliAsporti);
+                // After the last failed attempt no list was received.
+                comandeRicevute ??= new List<Comanda>();
 
                 // Runs after AddRange and removes every entry with the id, so an order that comes
                 // back with an id already held is dropped entirely, old and new copy alike.
@@ -253,7 +256,7 @@ namespace Presentation
                 // after the open ones.
                 var comandeEvase =
                     comande.Where(o => o.CPz.Count > 0 && !o.CPz.Any(a => !a.DC.HasValue)).ToList();
-                Dispatcher.BeginInvoke(new Action(() =>
+                Dispatcher.BeginInvoke(new Action(async () =>
                     {
                         BindGriglie();
 
@@ -270,31 +273,31 @@ namespace Presentation
                                 {
                                     try
                                     {
-                                        // The flag is set before printing so the same object is
-                                        // not printed twice for that section. Empty sections set
-                                        // the flag but print nothing.
+                                        // The flag is set once the ticket has printed, so a retry
+                                        // prints only the sections still missing. Empty sections
+                                        // set the flag but print nothing.
                                         if (!comanda.CPzS && SettingsManager.StampeSetting.StampaPizze &&
                                             SettingsManager.StampeSetting.PostazionePizze == 3)
                                         {
-                                            comanda.CPzS = true;
                                             if(comanda.CPz.Count>0)
                                                 Prints.PrintComandaPizza(comanda, NumeroStampa, comanda.C.Cop.Count);
+                                            comanda.CPzS = true;
                                         }
 
                                         if (!comanda.CBS && SettingsManager.StampeSetting.StampaBevande &&
                                             SettingsManager.StampeSetting.PostazioneBevande == 3)
                                         {
-                                            comanda.CBS = true;
                                             if (comanda.CB.Count > 0)
                                                 Prints.PrintComandaBevanda(comanda, NumeroStampa, comanda.C.Cop.Count);
+                                            comanda.CBS = true;
                                         }
 
                                         if (!comanda.CPS && SettingsManager.StampeSetting.StampaPortate &&
                                             SettingsManager.StampeSetting.PostazionePortate == 3)
                                         {
-                                            comanda.CPS = true;
                                             if (comanda.CP.Count > 0)
                                                 Prints.PrintComandaPortata(comanda, NumeroStampa, comanda.C.Cop.Count);
+                                            comanda.CPS = true;
                                         }
 
                                         // NumeroStampa advances once per new order, even when none
@@ -309,11 +312,7 @@ namespace Presentation
                                     }
                                     catch
                                     {
-                                        // Only the pizza flag is cleared, so on the next pass only
-                                        // the pizza ticket can print again.
-                                        comanda.CPzS = false;
-
-                                        VerificaNumeroTentativi();
+                                        await Task.Run(VerificaNumeroTentativi);
                                     }
                                 }
                             }
@@ -456,11 +455,11 @@ namespace Presentation
         }
 
         /// <summary>
-        /// Takes the pizza from the grid's selected row, not from the checkbox's own data.
+        /// Takes the pizza from the checkbox's own row, which need not be the selected one.
         /// </summary>
         private void OnSelezionaPizza(object sender, RoutedEventArgs e)
         {
-            var selezionato = (ConsegnaPizza)dtgComandaPizza.SelectedItem;
+            var selezionato = (ConsegnaPizza)((CheckBox)sender).DataContext;
             if (((CheckBox)sender).IsChecked.Value)
                 PizzeSelezionatePerEvasione.Add(selezionato.I);
             else
@@ -480,7 +479,7 @@ namespace Presentation
             bool? result = wndConferma.ShowDialog();
             if (result.HasValue && result.Value)
             {
-                var pizza = (ConsegnaPizza)dtgComandaPizza.SelectedItem;
+                var pizza = (ConsegnaPizza)((Button)sender).DataContext;
                 // Removed on the server before the local list, so the grid is rebuilt without it.
                 DataAccessManager.ConsegnaPizzaManager.Remove(pizza.I);
 
@@ -622,7 +621,7 @@ namespace Presentation
 
         private void OnAbilitaDisabilita(object sender, RoutedEventArgs e)
         {
-            var selezionato = (Pizza)dtgPizze.SelectedItem;
+            var selezionato = (Pizza)((CheckBox)sender).DataContext;
             // The binding is OneWay, so A is written here by hand. It is set before the try, so it
             // keeps the new value even if saving fails.
             selezionato.A = ((CheckBox)sender).IsChecked.Value;
@@ -659,7 +658,7 @@ namespace Presentation
 
         private void OnAbilitaDisabilitaIngrediente(object sender, RoutedEventArgs e)
         {
-            var selezionato = (IngredientePizza)dtgIngredienti.SelectedItem;
+            var selezionato = (IngredientePizza)((CheckBox)sender).DataContext;
             selezionato.A = ((CheckBox)sender).IsChecked.Value;
             try
             {
@@ -704,20 +703,24 @@ namespace Presentation
         /// </summary>
         private void RefreshComande(object sender, ContoModificatoEventArgs e)
         {
-            if (e.Conto != null)
+            // Under the refresh lock, so a timer refresh does not merge into the list meanwhile.
+            lock (isRefreshing)
             {
-                foreach (var comanda in e.Conto.Com)
+                if (e.Conto != null)
                 {
-                    var com = comande.Where(o => o.I == comanda.I).SingleOrDefault();
-                    if (com != null)
+                    foreach (var comanda in e.Conto.Com)
                     {
-                        comanda.C = e.Conto;
-                        comande.Remove(com); 
-                        comande.Add(comanda);
-                        var comandeOrdinate = new List<Comanda>();
-                        comandeOrdinate.AddRange(this.comande.OrderBy(o => o.D));
-                        comande = comandeOrdinate;
+                        var com = comande.Where(o => o.I == comanda.I).SingleOrDefault();
+                        if (com != null)
+                        {
+                            comanda.C = e.Conto;
+                            comande.Remove(com); 
+                            comande.Add(comanda);
+                            var comandeOrdinate = new List<Comanda>();
+                            comandeOrdinate.AddRange(this.comande.OrderBy(o => o.D));
+                            comande = comandeOrdinate;
 
+                        }
                     }
                 }
             }

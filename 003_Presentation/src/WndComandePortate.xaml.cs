@@ -162,9 +162,9 @@ public partial class WndComandePortate : Window, IDisposable
     }
 
     /// <summary>
-    /// Called on every failed fetch or print. It blocks the calling thread for 10 s, and that is
-    /// the UI thread when the failure comes from the print loop. The counter is shared with the
-    /// print loop and reset by any success, so three failures in a row queue the shutdown.
+    /// Called on every failed fetch or print. It blocks the calling thread for 10 s, so the print
+    /// loop runs it on a pool thread and awaits it. The counter is shared with the print loop and
+    /// reset by any success, so three failures in a row queue the shutdown.
     /// </summary>
     private void VerificaNumeroTentativi()
     {
@@ -232,6 +232,8 @@ public partial class WndComandePortate : Window, IDisposable
             List<Guid> IdComande = [.. Comande.Select(o => o.I)];
             List<Comanda> comandeRicevute = [];
             GetComandeContoAperto(IdComande, ref comandeRicevute, ref tavoliAsporti);
+            // After the last failed attempt no list was received.
+            comandeRicevute ??= [];
             List<Comanda> comandeGiaPresenti = [.. comandeRicevute.Where((Comanda o) => IdComande.Any((Guid a) => a == o.I))];
             Comande.AddRange(comandeRicevute);
             foreach (Comanda comandaDaRimuovere in comandeGiaPresenti)
@@ -246,7 +248,7 @@ public partial class WndComandePortate : Window, IDisposable
             // with a CP entry lacking DC, then those whose CP entries all have DC.
             List<Comanda> comandeNonEvase = [.. Comande.Where((Comanda o) => o.CP.Any((ConsegnaPortata a) => !a.DC.HasValue) || o.CB.Any((ConsegnaBevanda a) => !a.DC.HasValue) || o.CPz.Any((ConsegnaPizza a) => !a.DC.HasValue))];
             List<Comanda> comandeEvase = [.. Comande.Where((Comanda o) => o.CP.Count != 0 && !o.CP.Any((ConsegnaPortata a) => !a.DC.HasValue))];
-            _ = Dispatcher.BeginInvoke(DispatcherPriority.Input, () =>
+            _ = Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(async () =>
             {
                 BindGriglie();
                 foreach (Comanda comanda in comandeNonEvase)
@@ -264,32 +266,31 @@ public partial class WndComandePortate : Window, IDisposable
                         {
                             try
                             {
-                                // Each flag is set before its print so that a retry after a later
-                                // failure skips that part. Only CPS is cleared on failure, so a
-                                // retry can print the CP ticket again but not the CB or CPz one.
+                                // Each flag is set once its ticket has printed, so a retry after a
+                                // later failure prints only the tickets still missing.
                                 if (!comanda.CPS && SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == 1)
                                 {
-                                    comanda.CPS = true;
                                     if (comanda.CP.Count != 0)
                                     {
                                         Prints.PrintComandaPortata(comanda, NumeroStampa, comanda.C.Cop.Count);
                                     }
+                                    comanda.CPS = true;
                                 }
                                 if (!comanda.CBS && SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == 1)
                                 {
-                                    comanda.CBS = true;
                                     if (comanda.CB.Count != 0)
                                     {
                                         Prints.PrintComandaBevanda(comanda, NumeroStampa, comanda.C.Cop.Count);
                                     }
+                                    comanda.CBS = true;
                                 }
                                 if (!comanda.CPzS && SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == 1)
                                 {
-                                    comanda.CPzS = true;
                                     if (comanda.CPz.Count != 0)
                                     {
                                         Prints.PrintComandaPizza(comanda, NumeroStampa, comanda.C.Cop.Count);
                                     }
+                                    comanda.CPzS = true;
                                 }
                                 DataAccessManager.ComandaManager.Stampata(comanda);
                                 // The first number given to a Comanda is kept and reused by any
@@ -306,8 +307,7 @@ public partial class WndComandePortate : Window, IDisposable
                             }
                             catch
                             {
-                                comanda.CPS = false;
-                                VerificaNumeroTentativi();
+                                await Task.Run(VerificaNumeroTentativi);
                             }
                         }
                     }
@@ -333,7 +333,7 @@ public partial class WndComandePortate : Window, IDisposable
                         _ = wrpPortate.Children.Add(uCComanda);
                     }
                 }
-            });
+            }));
             return tavoliAsporti;
         }
     }
@@ -430,9 +430,8 @@ public partial class WndComandePortate : Window, IDisposable
 
     private void OnSelezionaPortata(object sender, RoutedEventArgs e)
     {
-        // Reads SelectedItem, so it relies on the click having selected the row that holds this
-        // checkbox.
-        ConsegnaPortata consegnaPortata = (ConsegnaPortata)dtgComandaPortata.SelectedItem;
+        // Reads the checkbox's own row, which need not be the selected one.
+        ConsegnaPortata consegnaPortata = (ConsegnaPortata)((CheckBox)sender).DataContext;
         if (((CheckBox)sender).IsChecked.Value)
         {
             PortateSelezionatePerEvasione.Add(consegnaPortata.I);
@@ -453,7 +452,7 @@ public partial class WndComandePortate : Window, IDisposable
         wndMessageBox.MostraMessaggio();
         if (wndMessageBox.ShowDialog() is bool value && value)
         {
-            ConsegnaPortata consegnaPortata = (ConsegnaPortata)dtgComandaPortata.SelectedItem;
+            ConsegnaPortata consegnaPortata = (ConsegnaPortata)((Button)sender).DataContext;
             DataAccessManager.ConsegnaPortataManager.Remove(consegnaPortata.I);
             _ = comandaSelezionata.CP.Remove(consegnaPortata);
             // Sorted without U, so after a deletion rows are ordered by Po.TP.D and then
@@ -570,7 +569,7 @@ public partial class WndComandePortate : Window, IDisposable
     /// </summary>
     private void OnAbilitaDisabilita(object sender, RoutedEventArgs e)
     {
-        Portata portata = (Portata)dtgPortate.SelectedItem;
+        Portata portata = (Portata)((CheckBox)sender).DataContext;
         portata.A = ((CheckBox)sender).IsChecked.Value;
         try
         {
@@ -612,7 +611,7 @@ public partial class WndComandePortate : Window, IDisposable
     /// </summary>
     private void OnAbilitaDisabilitaIngrediente(object sender, RoutedEventArgs e)
     {
-        Ingrediente ingrediente = (Ingrediente)dtgIngredienti.SelectedItem;
+        Ingrediente ingrediente = (Ingrediente)((CheckBox)sender).DataContext;
         ingrediente.A = ((CheckBox)sender).IsChecked.Value;
         try
         {
@@ -654,17 +653,21 @@ public partial class WndComandePortate : Window, IDisposable
     /// </summary>
     private void RefreshComande(object sender, ContoModificatoEventArgs e)
     {
-        if (e.Conto != null)
+        // Under the refresh lock, so a timer refresh does not merge into the list meanwhile.
+        lock (isRefreshing)
         {
-            foreach (Comanda comanda in e.Conto.Com)
+            if (e.Conto != null)
             {
-                Comanda comandaPresente = Comande.Where((Comanda o) => o.I == comanda.I).SingleOrDefault();
-                if (comandaPresente != null)
+                foreach (Comanda comanda in e.Conto.Com)
                 {
-                    comanda.C = e.Conto;
-                    _ = Comande.Remove(comandaPresente);
-                    Comande.Add(comanda);
-                    Comande = [.. Comande.OrderBy((Comanda o) => o.D)];
+                    Comanda comandaPresente = Comande.Where((Comanda o) => o.I == comanda.I).SingleOrDefault();
+                    if (comandaPresente != null)
+                    {
+                        comanda.C = e.Conto;
+                        _ = Comande.Remove(comandaPresente);
+                        Comande.Add(comanda);
+                        Comande = [.. Comande.OrderBy((Comanda o) => o.D)];
+                    }
                 }
             }
         }

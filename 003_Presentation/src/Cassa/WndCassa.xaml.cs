@@ -67,7 +67,7 @@ namespace Presentation.Cassa
             if (!skipUpdate)
             {
                 Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(
-                   () =>
+                   async () =>
                    {
                        try
                        {
@@ -101,9 +101,9 @@ namespace Presentation.Cassa
                        catch
                        {
                            ManagerProxy.ResetConnection();
-                           // This pause runs inside the dispatcher action, so the window does not
-                           // respond for 10 seconds after each failure.
-                           Thread.Sleep(10000);
+                           // The pause is awaited, so the window keeps responding during the
+                           // 10 seconds after each failure.
+                           await Task.Delay(10000);
                            numeroTentativo++;
                            // Closes the application after the sixth failed refresh in a row,
                            // roughly 6 × 35 s with no success.
