@@ -8,6 +8,7 @@ using Presentation.Utilities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows;
@@ -350,10 +351,9 @@ public partial class WndImpostazioni : Window
             CopertoServizioSetting copertoServizioSetting = new CopertoServizioSetting();
             copertoServizioSetting.CopertoAttivo = chkAbilitaCoperto.IsChecked.Value;
             copertoServizioSetting.ServizioAttivo = chkAbilitaServizio.IsChecked.Value;
-            // Dots are turned into commas before parsing with the current culture, so "2.50" is
-            // parsed as "2,50". This assumes a culture that uses the comma as its decimal
-            // separator.
-            copertoServizioSetting.CostoCoperto = decimal.Parse(txtCostoCoperto.Text.Replace(".", ","));
+            // Dots are turned into the current culture's decimal separator before parsing with it,
+            // so "2.50" is parsed as "2,50" under it-IT and as "2.50" under en-US.
+            copertoServizioSetting.CostoCoperto = decimal.Parse(txtCostoCoperto.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
             // Same " %" format as the other percentage labels: "10 %" is saved as 10.
             copertoServizioSetting.PercentualeServizio = int.Parse(txtPercentualeServizio.Content.ToString().Replace(" %", string.Empty));
             impostazioneDaSalvare = new Impostazione

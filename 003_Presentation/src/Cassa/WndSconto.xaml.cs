@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 
 namespace Presentation.Cassa
@@ -35,12 +36,13 @@ namespace Presentation.Cassa
         {
             bool result = true;
 
-            // A dot is turned into a comma before checking, so both separators are accepted. The
-            // parse below does the same replacement, so what is validated is what gets parsed.
+            // A dot is turned into the culture's decimal separator before checking, so under it-IT
+            // both separators are accepted. The parse below does the same replacement, so what is
+            // validated is what gets parsed.
             if (chkPercentuale.IsChecked.Value)
-                Utilities.Validations.ValidaPercentuale(txtSconto.Text.Replace('.', ','), Presentation.Resources.Strings.ScontoNonValido, ref errorMessage, ref result);
+                Utilities.Validations.ValidaPercentuale(txtSconto.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Presentation.Resources.Strings.ScontoNonValido, ref errorMessage, ref result);
             else
-                Utilities.Validations.ValidaDoublePositivo(txtSconto.Text.Replace('.', ','), Presentation.Resources.Strings.ScontoNonValido, ref errorMessage, ref result);
+                Utilities.Validations.ValidaDoublePositivo(txtSconto.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Presentation.Resources.Strings.ScontoNonValido, ref errorMessage, ref result);
 
             return result;
         }
@@ -50,9 +52,9 @@ namespace Presentation.Cassa
             // A percentage becomes an amount of the total. For example, Totale 80 and 15 gives 80
             // * 15 / 100 = 12.
             if (chkPercentuale.IsChecked.Value)
-                Sconto = Totale * decimal.Parse(txtSconto.Text.Replace('.', ',')) / 100;
+                Sconto = Totale * decimal.Parse(txtSconto.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)) / 100;
             else
-                Sconto = decimal.Parse(txtSconto.Text.Replace('.', ','));
+                Sconto = decimal.Parse(txtSconto.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
         }
 
         private void btnAnnulla_Click(object sender, RoutedEventArgs e)

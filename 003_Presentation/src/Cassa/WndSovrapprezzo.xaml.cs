@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -50,10 +51,10 @@ namespace Presentation.Cassa
             // Only the two free-text amounts are checked here. The percentage comes only from the
             // stepper, which holds whole numbers.
             if ((bool)rdbSecco.IsChecked)
-                Utilities.Validations.ValidaDoublePositivo(txtSovrapprezzoFisso.Text.Replace('.', ','), Presentation.Resources.Strings.SovrapprezzoNonValido, ref errorMessage, ref result);
+                Utilities.Validations.ValidaDoublePositivo(txtSovrapprezzoFisso.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Presentation.Resources.Strings.SovrapprezzoNonValido, ref errorMessage, ref result);
 
             if ((bool)rdbPerCoperto.IsChecked)
-                Utilities.Validations.ValidaDoublePositivo(txtSovrapprezzoPerCoperto.Text.Replace('.', ','), Presentation.Resources.Strings.SovrapprezzoNonValido, ref errorMessage, ref result);
+                Utilities.Validations.ValidaDoublePositivo(txtSovrapprezzoPerCoperto.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Presentation.Resources.Strings.SovrapprezzoNonValido, ref errorMessage, ref result);
 
             return result;
         }
@@ -66,13 +67,13 @@ namespace Presentation.Cassa
             DescrizioneSovrapprezzo = txtDescrizione.Text.Trim();
 
             if (rdbSecco.IsChecked.Value)
-                Sovrapprezzo = decimal.Parse(txtSovrapprezzoFisso.Text.Replace('.', ','));
+                Sovrapprezzo = decimal.Parse(txtSovrapprezzoFisso.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
 
             if (rdbPercentuale.IsChecked.Value)
-                Sovrapprezzo = Totale * decimal.Parse(txtPercentuale.Content.ToString().Replace('.', ',')) / 100;
+                Sovrapprezzo = Totale * decimal.Parse(txtPercentuale.Content.ToString().Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)) / 100;
 
             if (rdbPerCoperto.IsChecked.Value)
-                Sovrapprezzo = decimal.Parse(txtSovrapprezzoPerCoperto.Text.Replace('.', ',')) * NumCoperti;
+                Sovrapprezzo = decimal.Parse(txtSovrapprezzoPerCoperto.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)) * NumCoperti;
         }
 
         private void btnAnnulla_Click(object sender, RoutedEventArgs e)

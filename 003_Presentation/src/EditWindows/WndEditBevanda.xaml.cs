@@ -5,6 +5,7 @@ using System.Windows;
 using Presentation.Utilities;
 using Presentation.Resources;
 using DataAccessRemote.Managers;
+using System.Globalization;
 
 namespace Presentation.EditWindows {
 
@@ -86,9 +87,11 @@ namespace Presentation.EditWindows {
             bool IsValid = true;
 
             Validations.ValidaStringaObbligatoria(txtNomeBevanda.Text, Strings.NomeBevandaObbligatorio, ref errorMessage, ref IsValid);
-            // Dots become commas before the check, so "2.50" is tested as "2,50". GetFromForm
-            // applies the same replacement, so both read the same text.
-            Validations.ValidaDouble(txtCostoBevanda.Text.Replace(".", ","), Strings.CostoNonValido, ref errorMessage, ref IsValid);
+            Validations.ValidaOggettoNotNull(cmbTipoBevanda.SelectedValue, Strings.TipoBevandaObbligatorio, ref errorMessage, ref IsValid);
+            // Dots become the culture's decimal separator before the check, so "2.50" is tested as
+            // "2,50" under it-IT. GetFromForm applies the same replacement, so both read the same
+            // text.
+            Validations.ValidaDouble(txtCostoBevanda.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Strings.CostoNonValido, ref errorMessage, ref IsValid);
             // Stock fields are checked only when stock tracking is on. Otherwise their text is
             // ignored, as it is in GetFromForm.
             if ((bool)chkGestisciInMagazzino.IsChecked) {
@@ -111,7 +114,7 @@ namespace Presentation.EditWindows {
 
             // Runs only after ValidaCampi has passed in btnConferma_Click. decimal.Parse throws on
             // text it cannot read with the current culture.
-            Bevanda.C = decimal.Parse(txtCostoBevanda.Text.Replace(".", ","));
+            Bevanda.C = decimal.Parse(txtCostoBevanda.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
             Bevanda.D = txtDescrizione.Text;
             Bevanda.IdTB = (Guid)cmbTipoBevanda.SelectedValue;
             Bevanda.N = txtNomeBevanda.Text;

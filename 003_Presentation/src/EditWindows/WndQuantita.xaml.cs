@@ -53,10 +53,20 @@ namespace Presentation.EditWindows
         }
 
         /// <summary>
-        /// No validation here, so an empty box confirms with a quantity of 0.
+        /// An empty box confirms with a quantity of 0; text that is not a whole number, such as
+        /// pasted letters or more digits than an int holds, is refused with a message.
         /// </summary>
         private void btnConferma_Click(object sender, RoutedEventArgs e)
         {
+            string errorMessage = string.Empty;
+            bool isValid = true;
+            Validations.ValidaInteroNullGreatEqualZero(string.IsNullOrWhiteSpace(txtQuantita.Text) ? null : txtQuantita.Text.Replace(" ", string.Empty),
+                Strings.QuantitaNonValida, ref errorMessage, ref isValid);
+            if (!isValid)
+            {
+                MessageBox.Show(errorMessage, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
             Quantita = GetIntFromTextBox();
             ControlsUtility.ChiudiFinestra(this, true);
         }

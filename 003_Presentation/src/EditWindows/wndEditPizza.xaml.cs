@@ -5,6 +5,7 @@ using Presentation.Resources;
 using Presentation.Settings.Base;
 using Presentation.Utilities;
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -66,9 +67,10 @@ public partial class WndEditPizza : Window, IEditWindow
         bool isValid = true;
 
         Validations.ValidaStringaObbligatoria(txtNomePizza.Text, Strings.NomePizzaObbligatorio, ref errorMessage, ref isValid);
-        // Dots become commas, so "8.00" is checked as "8,00". GetFromForm repeats the same rewrite
-        // before parsing.
-        Validations.ValidaDouble(txtCostoPizza.Text.Replace(".", ","), Strings.CostoNonValido, ref errorMessage, ref isValid);
+        Validations.ValidaOggettoNotNull(cmbTipoPizza.SelectedValue, Strings.TipoPizzaObbligatorio, ref errorMessage, ref isValid);
+        // Dots become the culture's decimal separator, so "8.00" is checked as "8,00" under it-IT.
+        // GetFromForm repeats the same rewrite before parsing.
+        Validations.ValidaDouble(txtCostoPizza.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Strings.CostoNonValido, ref errorMessage, ref isValid);
 
         return isValid;
     }
@@ -83,7 +85,7 @@ public partial class WndEditPizza : Window, IEditWindow
         {
             Pizza = new();
         }
-        Pizza.C = decimal.Parse(txtCostoPizza.Text.Replace(".", ","));
+        Pizza.C = decimal.Parse(txtCostoPizza.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
         Pizza.D = txtDescrizione.Text;
         // SelectedValue holds the I of the chosen type because SelectedValuePath is "I".
         Pizza.IdTP = (Guid)cmbTipoPizza.SelectedValue;

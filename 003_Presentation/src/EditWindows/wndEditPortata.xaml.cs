@@ -5,6 +5,7 @@ using Presentation.Resources;
 using Presentation.Settings.Base;
 using Presentation.Utilities;
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -76,9 +77,10 @@ public partial class WndEditPortata : Window, IEditWindow
         bool isValid = true;
 
         Validations.ValidaStringaObbligatoria(txtNomePortata.Text, Strings.NomePortataObbligatorio, ref errorMessage, ref isValid);
-        // Dots become commas, so "4.50" is checked as "4,50". This matches the parse in
-        // GetFromForm.
-        Validations.ValidaDouble(txtCostoPortata.Text.Replace(".", ","), Strings.CostoNonValido, ref errorMessage, ref isValid);
+        Validations.ValidaOggettoNotNull(cmbTipoPortata.SelectedValue, Strings.TipoPortataObbligatorio, ref errorMessage, ref isValid);
+        // Dots become the culture's decimal separator, so "4.50" is checked as "4,50" under it-IT.
+        // This matches the parse in GetFromForm.
+        Validations.ValidaDouble(txtCostoPortata.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Strings.CostoNonValido, ref errorMessage, ref isValid);
 
         if (chkGestisciInMagazzino.IsChecked.Value == true)
         {
@@ -99,7 +101,7 @@ public partial class WndEditPortata : Window, IEditWindow
         {
             Portata = new();
         }
-        Portata.C = decimal.Parse(txtCostoPortata.Text.Replace(".", ","));
+        Portata.C = decimal.Parse(txtCostoPortata.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
         Portata.D = txtDescrizione.Text;
         // SelectedValue is the Id of the chosen course type, per SelectedValuePath.
         Portata.IdTP = (Guid)cmbTipoPortata.SelectedValue;

@@ -4,6 +4,7 @@ using Presentation.Resources;
 using Presentation.Settings.Base;
 using Presentation.Utilities;
 using System;
+using System.Globalization;
 using System.Windows;
 
 namespace Presentation.EditWindows
@@ -65,9 +66,10 @@ namespace Presentation.EditWindows
             bool isValid = true;
 
             Validations.ValidaStringaObbligatoria(txtDescrizioneIngrediente.Text, Strings.DescrizioneIngredienteObbligatoria, ref errorMessage, ref isValid);
-            // A dot becomes a comma before checking, so "12.50" is tested as "12,50". GetFromForm
-            // parses the same rewritten text, which keeps the two in step.
-            Validations.ValidaDouble(txtCostoIngrediente.Text.Replace(".", ","), Strings.CostoNonValido, ref errorMessage, ref isValid);
+            // A dot becomes the culture's decimal separator before checking, so "12.50" is tested
+            // as "12,50" under it-IT. GetFromForm parses the same rewritten text, which keeps the
+            // two in step.
+            Validations.ValidaDouble(txtCostoIngrediente.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Strings.CostoNonValido, ref errorMessage, ref isValid);
 
             return isValid;
         }
@@ -84,8 +86,8 @@ namespace Presentation.EditWindows
             }
             Ingrediente.A = chkAttivo.IsChecked.Value;
             Ingrediente.V = chkVisibileACliente.IsChecked.Value;
-            // "3.5" and "3,5" both arrive here as "3,5", the form ValidaDouble accepted.
-            Ingrediente.C = decimal.Parse(txtCostoIngrediente.Text.Replace(".", ","));
+            // Under it-IT "3.5" and "3,5" both arrive here as "3,5", the form ValidaDouble accepted.
+            Ingrediente.C = decimal.Parse(txtCostoIngrediente.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
             Ingrediente.D = txtDescrizioneIngrediente.Text;
             Ingrediente.F = ucFoto.GetFoto();
             // Every save restamps the editing user and time, even when nothing else changed.

@@ -4,6 +4,7 @@ using Presentation.Resources;
 using Presentation.Settings.Base;
 using Presentation.Utilities;
 using System;
+using System.Globalization;
 using System.Windows;
 using IngredientePizza = DataAccessRemote.Objects.IngredientePizza;
 
@@ -67,9 +68,9 @@ namespace Presentation.EditWindows
             bool isValid = true;
 
             Validations.ValidaStringaObbligatoria(txtDescrizioneIngrediente.Text, Strings.DescrizioneIngredienteObbligatoria, ref errorMessage, ref isValid);
-            // The dot-to-comma rewrite must match the one in GetFromForm. For example, "7.20" is
-            // validated and parsed as "7,20".
-            Validations.ValidaDouble(txtCostoIngrediente.Text.Replace(".", ","), Strings.CostoNonValido, ref errorMessage, ref isValid);
+            // The dot-to-separator rewrite must match the one in GetFromForm. For example, "7.20"
+            // is validated and parsed as "7,20" under it-IT.
+            Validations.ValidaDouble(txtCostoIngrediente.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Strings.CostoNonValido, ref errorMessage, ref isValid);
 
             return isValid;
         }
@@ -85,7 +86,7 @@ namespace Presentation.EditWindows
             }
             Ingrediente.A = chkAttivo.IsChecked.Value;
             Ingrediente.V = chkVisibileACliente.IsChecked.Value;
-            Ingrediente.C = decimal.Parse(txtCostoIngrediente.Text.Replace(".", ","));
+            Ingrediente.C = decimal.Parse(txtCostoIngrediente.Text.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
             Ingrediente.D = txtDescrizioneIngrediente.Text;
             Ingrediente.F = ucFoto.GetFoto();
             // The user id and modification time are overwritten on every confirmed save.

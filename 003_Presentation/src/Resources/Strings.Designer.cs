@@ -1110,6 +1110,15 @@ namespace Presentation.Resources {
         }
         
         /// <summary>
+        ///   Cerca una stringa localizzata simile a La quantità non è valida.
+        /// </summary>
+        public static string QuantitaNonValida {
+            get {
+                return ResourceManager.GetString("QuantitaNonValida", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Cerca una stringa localizzata simile a Richiedi assistenza.
         /// </summary>
         public static string RichiediAssistenza {
@@ -1367,6 +1376,33 @@ namespace Presentation.Resources {
         public static string TelefonoAttivita {
             get {
                 return ResourceManager.GetString("TelefonoAttivita", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Il tipo della bevanda è obbligatorio.
+        /// </summary>
+        public static string TipoBevandaObbligatorio {
+            get {
+                return ResourceManager.GetString("TipoBevandaObbligatorio", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Il tipo della pizza è obbligatorio.
+        /// </summary>
+        public static string TipoPizzaObbligatorio {
+            get {
+                return ResourceManager.GetString("TipoPizzaObbligatorio", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Il tipo della portata è obbligatorio.
+        /// </summary>
+        public static string TipoPortataObbligatorio {
+            get {
+                return ResourceManager.GetString("TipoPortataObbligatorio", resourceCulture);
             }
         }
         
