@@ -16,6 +16,7 @@ namespace Presentation
     public partial class WndAccount : Window
     {
         readonly int GiorniAllaScadenza;
+        private bool dissolvenzaCompletata;
 
         /// <summary>
         /// GiorniAllaScadenza is the number of days left on the licence. It is counted from today
@@ -151,14 +152,27 @@ namespace Presentation
         /// </summary>
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
+            if (dissolvenzaCompletata)
+            {
+                base.OnClosing(e);
+                return;
+            }
+            e.Cancel = true;
+            bool? risultato = DialogResult;
             System.Windows.Media.Animation.Storyboard animation =
                 FindResource("FadeOut") as System.Windows.Media.Animation.Storyboard;
 
-            // base.OnClosing runs only when the 0.2 second FadeOut storyboard completes, so the
-            // fade is seen before closing goes on.
+            // The first close is cancelled, so the 0.2 second FadeOut storyboard is seen. When it
+            // completes, the window closes again with the same result and base.OnClosing runs.
             animation.Completed += (sender1, e1) =>
             {
-                base.OnClosing(e);
+                if (dissolvenzaCompletata)
+                    return;
+                dissolvenzaCompletata = true;
+                if (risultato.HasValue)
+                    DialogResult = risultato;
+                else
+                    Close();
             };
 
             // The target is set to this window so the storyboard animates this window's Opacity.

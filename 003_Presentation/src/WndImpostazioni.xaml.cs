@@ -23,6 +23,7 @@ public partial class WndImpostazioni : Window
     private static readonly char[] separator = [';'];
     private byte[] _logo = null;
     private List<PostazioneStampa> _postazioniStampe = null;
+    private bool dissolvenzaCompletata;
     /// <summary>
     /// Setting the logo also refreshes the preview. Null clears the image and is saved as "no
     /// logo".
@@ -409,15 +410,29 @@ public partial class WndImpostazioni : Window
     }
 
     /// <summary>
-    /// Closing is held back until the "FadeOut" storyboard finishes, and only then are the base
-    /// closing handlers run. FindResource throws if that resource cannot be found from this window.
+    /// The first close is cancelled until the "FadeOut" storyboard finishes; then the window
+    /// closes again with the same result, and only then are the base closing handlers run.
+    /// FindResource throws if that resource cannot be found from this window.
     /// </summary>
     protected override void OnClosing(CancelEventArgs e)
     {
+        if (dissolvenzaCompletata)
+        {
+            base.OnClosing(e);
+            return;
+        }
+        e.Cancel = true;
+        bool? risultato = DialogResult;
         Storyboard myStoryboard = FindResource("FadeOut") as Storyboard;
         myStoryboard.Completed += delegate
         {
-            base.OnClosing(e);
+            if (dissolvenzaCompletata)
+                return;
+            dissolvenzaCompletata = true;
+            if (risultato.HasValue)
+                DialogResult = risultato;
+            else
+                Close();
         };
         Storyboard.SetTarget(myStoryboard, this);
         myStoryboard.Begin();

@@ -28,6 +28,7 @@ namespace Presentation
     public partial class WndStatistiche : Window
     {
         private static readonly char[] separator = { '|' };
+        private bool dissolvenzaCompletata;
         private StatisticaGiornaliera statisticaGiornaliera
         {
             get
@@ -761,13 +762,26 @@ namespace Presentation
         //Handles the closing event of the form by fading the form out.
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
+            if (dissolvenzaCompletata)
+            {
+                base.OnClosing(e);
+                return;
+            }
+            //The first close is cancelled, so the fade out animation is seen
+            e.Cancel = true;
+            bool? risultato = DialogResult;
             //Begin the fade out animation
             Storyboard fadeOutStoryboard = FindResource("FadeOut") as Storyboard;
-            //When the animation is complete we allow the form to finish closing.
+            //When the animation is complete the form closes again, with the same result.
             fadeOutStoryboard.Completed += new EventHandler(delegate (object sender1, EventArgs e1)
             {
-                // Setting e.Cancel here has no effect on the closing already in progress.
-                base.OnClosing(e);
+                if (dissolvenzaCompletata)
+                    return;
+                dissolvenzaCompletata = true;
+                if (risultato.HasValue)
+                    DialogResult = risultato;
+                else
+                    Close();
             });
             // The storyboard resource has no target of its own, so the window is bound as the
             // target before it starts.

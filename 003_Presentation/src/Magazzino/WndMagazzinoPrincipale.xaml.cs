@@ -23,6 +23,7 @@ namespace Presentation.Magazzino
     {
         private List<Bevanda> _bevande;
         private List<Portata> _portate;
+        private bool dissolvenzaCompletata;
 
         public WndMagazzinoPrincipale()
         {
@@ -257,12 +258,26 @@ namespace Presentation.Magazzino
 
         protected override void OnClosing(CancelEventArgs e)
         {
-            // Plays the 0.3 second FadeOut storyboard from the window resources. base.OnClosing
-            // runs only once the animation has completed.
+            // The first close is cancelled and plays the 0.3 second FadeOut storyboard from the
+            // window resources. Once the animation has completed, the window closes again with
+            // the same result, and base.OnClosing runs then.
+            if (dissolvenzaCompletata)
+            {
+                base.OnClosing(e);
+                return;
+            }
+            e.Cancel = true;
+            bool? risultato = DialogResult;
             var sb = FindResource("FadeOut") as Storyboard;
             sb.Completed += (sender1, e1) =>
             {
-                base.OnClosing(e);
+                if (dissolvenzaCompletata)
+                    return;
+                dissolvenzaCompletata = true;
+                if (risultato.HasValue)
+                    DialogResult = risultato;
+                else
+                    Close();
             };
 
             Storyboard.SetTarget(sb, this);
