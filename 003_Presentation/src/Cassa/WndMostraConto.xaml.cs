@@ -285,8 +285,6 @@ namespace Presentation.Cassa
         {
             if (Conto != null)
             {
-                // The selected item is read from SelectedItem in the click handlers, so the grid's
-                // own sorting must stay tied to the rows the user clicks.
                 dtgComandeBevande.ItemsSource = Conto.Com
                             .Where(o => o.CB.Count > 0).SelectMany(o => o.CB).OrderBy(a => a.B.N);
             }
@@ -315,7 +313,7 @@ namespace Presentation.Cassa
             msgconferma.MostraMessaggio();
             if (msgconferma.ShowDialog() == true)
             {
-                ConsegnaBevanda toDelete = (ConsegnaBevanda)dtgComandeBevande.SelectedItem;
+                ConsegnaBevanda toDelete = (ConsegnaBevanda)((Button)sender).DataContext;
                 // After the delete, the bill is fetched again and the grids and totals are
                 // rebuilt. The old Conto would still hold the removed item.
                 DataAccessManager.ConsegnaBevandaManager.Remove(toDelete.I);
@@ -328,7 +326,7 @@ namespace Presentation.Cassa
 
         private void OnSelezionaBevanda(object sender, RoutedEventArgs e)
         {
-            ConsegnaBevanda cbev = (ConsegnaBevanda)dtgComandeBevande.SelectedItem;
+            ConsegnaBevanda cbev = (ConsegnaBevanda)((CheckBox)sender).DataContext;
             bool flag = ((CheckBox)sender).IsChecked.Value;
             // P is changed only on the local object. The partial settle later sends Conto,
             // including these flags, to the server.
@@ -377,7 +375,7 @@ namespace Presentation.Cassa
             msgconferma.MostraMessaggio();
             if (msgconferma.ShowDialog() == true)
             {
-                ConsegnaPortata toDelete = (ConsegnaPortata)dtgComandePortate.SelectedItem;
+                ConsegnaPortata toDelete = (ConsegnaPortata)((Button)sender).DataContext;
                 DataAccessManager.ConsegnaPortataManager.Remove(toDelete.I);
                 
                 GetContoFromServer();
@@ -388,7 +386,7 @@ namespace Presentation.Cassa
 
         private void OnSelezionaPortata(object sender, RoutedEventArgs e)
         {
-            ConsegnaPortata cp = (ConsegnaPortata)dtgComandePortate.SelectedItem;
+            ConsegnaPortata cp = (ConsegnaPortata)((CheckBox)sender).DataContext;
             bool flag = ((CheckBox)sender).IsChecked.Value;
             cp.P = flag;
 
@@ -435,7 +433,7 @@ namespace Presentation.Cassa
             msgconferma.MostraMessaggio();
             if (msgconferma.ShowDialog() == true)
             {
-                ConsegnaPizza toDelete = (ConsegnaPizza)dtgComandePizze.SelectedItem;
+                ConsegnaPizza toDelete = (ConsegnaPizza)((Button)sender).DataContext;
                 DataAccessManager.ConsegnaPizzaManager.Remove(toDelete.I);
 
                 GetContoFromServer();
@@ -446,7 +444,7 @@ namespace Presentation.Cassa
 
         private void OnSelezionaPizza(object sender, RoutedEventArgs e)
         {
-            ConsegnaPizza cpizz = (ConsegnaPizza)dtgComandePizze.SelectedItem;
+            ConsegnaPizza cpizz = (ConsegnaPizza)((CheckBox)sender).DataContext;
             bool flag = ((CheckBox)sender).IsChecked.Value;
             cpizz.P = flag;
 

@@ -120,11 +120,12 @@ namespace Presentation.Magazzino
 
         /// <summary>
         /// The CheckBox binding is OneWay, so the new state is copied into GestM here. It is then
-        /// saved remotely first and locally second.
+        /// saved remotely first and locally second; if saving fails, GestM goes back to its stored
+        /// value.
         /// </summary>
         private void OnClickPortataMagazzinoMagazzino(object sender, RoutedEventArgs e)
         {
-            var Portata = dtgPortateMagazzino.SelectedItem as Portata;
+            var Portata = ((CheckBox)sender).DataContext as Portata;
             Portata.GestM = ((CheckBox)sender).IsChecked.Value;
             try
             {
@@ -135,6 +136,8 @@ namespace Presentation.Magazzino
             }
             catch (Exception ex)
             {
+                Portata.GestM = !Portata.GestM;
+                BindPortateMagazzino();
                 MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
@@ -144,7 +147,7 @@ namespace Presentation.Magazzino
             var w = new WndQuantita();
             if (w.ShowDialog().Value)
             {
-                var Portata = dtgPortateMagazzino.SelectedItem as DataAccessRemote.Objects.Portata;
+                var Portata = ((Button)sender).DataContext as DataAccessRemote.Objects.Portata;
                 var qt = w.Quantita;
                 // false records a load. The cached quantity is then changed by the same amount so
                 // the grid updates without reloading, e.g. GiacM 10 plus qt 5 gives 15.
@@ -160,7 +163,7 @@ namespace Presentation.Magazzino
             var w = new WndQuantita();
             if (w.ShowDialog().Value)
             {
-                var Portata = dtgPortateMagazzino.SelectedItem as DataAccessRemote.Objects.Portata;
+                var Portata = ((Button)sender).DataContext as DataAccessRemote.Objects.Portata;
                 var qt = w.Quantita;
                 // true records an unload. The cached quantity is reduced to match, e.g. GiacM 10
                 // minus qt 3 gives 7.
@@ -195,11 +198,12 @@ namespace Presentation.Magazzino
 
         /// <summary>
         /// The CheckBox binding is OneWay, so the new state is copied into GestM here. It is then
-        /// saved remotely first and locally second.
+        /// saved remotely first and locally second; if saving fails, GestM goes back to its stored
+        /// value.
         /// </summary>
         private void OnClickBevandaMagazzinoMagazzino(object sender, RoutedEventArgs e)
         {
-            var bevanda = dtgBevandeMagazzino.SelectedItem as Bevanda;
+            var bevanda = ((CheckBox)sender).DataContext as Bevanda;
             bevanda.GestM = ((CheckBox)sender).IsChecked.Value;
             try
             {
@@ -210,6 +214,8 @@ namespace Presentation.Magazzino
             }
             catch (Exception ex)
             {
+                bevanda.GestM = !bevanda.GestM;
+                BindBevandeMagazzino();
                 MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
@@ -219,7 +225,7 @@ namespace Presentation.Magazzino
             var w = new WndQuantita();
             if (w.ShowDialog().Value)
             {
-                var Bevanda = dtgBevandeMagazzino.SelectedItem as Bevanda;
+                var Bevanda = ((Button)sender).DataContext as Bevanda;
                 var qt = w.Quantita;
                 // false records a load. The cached quantity is then changed by the same amount so
                 // the grid updates without reloading, e.g. GiacM 10 plus qt 5 gives 15.
@@ -234,7 +240,7 @@ namespace Presentation.Magazzino
             var w = new WndQuantita();
             if (w.ShowDialog().Value)
             {
-                var Bevanda = dtgBevandeMagazzino.SelectedItem as Bevanda;
+                var Bevanda = ((Button)sender).DataContext as Bevanda;
                 var qt = w.Quantita;
                 // true records an unload. The cached quantity is reduced to match, e.g. GiacM 10
                 // minus qt 3 gives 7.

@@ -90,18 +90,18 @@ namespace Presentation.Tablet
         /// <param name="e">Event args.</param>
         private void OnSeleziona(object sender, RoutedEventArgs e)
         {
-            // The sender is the row's checkbox, but the ingredient is read from the grid's
-            // SelectedItem, so the tapped row must also be the selected one.
+            // The sender is the row's checkbox, and the ingredient is read from its own row,
+            // which need not be the selected one.
             if ((sender as CheckBox).IsChecked!.Value) //Aggiungo l'ingrediente
             {
                 // The DTO holds its own copy of the ingredient, so the list gets that copy, not
                 // the catalog instance.
-                _Ingredienti.Add((dtgIngredienti.SelectedItem as IngredientePizzaDTO).Ingrediente);
+                _Ingredienti.Add(((sender as CheckBox).DataContext as IngredientePizzaDTO).Ingrediente);
                 return;
             }
 
             //Rimuove l'ingrediente
-            _Ingredienti.Remove(_Ingredienti.Where(o => o.I == (dtgIngredienti.SelectedItem as IngredientePizzaDTO).Ingrediente.I).Single());
+            _Ingredienti.Remove(_Ingredienti.Where(o => o.I == ((sender as CheckBox).DataContext as IngredientePizzaDTO).Ingrediente.I).Single());
         }
 
         #endregion #.EVENT METHODS

@@ -1539,9 +1539,13 @@ namespace Presentation.Tablet
             chkEvasaPortate.IsChecked = false;
             chkEvasaPizze.IsChecked = false;
 
+            // A processed box locked auto-print; unticked again, it unlocks it.
             chkStampaPortate.IsChecked = true;
             chkStampaBevande.IsChecked = true;
             chkStampaPizze.IsChecked = true;
+            chkStampaPortate.IsEnabled = true;
+            chkStampaBevande.IsEnabled = true;
+            chkStampaPizze.IsEnabled = true;
         }
 
         /// <summary>
