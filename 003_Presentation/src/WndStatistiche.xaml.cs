@@ -318,9 +318,12 @@ namespace Presentation
             bool? result = openFileDialog.ShowDialog();
             if (result == true)
             {
-                // A failed deserialization returns null and GetStatistica() then throws.
-                statisticaGiornaliera = DeSerializeObject<StatisticaGiornalieraSerializzabile>(openFileDialog.FileName).GetStatistica();
-                mostraStatisticaGiornaliera();
+                // A failed deserialization returns null, and the view stays as it was.
+                if (DeSerializeObject<StatisticaGiornalieraSerializzabile>(openFileDialog.FileName) is { } letta)
+                {
+                    statisticaGiornaliera = letta.GetStatistica();
+                    mostraStatisticaGiornaliera();
+                }
             }
         }
 
@@ -545,8 +548,11 @@ namespace Presentation
             bool? result = openFileDialog.ShowDialog();
             if (result == true)
             {
-                statisticaMensile = DeSerializeObject<StatisticaSerializzabile>(openFileDialog.FileName).GetStatistica();
-                mostraStatisticaMensile();
+                if (DeSerializeObject<StatisticaSerializzabile>(openFileDialog.FileName) is { } letta)
+                {
+                    statisticaMensile = letta.GetStatistica();
+                    mostraStatisticaMensile();
+                }
             }
         }
         #endregion
@@ -746,8 +752,11 @@ namespace Presentation
             bool? result = openFileDialog.ShowDialog();
             if (result == true)
             {
-                statisticaAnnuale = DeSerializeObject<StatisticaSerializzabile>(openFileDialog.FileName).GetStatistica();
-                mostraStatisticaAnnuale();
+                if (DeSerializeObject<StatisticaSerializzabile>(openFileDialog.FileName) is { } letta)
+                {
+                    statisticaAnnuale = letta.GetStatistica();
+                    mostraStatisticaAnnuale();
+                }
             }
         }
 
@@ -828,8 +837,8 @@ namespace Presentation
 
         #region Serialize
         /// <summary>
-        /// Writes the object as XML to fileName. A null object writes nothing, and any
-        /// serialization or IO failure is swallowed, so the user gets no sign that the save failed.
+        /// Writes the object as XML to fileName. A null object writes nothing, and a serialization
+        /// or IO failure is shown to the user.
         /// </summary>
         public static void SerializeObject<T>(T serializableObject, string fileName)
         {
@@ -853,16 +862,15 @@ namespace Presentation
                     xmlDocument.Save(fileName);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
         /// <summary>
         /// Reads fileName into T; returns default(T) when the name is null or empty, and also when
-        /// loading or deserializing throws, because every exception is swallowed. Callers that
-        /// chain GetStatistica() on the result get a NullReferenceException on any unreadable or
-        /// mismatched file.
+        /// loading or deserializing throws, after showing the error. Callers show nothing then.
         /// </summary>
         public static T DeSerializeObject<T>(string fileName)
         {
@@ -886,7 +894,7 @@ namespace Presentation
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(T));
                     // DTDs are prohibited here as well, so a file carrying a DOCTYPE throws at
-                    // this reader, and that exception is then swallowed.
+                    // this reader, and that exception is then shown.
                     using (XmlReader reader = new XmlTextReader(read) { DtdProcessing = DtdProcessing.Prohibit })
                     {
                         objectOut = (T)serializer.Deserialize(reader);
@@ -896,8 +904,9 @@ namespace Presentation
                     read.Close();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
 
             return objectOut;

@@ -503,6 +503,8 @@ public static class Prints
         // Accumulated while rows are drawn, not computed up front. Service, cover, surcharge and
         // discount are applied to it only on the page where all three sections are done.
         var totale = 0.00m;
+        // The line total, kept the first time the charges are drawn, so none is applied twice.
+        decimal? totaleRighe = null;
         PrintDocument pdConto = new PrintDocument();
         if (!string.IsNullOrWhiteSpace(SettingsManager.StampanteCassa))
             pdConto.PrinterSettings.PrinterName = SettingsManager.StampanteCassa;
@@ -516,7 +518,8 @@ public static class Prints
                 var LogoByteArray = logo;
                 // The logo is resized to the printable width between margins, and the following
                 // content starts below its height.
-                Image i = Image.FromStream(new MemoryStream(ImageUtility.ResizeImage(LogoByteArray, (int)(e1.PageSettings.PrintableArea.Width - e1.PageSettings.Margins.Left - e1.PageSettings.Margins.Right))));
+                using MemoryStream logoStream = new MemoryStream(ImageUtility.ResizeImage(LogoByteArray, (int)(e1.PageSettings.PrintableArea.Width - e1.PageSettings.Margins.Left - e1.PageSettings.Margins.Right)));
+                using Image i = Image.FromStream(logoStream);
                 e1.Graphics.DrawImage(i, new RectangleF(e1.PageSettings.Margins.Left, nextHeigth, i.Width, i.Height));
                 nextHeigth += i.Height;
             }
@@ -724,10 +727,13 @@ public static class Prints
                 }
             }
 
-            // Charges and the grand total are printed once, only on the page where every section
-            // has been drawn, so `totale` already holds every line amount.
+            // Charges and the grand total are printed on the page where every section has been
+            // drawn, so `totale` already holds every line amount, and again on the next page when
+            // they ran past this one, starting once more from the line total.
             if (portateGiaStampate & pizzeGiaStampate & bevandeGiaStampate)
             {
+                totaleRighe ??= totale;
+                totale = totaleRighe.Value;
                 if (Conto.IdT != null)
                 {
                     // Service and cover charges apply only to table bills; takeaway bills skip
@@ -799,7 +805,10 @@ public static class Prints
         {
             pdConto.Print();
         }
-        catch (Exception) { }
+        catch (Exception ex)
+        {
+            System.Windows.MessageBox.Show(ex.Message, Resources.Strings.Attenzione, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Warning);
+        }
     }
 
     public static List<string> GetPrinters()
