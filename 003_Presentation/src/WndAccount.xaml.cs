@@ -169,10 +169,7 @@ namespace Presentation
                 if (dissolvenzaCompletata)
                     return;
                 dissolvenzaCompletata = true;
-                if (risultato.HasValue)
-                    DialogResult = risultato;
-                else
-                    Close();
+                ControlsUtility.ChiudiFinestra(this, risultato);
             };
 
             // The target is set to this window so the storyboard animates this window's Opacity.

@@ -429,10 +429,7 @@ public partial class WndImpostazioni : Window
             if (dissolvenzaCompletata)
                 return;
             dissolvenzaCompletata = true;
-            if (risultato.HasValue)
-                DialogResult = risultato;
-            else
-                Close();
+            ControlsUtility.ChiudiFinestra(this, risultato);
         };
         Storyboard.SetTarget(myStoryboard, this);
         myStoryboard.Begin();

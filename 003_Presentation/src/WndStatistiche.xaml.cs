@@ -787,10 +787,7 @@ namespace Presentation
                 if (dissolvenzaCompletata)
                     return;
                 dissolvenzaCompletata = true;
-                if (risultato.HasValue)
-                    DialogResult = risultato;
-                else
-                    Close();
+                ControlsUtility.ChiudiFinestra(this, risultato);
             });
             // The storyboard resource has no target of its own, so the window is bound as the
             // target before it starts.

@@ -5,6 +5,7 @@ using DataAccessRemote.Objects;
 using Presentation.EditWindows;
 using Presentation.Resources;
 using Presentation.Settings.Base;
+using Presentation.Utilities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -280,10 +281,7 @@ namespace Presentation.Magazzino
                 if (dissolvenzaCompletata)
                     return;
                 dissolvenzaCompletata = true;
-                if (risultato.HasValue)
-                    DialogResult = risultato;
-                else
-                    Close();
+                ControlsUtility.ChiudiFinestra(this, risultato);
             };
 
             Storyboard.SetTarget(sb, this);

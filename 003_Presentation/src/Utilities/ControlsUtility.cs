@@ -17,11 +17,14 @@ namespace Presentation.Utilities
 
         /// <summary>
         /// Closes the window with the given result: every window is shown with ShowDialog, where
-        /// setting DialogResult closes it.
+        /// setting DialogResult closes it. A null result closes it with none.
         /// </summary>
-        public static void ChiudiFinestra(this Window finestra, bool dialogResult)
+        public static void ChiudiFinestra(this Window finestra, bool? dialogResult)
         {
-            finestra.DialogResult = dialogResult;
+            if (dialogResult.HasValue)
+                finestra.DialogResult = dialogResult;
+            else
+                finestra.Close();
         }
 
         /// <summary>
