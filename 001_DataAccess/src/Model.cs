@@ -32,5 +32,5 @@ public class Model : DbContext
     /// directory.
     /// </summary>
     protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder) =>
-        optionsBuilder.UseSqlite($"Data Source=db.db");
+        optionsBuilder.UseSqlite("Data Source=db.db");
 }

@@ -133,16 +133,14 @@ namespace DataAccess.Managers {
 		/// </summary>
 		public static List<UO> GetUpdatable() {
 			using Model model = new();
-			List<UO> uOs = new();
-			List<Ingrediente> ingredienti;
-
-			ingredienti = new List<Ingrediente>();
+			List<UO> uos = new();
+			List<Ingrediente> ingredienti = new();
 			ingredienti.AddRange(model.Ingrediente);
 			foreach (Ingrediente ingrediente in ingredienti) {
-				uOs.Add(new UO(Guid.Parse(ingrediente.Id), ingrediente.UltimaModifica.GetDate()));
+				uos.Add(new UO(Guid.Parse(ingrediente.Id), ingrediente.UltimaModifica.GetDate()));
 			}
 
-			return uOs;
+			return uos;
 		}
 
 	}

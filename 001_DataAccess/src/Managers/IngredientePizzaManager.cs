@@ -135,16 +135,14 @@ namespace DataAccess.Managers {
 		/// </summary>
 		public static List<UO> GetUpdatable() {
 			using Model model = new();
-			List<UO> uOs = new();
-			List<IngredientePizza> ingredientiPizza;
-
-			ingredientiPizza = new List<IngredientePizza>();
+			List<UO> uos = new();
+			List<IngredientePizza> ingredientiPizza = new();
 			ingredientiPizza.AddRange(model.IngredientePizza);
 			foreach (IngredientePizza ingrediente in ingredientiPizza) {
-				uOs.Add(new UO(Guid.Parse(ingrediente.Id), ingrediente.UltimaModifica.GetDate()));
+				uos.Add(new UO(Guid.Parse(ingrediente.Id), ingrediente.UltimaModifica.GetDate()));
 			}
 
-			return uOs;
+			return uos;
 		}
 
 	}

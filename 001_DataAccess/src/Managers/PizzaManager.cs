@@ -113,12 +113,12 @@ namespace DataAccess.Managers {
 				return pizze;
 			}
 
-			List<Pizza> pizze1 = new();
-			pizze1.AddRange(model.Pizza.Include("TipoPizza")
+			List<Pizza> pizzeByNome = new();
+			pizzeByNome.AddRange(model.Pizza.Include("TipoPizza")
 									  .Where(o => o.Nome.ToLower().Contains(Nome.ToLower()))
 									  .OrderBy(o => o.TipoPizza.Descrizione.ToLower())
 									  .ThenBy(o => o.Nome.ToLower()));
-			return pizze1;
+			return pizzeByNome;
 		}
 
 		/// <summary>
@@ -152,8 +152,7 @@ namespace DataAccess.Managers {
 			pizze.AddRange(model.Pizza.Include("TipoPizza")
 									  .Where(o => o.Attivo > 0)
 									  .OrderBy(o => o.TipoPizza.Descrizione.ToLower())
-									  .ThenBy(o => o.Nome.ToLower())
-									  .Where(o => o.Attivo > 0));
+									  .ThenBy(o => o.Nome.ToLower()));
 			return pizze;
 		}
 
@@ -162,16 +161,14 @@ namespace DataAccess.Managers {
 		/// </summary>
 		public static List<UO> GetUpdatable() {
 			using Model model = new();
-			List<UO> uOs = new();
-			List<Pizza> pizze;
-
-			pizze = new List<Pizza>();
+			List<UO> uos = new();
+			List<Pizza> pizze = new();
 			pizze.AddRange(model.Pizza);
 			foreach (Pizza pizza in pizze) {
-				uOs.Add(new UO(Guid.Parse(pizza.Id), pizza.UltimaModifica.GetDate()));
+				uos.Add(new UO(Guid.Parse(pizza.Id), pizza.UltimaModifica.GetDate()));
 			}
 
-			return uOs;
+			return uos;
 		}
 	}
 }

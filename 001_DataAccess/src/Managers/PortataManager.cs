@@ -155,8 +155,7 @@ public static class PortataManager
     {
         using (var db = new Model())
         {
-            var portata = db.Portata.Include("TipoPortata").Where(o => o.Id == Id).SingleOrDefault();
-            return portata;
+            return db.Portata.Include("TipoPortata").Where(o => o.Id == Id).SingleOrDefault();
         }
     }
     /// <summary>
@@ -177,7 +176,7 @@ public static class PortataManager
         using (var db = new Model())
         {
             var lst = new List<Portata>();
-            lst.AddRange(db.Portata.Include("TipoPortata").Where(o => o.Attivo > 0).OrderBy(o => o.TipoPortata.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()).Where(o => o.Attivo > 0));
+            lst.AddRange(db.Portata.Include("TipoPortata").Where(o => o.Attivo > 0).OrderBy(o => o.TipoPortata.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
             return lst;
         }
     }

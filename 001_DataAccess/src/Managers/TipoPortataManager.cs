@@ -109,7 +109,6 @@ namespace DataAccess.Managers
             var result = new List<TipoPortata>();
             using (var model = new Model())
             {
-                result = new List<TipoPortata>();
                 // Ordering on the lowercased description makes the list sort without regard to
                 // case.
                 result.AddRange(model.TipoPortata.OrderBy(o => o.Descrizione.ToLower()));
