@@ -17,11 +17,11 @@ namespace DataAccessRemote.Objects
         /// </summary>
         public DateTime UM { get; set; }
         /// <summary>
-        /// Descrizione
+        /// Nominativo
         /// </summary>
         public string N { get; set; }
         /// <summary>
-        /// Indirizzo
+        /// Ora
         /// </summary>
         public string O { get; set; }
         /// <summary>
@@ -29,7 +29,7 @@ namespace DataAccessRemote.Objects
         /// </summary>
         public string T { get; set; }
         /// <summary>
-        /// Tipo telefono
+        /// Indirizzo
         /// </summary>
         public string In { get; set; }
         /// <summary>

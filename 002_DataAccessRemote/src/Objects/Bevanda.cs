@@ -59,7 +59,7 @@ namespace DataAccessRemote.Objects
         {
             // Flags go back as 1 or 0, so a stored 2 reads back as 1 after a round trip. The cost
             // goes back as a double.
-            var Id = new DataAccess.Models.Bevanda()
+            var B = new DataAccess.Models.Bevanda()
             {
                 Id = I.ToString(),
                 UltimaModifica = DataAccess.Utilities.DateUtility.GetString(UM),
@@ -76,8 +76,8 @@ namespace DataAccessRemote.Objects
                 SogliaMagazzino = SogliaM
             };
             if (TB != null)
-                Id.TipoBevanda = TB.GetLocal();
-            return Id;
+                B.TipoBevanda = TB.GetLocal();
+            return B;
         }
 
         /// <summary>

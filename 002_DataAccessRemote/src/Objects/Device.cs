@@ -25,7 +25,7 @@ namespace DataAccessRemote.Objects
         /// </summary>
         public string DT { get; set; }
         /// <summary>
-        /// Simulatore originale?
+        /// Solo ordini
         /// </summary>
         public bool SO { get; set; }
         /// <summary>

@@ -39,14 +39,14 @@ public class MyPoint
         }
         return dataPoints;
     }
-    public static List<MyPoint> GetListMyPoint(List<DataPoint> myPoints)
+    public static List<MyPoint> GetListMyPoint(List<DataPoint> dataPoints)
     {
-        List<MyPoint> dataPoints = new();
-        foreach (var item in myPoints)
+        List<MyPoint> myPoints = new();
+        foreach (var item in dataPoints)
         {
-            dataPoints.Add(new MyPoint(item));
+            myPoints.Add(new MyPoint(item));
         }
-        return dataPoints;
+        return myPoints;
     }
 
 }

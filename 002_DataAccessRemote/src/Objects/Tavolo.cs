@@ -76,7 +76,7 @@ namespace DataAccessRemote.Objects
             get {
                 if (!string.IsNullOrWhiteSpace(N))
                 {
-                    return Num.ToString() + " - " +  N.ToString();
+                    return Num.ToString() + " - " +  N;
                 }
                 else
                 {
