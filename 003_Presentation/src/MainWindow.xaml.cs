@@ -30,7 +30,7 @@ namespace Presentation {
         /// created per click and is passed to them.
         /// </summary>
         public int numeroStampeComandePortate = 1;
-        public int numeroStampecomandeBevande = 1;
+        public int numeroStampeComandeBevande = 1;
         public int numeroStampeComandePizze = 1;
         public Dictionary<Guid, int> stampePortateEffettuate = new Dictionary<Guid, int>();
         public Dictionary<Guid, int> stampeBevandeEffettuate = new Dictionary<Guid, int>();
@@ -240,24 +240,24 @@ namespace Presentation {
                 // the next callback waits instead of writing the local store at the same time.
                 lock (idSynching) {
                     try {
-                        var sinchronization = DataAccessManager.SyncManager.Sync(SettingsManager.IdUtente);
+                        var synchronization = DataAccessManager.SyncManager.Sync(SettingsManager.IdUtente);
                         // Order matters: each type list adds and updates before the entries of that
                         // kind, and removes its types after them, so an entry has moved off or gone
                         // before its old type is removed. Pizzas and ingredients go before the
                         // pizza-ingredient pairs. Keep this order when adding a kind. An exception
                         // in any step skips the later steps for this tick.
-                        List<string> tipiPortataDaRimuovere = SyncTipiPortata(sinchronization.TP);
-                        SyncPortate(sinchronization.P);
+                        List<string> tipiPortataDaRimuovere = SyncTipiPortata(synchronization.TP);
+                        SyncPortate(synchronization.P);
                         DataAccess.Managers.TipoPortataManager.Remove(tipiPortataDaRimuovere);
-                        List<string> tipiBevandaDaRimuovere = SyncTipiBevanda(sinchronization.TB);
-                        SyncBevande(sinchronization.B);
+                        List<string> tipiBevandaDaRimuovere = SyncTipiBevanda(synchronization.TB);
+                        SyncBevande(synchronization.B);
                         DataAccess.Managers.TipoBevandaManager.Remove(tipiBevandaDaRimuovere);
-                        List<string> tipiPizzaDaRimuovere = SyncTipiPizza(sinchronization.TPz);
-                        SyncPizze(sinchronization.Pz);
+                        List<string> tipiPizzaDaRimuovere = SyncTipiPizza(synchronization.TPz);
+                        SyncPizze(synchronization.Pz);
                         DataAccess.Managers.TipoPizzaManager.Remove(tipiPizzaDaRimuovere);
-                        SyncIngredienti(sinchronization.I);
-                        SyncIngredientiPizze(sinchronization.IP);
-                        SyncTavoli(sinchronization.T);
+                        SyncIngredienti(synchronization.I);
+                        SyncIngredientiPizze(synchronization.IP);
+                        SyncTavoli(synchronization.T);
                         // Only a fully successful pass clears the failure count, so
                         // numeroTentativo counts consecutive failed passes.
                         numeroTentativo = 0;
@@ -284,13 +284,13 @@ namespace Presentation {
             }
         }
 
-        private static List<string> SyncTipiPortata(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.TipoPortataManager.GetUpdatable();
+        private static List<string> SyncTipiPortata(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.TipoPortataManager.GetUpdatable();
             // A null remote list leaves the local rows untouched. An empty list is not null, so
             // every local updatable row of this kind is removed. For a type the ids to remove are
             // returned, and Sync removes them after the entries of that kind.
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
                 if (objectToRequest.Count > 0) {
                     var objects = DataAccessManager.TipoPortataManager.Get(objectToRequest);
                     if (objects != null) {
@@ -309,15 +309,15 @@ namespace Presentation {
                         DataAccess.Managers.TipoPortataManager.Update(localObjectToUpdate);
                     }
                 }
-                return GetObjectsToDelete(localOrders, remoteOrders);
+                return GetObjectsToDelete(localObjects, remoteObjects);
             }
             return [];
         }
 
-        private static List<string> SyncTipiBevanda(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.TipoBevandaManager.GetUpdatable();
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+        private static List<string> SyncTipiBevanda(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.TipoBevandaManager.GetUpdatable();
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
                 if (objectToRequest.Count > 0) {
                     var objects = DataAccessManager.TipoBevandaManager.Get(objectToRequest);
                     if (objects != null) {
@@ -334,15 +334,15 @@ namespace Presentation {
                         DataAccess.Managers.TipoBevandaManager.Update(localObjectToUpdate);
                     }
                 }
-                return GetObjectsToDelete(localOrders, remoteOrders);
+                return GetObjectsToDelete(localObjects, remoteObjects);
             }
             return [];
         }
 
-        private static List<string> SyncTipiPizza(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.TipoPizzaManager.GetUpdatable();
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+        private static List<string> SyncTipiPizza(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.TipoPizzaManager.GetUpdatable();
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
                 if (objectToRequest.Count > 0) {
                     var objects = DataAccessManager.TipoPizzaManager.Get(objectToRequest);
                     if (objects != null) {
@@ -359,152 +359,152 @@ namespace Presentation {
                         DataAccess.Managers.TipoPizzaManager.Update(localObjectToUpdate);
                     }
                 }
-                return GetObjectsToDelete(localOrders, remoteOrders);
+                return GetObjectsToDelete(localObjects, remoteObjects);
             }
             return [];
         }
 
-        private static void SyncPortate(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.PortataManager.GetUpdatable();
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+        private static void SyncPortate(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.PortataManager.GetUpdatable();
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
                 if (objectToRequest.Count > 0) {
                     var objects = DataAccessManager.PortataManager.Get(objectToRequest);
                     if (objects != null) {
-                        List<DataAccess.Models.Portata> LocalObjectToAdd = [];
-                        List<DataAccess.Models.Portata> LocalObjectToUpdate = [];
+                        List<DataAccess.Models.Portata> localObjectToAdd = [];
+                        List<DataAccess.Models.Portata> localObjectToUpdate = [];
                         foreach (var o in objects) {
                             if (objectToAdd.Contains(o.I)) {
-                                LocalObjectToAdd.Add(o.GetLocal());
-                            } else if (objectToUpdate.Contains(o.I)) {
-                                LocalObjectToUpdate.Add(o.GetLocal());
-                            }
-                        }
-                        DataAccess.Managers.PortataManager.Add(LocalObjectToAdd);
-                        DataAccess.Managers.PortataManager.Update(LocalObjectToUpdate);
-                    }
-                }
-                DataAccess.Managers.PortataManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
-            }
-        }
-
-        private static void SyncBevande(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.BevandaManager.GetUpdatable();
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
-                if (objectToRequest.Count > 0) {
-                    var objects = DataAccessManager.BevandaManager.Get(objectToRequest);
-                    if (objects != null) {
-                        List<DataAccess.Models.Bevanda> LocalObjectToAdd = [];
-                        List<DataAccess.Models.Bevanda> LocalObjectToUpdate = [];
-                        foreach (var o in objects) {
-                            if (objectToAdd.Contains(o.I)) {
-                                LocalObjectToAdd.Add(o.GetLocal());
-                            } else if (objectToUpdate.Contains(o.I)) {
-                                LocalObjectToUpdate.Add(o.GetLocal());
-                            }
-                        }
-                        DataAccess.Managers.BevandaManager.Add(LocalObjectToAdd);
-                        DataAccess.Managers.BevandaManager.Update(LocalObjectToUpdate);
-                    }
-                }
-                DataAccess.Managers.BevandaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
-            }
-        }
-
-        private static void SyncPizze(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.PizzaManager.GetUpdatable();
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
-                if (objectToRequest.Count > 0) {
-                    var objects = DataAccessManager.PizzaManager.Get(objectToRequest);
-                    if (objects != null) {
-                        List<DataAccess.Models.Pizza> LocalObjectToAdd = [];
-                        List<DataAccess.Models.Pizza> LocalObjectToUpdate = [];
-                        foreach (var o in objects) {
-                            if (objectToAdd.Contains(o.I)) {
-                                LocalObjectToAdd.Add(o.GetLocal());
-                            } else if (objectToUpdate.Contains(o.I)) {
-                                LocalObjectToUpdate.Add(o.GetLocal());
-                            }
-                        }
-                        DataAccess.Managers.PizzaManager.Add(LocalObjectToAdd);
-                        DataAccess.Managers.PizzaManager.Update(LocalObjectToUpdate);
-                    }
-                }
-                DataAccess.Managers.PizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
-            }
-        }
-
-        private static void SyncIngredienti(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.IngredienteManager.GetUpdatable();
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
-                if (objectToRequest.Count > 0) {
-                    var objects = DataAccessManager.IngredienteManager.Get(objectToRequest);
-                    if (objects != null) {
-                        List<DataAccess.Models.Ingrediente> LocalObjectToAdd = [];
-                        List<DataAccess.Models.Ingrediente> LocalObjectToUpdate = [];
-                        foreach (var o in objects) {
-                            if (objectToAdd.Contains(o.I)) {
-                                LocalObjectToAdd.Add(o.GetLocal());
-                            } else if (objectToUpdate.Contains(o.I)) {
-                                LocalObjectToUpdate.Add(o.GetLocal());
-                            }
-                        }
-                        DataAccess.Managers.IngredienteManager.Add(LocalObjectToAdd);
-                        DataAccess.Managers.IngredienteManager.Update(LocalObjectToUpdate);
-                    }
-                }
-                DataAccess.Managers.IngredienteManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
-            }
-        }
-
-        private static void SyncIngredientiPizze(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.IngredientePizzaManager.GetUpdatable();
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
-                if (objectToRequest.Count > 0) {
-                    var objects = DataAccessManager.IngredientePizzaManager.Get(objectToRequest);
-                    if (objects != null) {
-                        List<DataAccess.Models.IngredientePizza> LocalObjectToAdd = [];
-                        List<DataAccess.Models.IngredientePizza> localObjectToUpdate = [];
-                        foreach (var o in objects) {
-                            if (objectToAdd.Contains(o.I)) {
-                                LocalObjectToAdd.Add(o.GetLocal());
+                                localObjectToAdd.Add(o.GetLocal());
                             } else if (objectToUpdate.Contains(o.I)) {
                                 localObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        DataAccess.Managers.IngredientePizzaManager.Add(LocalObjectToAdd);
-                        DataAccess.Managers.IngredientePizzaManager.Update(localObjectToUpdate);
+                        DataAccess.Managers.PortataManager.Add(localObjectToAdd);
+                        DataAccess.Managers.PortataManager.Update(localObjectToUpdate);
                     }
                 }
-                DataAccess.Managers.IngredientePizzaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.PortataManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
             }
         }
 
-        private static void SyncTavoli(List<UO> remoteOrders) {
-            var localOrders = DataAccess.Managers.TavoloManager.GetUpdatable();
-            if (remoteOrders != null) {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+        private static void SyncBevande(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.BevandaManager.GetUpdatable();
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                if (objectToRequest.Count > 0) {
+                    var objects = DataAccessManager.BevandaManager.Get(objectToRequest);
+                    if (objects != null) {
+                        List<DataAccess.Models.Bevanda> localObjectToAdd = [];
+                        List<DataAccess.Models.Bevanda> localObjectToUpdate = [];
+                        foreach (var o in objects) {
+                            if (objectToAdd.Contains(o.I)) {
+                                localObjectToAdd.Add(o.GetLocal());
+                            } else if (objectToUpdate.Contains(o.I)) {
+                                localObjectToUpdate.Add(o.GetLocal());
+                            }
+                        }
+                        DataAccess.Managers.BevandaManager.Add(localObjectToAdd);
+                        DataAccess.Managers.BevandaManager.Update(localObjectToUpdate);
+                    }
+                }
+                DataAccess.Managers.BevandaManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
+            }
+        }
+
+        private static void SyncPizze(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.PizzaManager.GetUpdatable();
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                if (objectToRequest.Count > 0) {
+                    var objects = DataAccessManager.PizzaManager.Get(objectToRequest);
+                    if (objects != null) {
+                        List<DataAccess.Models.Pizza> localObjectToAdd = [];
+                        List<DataAccess.Models.Pizza> localObjectToUpdate = [];
+                        foreach (var o in objects) {
+                            if (objectToAdd.Contains(o.I)) {
+                                localObjectToAdd.Add(o.GetLocal());
+                            } else if (objectToUpdate.Contains(o.I)) {
+                                localObjectToUpdate.Add(o.GetLocal());
+                            }
+                        }
+                        DataAccess.Managers.PizzaManager.Add(localObjectToAdd);
+                        DataAccess.Managers.PizzaManager.Update(localObjectToUpdate);
+                    }
+                }
+                DataAccess.Managers.PizzaManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
+            }
+        }
+
+        private static void SyncIngredienti(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.IngredienteManager.GetUpdatable();
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                if (objectToRequest.Count > 0) {
+                    var objects = DataAccessManager.IngredienteManager.Get(objectToRequest);
+                    if (objects != null) {
+                        List<DataAccess.Models.Ingrediente> localObjectToAdd = [];
+                        List<DataAccess.Models.Ingrediente> localObjectToUpdate = [];
+                        foreach (var o in objects) {
+                            if (objectToAdd.Contains(o.I)) {
+                                localObjectToAdd.Add(o.GetLocal());
+                            } else if (objectToUpdate.Contains(o.I)) {
+                                localObjectToUpdate.Add(o.GetLocal());
+                            }
+                        }
+                        DataAccess.Managers.IngredienteManager.Add(localObjectToAdd);
+                        DataAccess.Managers.IngredienteManager.Update(localObjectToUpdate);
+                    }
+                }
+                DataAccess.Managers.IngredienteManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
+            }
+        }
+
+        private static void SyncIngredientiPizze(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.IngredientePizzaManager.GetUpdatable();
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                if (objectToRequest.Count > 0) {
+                    var objects = DataAccessManager.IngredientePizzaManager.Get(objectToRequest);
+                    if (objects != null) {
+                        List<DataAccess.Models.IngredientePizza> localObjectToAdd = [];
+                        List<DataAccess.Models.IngredientePizza> localObjectToUpdate = [];
+                        foreach (var o in objects) {
+                            if (objectToAdd.Contains(o.I)) {
+                                localObjectToAdd.Add(o.GetLocal());
+                            } else if (objectToUpdate.Contains(o.I)) {
+                                localObjectToUpdate.Add(o.GetLocal());
+                            }
+                        }
+                        DataAccess.Managers.IngredientePizzaManager.Add(localObjectToAdd);
+                        DataAccess.Managers.IngredientePizzaManager.Update(localObjectToUpdate);
+                    }
+                }
+                DataAccess.Managers.IngredientePizzaManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
+            }
+        }
+
+        private static void SyncTavoli(List<UO> remoteObjects) {
+            var localObjects = DataAccess.Managers.TavoloManager.GetUpdatable();
+            if (remoteObjects != null) {
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
                 if (objectToRequest.Count > 0) {
                     var objects = DataAccessManager.TavoloManager.Get(objectToRequest);
                     if (objects != null) {
-                        List<DataAccess.Models.Tavolo> LocalObjectToAdd = [];
-                        List<DataAccess.Models.Tavolo> LocalObjectToUpdate = [];
+                        List<DataAccess.Models.Tavolo> localObjectToAdd = [];
+                        List<DataAccess.Models.Tavolo> localObjectToUpdate = [];
                         foreach (var o in objects) {
                             if (objectToAdd.Contains(o.I)) {
-                                LocalObjectToAdd.Add(o.GetLocal());
+                                localObjectToAdd.Add(o.GetLocal());
                             } else if (objectToUpdate.Contains(o.I)) {
-                                LocalObjectToUpdate.Add(o.GetLocal());
+                                localObjectToUpdate.Add(o.GetLocal());
                             }
                         }
-                        DataAccess.Managers.TavoloManager.Add(LocalObjectToAdd);
-                        DataAccess.Managers.TavoloManager.Update(LocalObjectToUpdate);
+                        DataAccess.Managers.TavoloManager.Add(localObjectToAdd);
+                        DataAccess.Managers.TavoloManager.Update(localObjectToUpdate);
                     }
                 }
-                DataAccess.Managers.TavoloManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                DataAccess.Managers.TavoloManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
             }
         }
 
@@ -515,21 +515,21 @@ namespace Presentation {
         /// remote ids A, B, C, with local holding B older and C equal, gives add = [A], update =
         /// [B], request = [A, B].
         /// </summary>
-        private static void GetObjectsToRequest(List<UO> remoteOrders, List<UO> localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest) {
+        private static void GetObjectsToRequest(List<UO> remoteObjects, List<UO> localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest) {
             objectToAdd = [];
             objectToUpdate = [];
             objectToRequest = [];
-            if (remoteOrders != null) {
-                foreach (var updatableObjectTmp in remoteOrders) {
+            if (remoteObjects != null) {
+                foreach (var remoteObject in remoteObjects) {
                     // SingleOrDefault throws if an id appears twice in the local list. The
                     // exception ends up in Sync's catch and counts as a failed attempt.
-                    var localObject = localOrders.Where(o => o.I == updatableObjectTmp.I).SingleOrDefault();
+                    var localObject = localObjects.Where(o => o.I == remoteObject.I).SingleOrDefault();
                     if (localObject == null) {
-                        objectToAdd.Add(updatableObjectTmp.I);
-                        objectToRequest.Add(updatableObjectTmp.I);
-                    } else if (TimeUtility.CompareDate(localObject.D, updatableObjectTmp.D) < 0) {
-                        objectToUpdate.Add(updatableObjectTmp.I);
-                        objectToRequest.Add(updatableObjectTmp.I);
+                        objectToAdd.Add(remoteObject.I);
+                        objectToRequest.Add(remoteObject.I);
+                    } else if (TimeUtility.CompareDate(localObject.D, remoteObject.D) < 0) {
+                        objectToUpdate.Add(remoteObject.I);
+                        objectToRequest.Add(remoteObject.I);
                     }
                 }
             }
@@ -539,12 +539,12 @@ namespace Presentation {
         /// Returns, as strings, the ids of local rows that are absent from the remote list. A
         /// duplicate id in the remote list makes SingleOrDefault throw.
         /// </summary>
-        private static List<string> GetObjectsToDelete(List<UO> localOrders, List<UO> remoteOrders) {
+        private static List<string> GetObjectsToDelete(List<UO> localObjects, List<UO> remoteObjects) {
             List<string> objectToDelete = [];
-            foreach (var updatableObjetTmp in localOrders) {
-                var remoteObject = remoteOrders.Where(o => o.I == updatableObjetTmp.I).SingleOrDefault();
+            foreach (var localObject in localObjects) {
+                var remoteObject = remoteObjects.Where(o => o.I == localObject.I).SingleOrDefault();
                 if (remoteObject == null) {
-                    objectToDelete.Add(updatableObjetTmp.I.ToString());
+                    objectToDelete.Add(localObject.I.ToString());
                 }
             }
             return objectToDelete;

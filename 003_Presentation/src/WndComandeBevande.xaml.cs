@@ -29,7 +29,7 @@ namespace Presentation
         /// The counter and the printed-order map live on MainWindow, so they outlive this window
         /// and are shared with it.
         /// </summary>
-        public int NumeroStampa  { get { return this.MainWindow.numeroStampecomandeBevande; } set { this.MainWindow.numeroStampecomandeBevande = value; } }
+        public int NumeroStampa  { get { return this.MainWindow.numeroStampeComandeBevande; } set { this.MainWindow.numeroStampeComandeBevande = value; } }
         public Dictionary<Guid, int> ComandeStampate { get { return this.MainWindow.stampeBevandeEffettuate; } set { this.MainWindow.stampeBevandeEffettuate = value; } }
 
         private List<Guid> BevandeSelezionatePerEvasione { get; set; }
@@ -47,7 +47,7 @@ namespace Presentation
         /// </summary>
         private readonly object isRefreshing = new object();
         private readonly int numeroTentativiSincronizzazione = 3;
-        private readonly int slowResponseThreshoold = 2000;
+        private readonly int slowResponseThreshold = 2000;
         private int numeroTentativo = 0;
         private bool skipUpdate = false;
         private List<Comanda> comande = new List<Comanda>();
@@ -140,7 +140,7 @@ namespace Presentation
                 // A refresh slower than 2000 ms makes the next timer tick do nothing. The time
                 // includes any 10 s retry waits, and while responses stay slow, refreshes happen
                 // about every 70 s.
-                if (sw.ElapsedMilliseconds > slowResponseThreshoold)
+                if (sw.ElapsedMilliseconds > slowResponseThreshold)
                     skipUpdate = true;
             }
             else
@@ -178,8 +178,8 @@ namespace Presentation
                 {
                     // Dishes and pizzas are requested only when this bar station is set to print
                     // them.
-                    bool stampaPortate = Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPortate && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Bar;
-                    bool stampaPizze = Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPizze && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Bar;
+                    bool stampaPortate = Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPortate && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Barista;
+                    bool stampaPizze = Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPizze && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Barista;
                     if (UpdateTavoli && tavoliAsporti == null)
                     {
                         var ret = DataAccessManager.ComandaManager.GetAllContoApertoTavoliAsporti(SettingsManager.IdUtente, IdComande, stampaPortate, stampaPizze, true);
@@ -259,7 +259,7 @@ namespace Presentation
                                 {
                                     if (!comanda.CBS)
                                     {
-                                        if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaBevande && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Bar)
+                                        if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaBevande && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Barista)
                                         {
                                             // The flag is set once the ticket has printed, so a
                                             // retry after a later failure prints only the tickets
@@ -273,7 +273,7 @@ namespace Presentation
 
                                     if (!comanda.CPS)
                                     {
-                                        if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPortate && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Bar)
+                                        if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPortate && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Barista)
                                         {
                                             if (comanda.CP.Count > 0)
                                                 Presentation.Utilities.Prints.PrintComandaPortata(comanda, NumeroStampa, comanda.C.Cop.Count);
@@ -283,7 +283,7 @@ namespace Presentation
 
                                     if (!comanda.CPzS)
                                     {
-                                        if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPizze && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Bar)
+                                        if (Presentation.Settings.Base.SettingsManager.StampeSetting.StampaPizze && Presentation.Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Barista)
                                         {
                                             if (comanda.CPz.Count > 0)
                                                 Presentation.Utilities.Prints.PrintComandaPizza(comanda, NumeroStampa, comanda.C.Cop.Count);
@@ -319,7 +319,7 @@ namespace Presentation
                         // Orders without drinks get no tile.
                         if (comanda.CB.Count > 0)
                         {
-                            UCComanda controllo = new UCComanda(EPostazione.Bar) { Comanda = comanda };
+                            UCComanda controllo = new UCComanda(EPostazione.Barista) { Comanda = comanda };
                             controllo.MostraComanda(Presentation.Settings.Base.SettingsManager.VarieSetting.VisualizzaNomiTavoli);
                             controllo.ComandaClick += btnComanda_Click;
                             if (comandaSelezionata != null)
@@ -390,8 +390,8 @@ namespace Presentation
         {
             if (comandaSelezionata != null)
             {
-                WndConfermaEvasioneComanda wndComande = new WndConfermaEvasioneComanda();
-                bool? ret = wndComande.ShowDialog();
+                WndConfermaEvasioneComanda wndConferma = new WndConfermaEvasioneComanda();
+                bool? ret = wndConferma.ShowDialog();
                 if (ret != null && ret.Value)
                 {
                     var ora = DateTime.Now;
@@ -474,8 +474,8 @@ namespace Presentation
         {
             if (comandaSelezionata != null)
             {
-                WndConfermaEvasioneComanda wndComande = new WndConfermaEvasioneComanda();
-                bool? ret = wndComande.ShowDialog();
+                WndConfermaEvasioneComanda wndConferma = new WndConfermaEvasioneComanda();
+                bool? ret = wndConferma.ShowDialog();
                 if (ret != null && ret.Value)
                 {
                     var ora = DateTime.Now;
@@ -608,13 +608,13 @@ namespace Presentation
                 {
                     Presentation.Utilities.Prints.PrintComandaBevanda(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
 
-                    if (Settings.Base.SettingsManager.StampeSetting.StampaPortate && Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Bar)
+                    if (Settings.Base.SettingsManager.StampeSetting.StampaPortate && Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Barista)
                     {
                         if (comandaSelezionata.CP.Count > 0)
                             Presentation.Utilities.Prints.PrintComandaPortata(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
                     }
 
-                    if (Settings.Base.SettingsManager.StampeSetting.StampaPizze && Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Bar)
+                    if (Settings.Base.SettingsManager.StampeSetting.StampaPizze && Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Barista)
                     {
                         if (comandaSelezionata.CPz.Count > 0)
                             Presentation.Utilities.Prints.PrintComandaPizza(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
@@ -627,13 +627,13 @@ namespace Presentation
                 {
                     Presentation.Utilities.Prints.PrintComandaBevanda(comandaSelezionata, ComandeStampate[comandaSelezionata.I], comandaSelezionata.C.Cop.Count);
 
-                    if (Settings.Base.SettingsManager.StampeSetting.StampaPortate && Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Bar)
+                    if (Settings.Base.SettingsManager.StampeSetting.StampaPortate && Settings.Base.SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Barista)
                     {
                         if (comandaSelezionata.CP.Count > 0)
                             Presentation.Utilities.Prints.PrintComandaPortata(comandaSelezionata, ComandeStampate[comandaSelezionata.I], comandaSelezionata.C.Cop.Count);
                     }
 
-                    if (Settings.Base.SettingsManager.StampeSetting.StampaPizze && Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Bar)
+                    if (Settings.Base.SettingsManager.StampeSetting.StampaPizze && Settings.Base.SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Barista)
                     {
                         if (comandaSelezionata.CPz.Count > 0)
                             Presentation.Utilities.Prints.PrintComandaPizza(comandaSelezionata, ComandeStampate[comandaSelezionata.I], comandaSelezionata.C.Cop.Count);

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using system = System.Diagnostics;
+using System.Diagnostics;
 using System.Threading;
 using DataAccessRemote.Managers;
 using DataAccessRemote.Managers.Base;
@@ -39,7 +39,7 @@ namespace Presentation
         /// <summary>
         /// Milliseconds. A refresh slower than this makes UpdateGui skip the next timer tick.
         /// </summary>
-        private readonly int slowResponseThreshoold = 2000;
+        private readonly int slowResponseThreshold = 2000;
         private Comanda comandaSelezionata;
         private readonly MainWindow MainWindow;
         private List<Comanda> comande = new List<Comanda>();
@@ -135,10 +135,10 @@ namespace Presentation
         {
             if (!skipUpdate)
             {
-                var stopWatch = system::Stopwatch.StartNew();
+                var stopWatch = Stopwatch.StartNew();
                 PopolaTavoli(PopolaComande(null));
                 stopWatch.Stop();
-                if (stopWatch.ElapsedMilliseconds > slowResponseThreshoold)
+                if (stopWatch.ElapsedMilliseconds > slowResponseThreshold)
                 {
                     skipUpdate = true;
                 }
@@ -177,29 +177,29 @@ namespace Presentation
             {
                 try
                 {
-                    bool stampaBevandeAufrSelezionata = SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == 3;
-                    bool stampaPortateAufrSelezionata = SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == 3;
+                    bool stampaBevande = SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Pizzaiolo;
+                    bool stampaPortate = SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Pizzaiolo;
 
                     // Tables are fetched together with orders only while the bills panel is on and
                     // no tables were passed in. RefreshComande passes its own, so they are not
                     // fetched twice.
                     if (UpdateTavoli && tavoliAsporti == null)
                     {
-                        var comande = DataAccessManager.ComandaManager.GetAllContoApertoTavoliAsporti(
+                        var comandeTavoliAsporti = DataAccessManager.ComandaManager.GetAllContoApertoTavoliAsporti(
                             SettingsManager.IdUtente, 
                             IdComande, 
-                            stampaPortateAufrSelezionata, true, 
-                            stampaBevandeAufrSelezionata);
-                        tavoliAsporti = comande.TA;
-                        comandeRicevute = comande.C;
+                            stampaPortate, true, 
+                            stampaBevande);
+                        tavoliAsporti = comandeTavoliAsporti.TA;
+                        comandeRicevute = comandeTavoliAsporti.C;
                     }
                     else
                     {
                         comandeRicevute = DataAccessManager.ComandaManager.GetAllContoAperto(
                             SettingsManager.IdUtente, 
                             IdComande, 
-                            stampaPortateAufrSelezionata, true, 
-                            stampaBevandeAufrSelezionata);
+                            stampaPortate, true, 
+                            stampaBevande);
                     }
 
                     if (comandeRicevute != null)
@@ -242,8 +242,7 @@ namespace Presentation
                 comande.AddRange(comandeRicevute);
                 foreach (var comandaDaRimuovere in comandeDaRimuovere)
                 {
-                    var cmd = comandaDaRimuovere;
-                    foreach (var comanda in comande.Where(o => o.I == cmd.I).ToList())
+                    foreach (var comanda in comande.Where(o => o.I == comandaDaRimuovere.I).ToList())
                     {
                         comande.Remove(comanda);
                     }
@@ -277,7 +276,7 @@ namespace Presentation
                                         // prints only the sections still missing. Empty sections
                                         // set the flag but print nothing.
                                         if (!comanda.CPzS && SettingsManager.StampeSetting.StampaPizze &&
-                                            SettingsManager.StampeSetting.PostazionePizze == 3)
+                                            SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Pizzaiolo)
                                         {
                                             if(comanda.CPz.Count>0)
                                                 Prints.PrintComandaPizza(comanda, NumeroStampa, comanda.C.Cop.Count);
@@ -285,7 +284,7 @@ namespace Presentation
                                         }
 
                                         if (!comanda.CBS && SettingsManager.StampeSetting.StampaBevande &&
-                                            SettingsManager.StampeSetting.PostazioneBevande == 3)
+                                            SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Pizzaiolo)
                                         {
                                             if (comanda.CB.Count > 0)
                                                 Prints.PrintComandaBevanda(comanda, NumeroStampa, comanda.C.Cop.Count);
@@ -293,7 +292,7 @@ namespace Presentation
                                         }
 
                                         if (!comanda.CPS && SettingsManager.StampeSetting.StampaPortate &&
-                                            SettingsManager.StampeSetting.PostazionePortate == 3)
+                                            SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Pizzaiolo)
                                         {
                                             if (comanda.CP.Count > 0)
                                                 Prints.PrintComandaPortata(comanda, NumeroStampa, comanda.C.Cop.Count);
@@ -320,17 +319,17 @@ namespace Presentation
 
                         // Orders with pizzas still to do come first, then the fully done ones.
                         // Orders without pizzas get no control.
-                        var comandeDaEvadere = new List<Comanda>();
-                        comandeDaEvadere.AddRange(comandeNonEvase.Where(o => o.CPz.Any(a => !a.DC.HasValue)));
+                        var comandeDaMostrare = new List<Comanda>();
+                        comandeDaMostrare.AddRange(comandeNonEvase.Where(o => o.CPz.Any(a => !a.DC.HasValue)));
 
-                        comandeDaEvadere.AddRange(comandeEvase);
+                        comandeDaMostrare.AddRange(comandeEvase);
 
                         wrpPizze.Children.Clear();
-                        foreach (var comanda in comandeDaEvadere)
+                        foreach (var comanda in comandeDaMostrare)
                         {
 							if (comanda.CPz.Count > 0)
 							{
-								UCComanda btnComanda = new UCComanda(EPostazione.StampanteSecondaria)
+								UCComanda btnComanda = new UCComanda(EPostazione.Pizzaiolo)
 								{
 									Comanda = comanda,
 								};
@@ -501,8 +500,7 @@ namespace Presentation
                 {
                     // Each selected pizza is evaded with its own server call, and all of them
                     // share one timestamp.
-                    var pizze = comandaSelezionata.CPz.ToList();
-                    var pizzeDaEvadere = pizze.ToList(); 
+                    var pizzeDaEvadere = comandaSelezionata.CPz.ToList(); 
                     var dataEvasione=DateTime.Now;
                     foreach (var pizza in pizzeDaEvadere)
                     {
@@ -557,13 +555,13 @@ namespace Presentation
                 {
                     Prints.PrintComandaPizza(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
                    
-                    if (SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == 3
+                    if (SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Pizzaiolo
                         && comandaSelezionata.CB.Count > 0)
                     {
                         Prints.PrintComandaBevanda(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
                     }
 
-                    if (SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == 3
+                    if (SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Pizzaiolo
                         && comandaSelezionata.CP.Count > 0)
                     {
                         Prints.PrintComandaPortata(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
@@ -576,7 +574,7 @@ namespace Presentation
                 {
                     Prints.PrintComandaPizza(comandaSelezionata, ComandeStampate[comandaSelezionata.I], comandaSelezionata.C.Cop.Count);
 
-                    if (SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == 3
+                    if (SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Pizzaiolo
                         && comandaSelezionata.CB.Count > 0)
                     {
                         Prints.PrintComandaBevanda(
@@ -585,7 +583,7 @@ namespace Presentation
                             comandaSelezionata.C.Cop.Count);
                     }
 
-                    if (SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == 3
+                    if (SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Pizzaiolo
                         && comandaSelezionata.CP.Count > 0)
                     {
                         Prints.PrintComandaPortata(
@@ -746,7 +744,7 @@ namespace Presentation
 
         private void btnLinkToSite_Click(object sender, RoutedEventArgs e)
         {
-            system::Process.Start(new system::ProcessStartInfo(Strings.UrlSito) { UseShellExecute = true });
+            Process.Start(new ProcessStartInfo(Strings.UrlSito) { UseShellExecute = true });
         }
 
         public void Dispose()

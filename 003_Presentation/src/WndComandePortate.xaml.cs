@@ -35,7 +35,7 @@ public partial class WndComandePortate : Window, IDisposable
 
     private readonly int numeroTentativiSincronizzazione = 3;
 
-    private readonly int slowResponseThreshoold = 2000;
+    private readonly int slowResponseThreshold = 2000;
 
     private readonly MainWindow MainWindow;
 
@@ -147,10 +147,9 @@ public partial class WndComandePortate : Window, IDisposable
         if (!SkipUpdate)
         {
             Stopwatch stopwatch = Stopwatch.StartNew();
-            TavoliAsporti tavoliAsporti = PopolaComande(null);
-            PopolaTavoli(tavoliAsporti);
+            PopolaTavoli(PopolaComande(null));
             stopwatch.Stop();
-            if (stopwatch.ElapsedMilliseconds > slowResponseThreshoold)
+            if (stopwatch.ElapsedMilliseconds > slowResponseThreshold)
             {
                 SkipUpdate = true;
             }
@@ -190,8 +189,8 @@ public partial class WndComandePortate : Window, IDisposable
         {
             try
             {
-                bool postazioneBevande = SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == 1;
-                bool postazionePizze = SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == 1;
+                bool postazioneBevande = SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Cuoco;
+                bool postazionePizze = SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Cuoco;
                 if (UpdateTavoli && tavoliAsporti == null)
                 {
                     ComandeTavoliAsporti comandeTavoliAsporti = DataAccessManager.ComandaManager.GetAllContoApertoTavoliAsporti(SettingsManager.IdUtente, IdComande, true, postazionePizze, postazioneBevande);
@@ -268,7 +267,7 @@ public partial class WndComandePortate : Window, IDisposable
                             {
                                 // Each flag is set once its ticket has printed, so a retry after a
                                 // later failure prints only the tickets still missing.
-                                if (!comanda.CPS && SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == 1)
+                                if (!comanda.CPS && SettingsManager.StampeSetting.StampaPortate && SettingsManager.StampeSetting.PostazionePortate == (int)EPostazione.Cuoco)
                                 {
                                     if (comanda.CP.Count != 0)
                                     {
@@ -276,7 +275,7 @@ public partial class WndComandePortate : Window, IDisposable
                                     }
                                     comanda.CPS = true;
                                 }
-                                if (!comanda.CBS && SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == 1)
+                                if (!comanda.CBS && SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Cuoco)
                                 {
                                     if (comanda.CB.Count != 0)
                                     {
@@ -284,7 +283,7 @@ public partial class WndComandePortate : Window, IDisposable
                                     }
                                     comanda.CBS = true;
                                 }
-                                if (!comanda.CPzS && SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == 1)
+                                if (!comanda.CPzS && SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Cuoco)
                                 {
                                     if (comanda.CPz.Count != 0)
                                     {
@@ -320,7 +319,7 @@ public partial class WndComandePortate : Window, IDisposable
                 {
                     if (comandaDaMostrare.CP.Count != 0)
                     {
-                        UCComanda uCComanda = new(EPostazione.CASSA)
+                        UCComanda uCComanda = new(EPostazione.Cuoco)
                         {
                             Comanda = comandaDaMostrare
                         };
@@ -512,11 +511,11 @@ public partial class WndComandePortate : Window, IDisposable
             if (!ComandeStampate.ContainsKey(comandaSelezionata.I))
             {
                 Prints.PrintComandaPortata(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
-                if (SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == 1 && comandaSelezionata.CB.Count != 0)
+                if (SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Cuoco && comandaSelezionata.CB.Count != 0)
                 {
                     Prints.PrintComandaBevanda(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
                 }
-                if (SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == 1 && comandaSelezionata.CPz.Count != 0)
+                if (SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Cuoco && comandaSelezionata.CPz.Count != 0)
                 {
                     Prints.PrintComandaPizza(comandaSelezionata, NumeroStampa, comandaSelezionata.C.Cop.Count);
                 }
@@ -526,11 +525,11 @@ public partial class WndComandePortate : Window, IDisposable
             else
             {
                 Prints.PrintComandaPortata(comandaSelezionata, ComandeStampate[comandaSelezionata.I], comandaSelezionata.C.Cop.Count);
-                if (SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == 1 && comandaSelezionata.CB.Count != 0)
+                if (SettingsManager.StampeSetting.StampaBevande && SettingsManager.StampeSetting.PostazioneBevande == (int)EPostazione.Cuoco && comandaSelezionata.CB.Count != 0)
                 {
                     Prints.PrintComandaBevanda(comandaSelezionata, ComandeStampate[comandaSelezionata.I], comandaSelezionata.C.Cop.Count);
                 }
-                if (SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == 1 && comandaSelezionata.CPz.Count != 0)
+                if (SettingsManager.StampeSetting.StampaPizze && SettingsManager.StampeSetting.PostazionePizze == (int)EPostazione.Cuoco && comandaSelezionata.CPz.Count != 0)
                 {
                     Prints.PrintComandaPizza(comandaSelezionata, ComandeStampate[comandaSelezionata.I], comandaSelezionata.C.Cop.Count);
                 }

@@ -60,9 +60,9 @@ public partial class WndImpostazioni : Window
             {
                 _postazioniStampe =
                 [
-                    new PostazioneStampa(1, Strings.WndMainWindowBtnCucina),
-                    new PostazioneStampa(3, Strings.WndMainWindowBtnPizzeria),
-                    new PostazioneStampa(2, Strings.WndMainWindowBtnPianoBar)
+                    new PostazioneStampa((int)EPostazione.Cuoco, Strings.WndMainWindowBtnCucina),
+                    new PostazioneStampa((int)EPostazione.Pizzaiolo, Strings.WndMainWindowBtnPizzeria),
+                    new PostazioneStampa((int)EPostazione.Barista, Strings.WndMainWindowBtnPianoBar)
                 ];
             }
             return _postazioniStampe;
@@ -156,7 +156,7 @@ public partial class WndImpostazioni : Window
                 txtCopiePortate.Content = stampeSetting.CopiePortate;
                 txtCopiePizze.Content = stampeSetting.CopiePizze;
                 txtCopieBevande.Content = stampeSetting.CopieBevande;
-                txtDimnesioneCaratteriStampa.Text = stampeSetting.DimensioneCaratteri.ToString();
+                txtDimensioneCaratteriStampa.Text = stampeSetting.DimensioneCaratteri.ToString();
                 Logo = stampeSetting.Logo;
                 txtNomeAttivita.Text = stampeSetting.NomeAttivita;
                 txtIndirizzoAttivita.Text = stampeSetting.IndirizzoAttivita;
@@ -275,7 +275,7 @@ public partial class WndImpostazioni : Window
             stampeSetting.StampaBevande = chkStampaComandeBevande.IsChecked.Value;
             stampeSetting.StampaPizze = chkStampaComandePizze.IsChecked.Value;
             // Validation requires a positive integer here.
-            stampeSetting.DimensioneCaratteri = int.Parse(txtDimnesioneCaratteriStampa.Text);
+            stampeSetting.DimensioneCaratteri = int.Parse(txtDimensioneCaratteriStampa.Text);
             // Assumes each station combo box has a selected item. The cast fails on null.
             stampeSetting.PostazionePortate = ((PostazioneStampa)cmbPostazionePortate.SelectedItem).Numero;
             stampeSetting.PostazioneBevande = ((PostazioneStampa)cmbPostazioneBevande.SelectedItem).Numero;
@@ -386,7 +386,7 @@ public partial class WndImpostazioni : Window
         bool valid = true;
 
         Validations.ValidaDouble(txtCostoCoperto.Text, Strings.CostoCopertoNonValido, ref errorMessage, ref valid);
-        Validations.ValidaInteroNotNullAndPositivo(txtDimnesioneCaratteriStampa.Text, Strings.DimensioneCaratteriNonValida, ref errorMessage, ref valid);
+        Validations.ValidaInteroNotNullAndPositivo(txtDimensioneCaratteriStampa.Text, Strings.DimensioneCaratteriNonValida, ref errorMessage, ref valid);
         Validations.ValidaStringaObbligatoria(txtValuta.Text, Strings.ValutaObbligatoria, ref errorMessage, ref valid);
         if (chkAlertEmailMagazzino.IsChecked.Value)
         {

@@ -22,7 +22,7 @@ namespace Presentation.Cassa
         private readonly Timer tmrUpdateConti;
         private readonly int intervalloAggiornamento = 35000; // tempo di aggiornamento automatico dell'interfaccia utente in millisecondi
         private readonly int numeroTentativiSincronizzazione = 6;
-        private readonly int slowResponseThreshoold = 2000; //oltre questo tempo si ritiene il servizio non all'altezza
+        private readonly int slowResponseThreshold = 2000; //oltre questo tempo si ritiene il servizio non all'altezza
         private int numeroTentativo;
         private bool skipUpdate = false;
 
@@ -91,7 +91,7 @@ namespace Presentation.Cassa
                             // shutdown.
                             numeroTentativo = 0;
                             stopwatch.Stop();
-                            if (stopwatch.ElapsedMilliseconds > slowResponseThreshoold)
+                            if (stopwatch.ElapsedMilliseconds > slowResponseThreshold)
                             {
                                 // Slow answer: the next tick is skipped, so the following refresh
                                 // comes after about 70 s instead of 35 s.
