@@ -32,9 +32,9 @@ public static class Prints
         var msString = e1.Graphics.MeasureString(Resources.Strings.UtilityPrint_PrintComanda_ComandaN, new Font(FONT_NAME, DimensioneCaratteri));
         var msNumeroStampa = e1.Graphics.MeasureString(NumeroStampa.ToString(), new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold));
 
-        e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintComanda_ComandaN, new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, (float)e1.PageSettings.Margins.Top + msDate.Height, msString.Width, msString.Height));
-        e1.Graphics.DrawString(NumeroStampa.ToString(), new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + msString.Width, (float)e1.PageSettings.Margins.Top + msDate.Height, msNumeroStampa.Width, msNumeroStampa.Height));
-        var y = msDate.Height + (float)e1.PageSettings.Margins.Top + msNumeroStampa.Height;
+        e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintComanda_ComandaN, new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, e1.PageSettings.Margins.Top + msDate.Height, msString.Width, msString.Height));
+        e1.Graphics.DrawString(NumeroStampa.ToString(), new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + msString.Width, e1.PageSettings.Margins.Top + msDate.Height, msNumeroStampa.Width, msNumeroStampa.Height));
+        var y = msDate.Height + e1.PageSettings.Margins.Top + msNumeroStampa.Height;
 
         SizeF msEtichetta;
         SizeF msValore;
@@ -97,7 +97,7 @@ public static class Prints
                 var maxWidth = (int)(e1.PageSettings.PrintableArea.Width - e1.PageSettings.Margins.Left - e1.PageSettings.Margins.Right - msOra.Width);
                 var msContent = e1.Graphics.MeasureString(infoOA, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), maxWidth);
 
-                e1.Graphics.DrawString(labelsOA, new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, y, msOra.Width, msOra.Height));
+                e1.Graphics.DrawString(labelsOA, new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, y, msOra.Width, msOra.Height));
                 e1.Graphics.DrawString(infoOA, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + Math.Max(msString.Width, msAsportoPer.Width), y, msContent.Width, msContent.Height));
 
                 y += Math.Max(msOra.Height, msContent.Height);
@@ -111,7 +111,7 @@ public static class Prints
             var maxWidth = (int)(e1.PageSettings.PrintableArea.Width - e1.PageSettings.Margins.Left - e1.PageSettings.Margins.Right - msLabel.Width);
             var msContent = e1.Graphics.MeasureString(comanda.Cam, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), maxWidth);
 
-            e1.Graphics.DrawString(Resources.Strings.Cameriere, new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, y, msLabel.Width, msLabel.Height));
+            e1.Graphics.DrawString(Resources.Strings.Cameriere, new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, y, msLabel.Width, msLabel.Height));
             e1.Graphics.DrawString(comanda.Cam, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + Math.Max(msString.Width, msEtichetta.Width), y, msContent.Width, msContent.Height));
 
             y += Math.Max(msLabel.Height, msContent.Height);
@@ -143,7 +143,7 @@ public static class Prints
         var backupheight = nextHeight;
         foreach (var item in printableItems)
         {
-            e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeight, widthColumn1, msHeaderQuantita.Height));
+            e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, widthColumn1, msHeaderQuantita.Height));
             var msDescrizione = e1.Graphics.MeasureString(item.Descrizione, new Font(FONT_NAME, DimensioneCaratteri), (int)widthColumn2);
             e1.Graphics.DrawString(item.Descrizione, new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumn1, nextHeight, widthColumn2, msDescrizione.Height));
             e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeight, (int)maxWidthTable, (int)msDescrizione.Height));
@@ -162,7 +162,7 @@ public static class Prints
             var msLabelNumeroCoperti = e1.Graphics.MeasureString(Resources.Strings.WndAmministrazione_Statistiche_LblNumeroCoperti + " ", new Font(FONT_NAME, DimensioneCaratteri));
             var msNumeroCoperti = e1.Graphics.MeasureString(numeroCoperti.ToString(), new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold));
 
-            e1.Graphics.DrawString(Resources.Strings.WndAmministrazione_Statistiche_LblNumeroCoperti + " ", new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeight, msLabelNumeroCoperti.Width, msLabelNumeroCoperti.Height));
+            e1.Graphics.DrawString(Resources.Strings.WndAmministrazione_Statistiche_LblNumeroCoperti + " ", new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, msLabelNumeroCoperti.Width, msLabelNumeroCoperti.Height));
             e1.Graphics.DrawString(numeroCoperti.ToString(), new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + msLabelNumeroCoperti.Width, nextHeight, msNumeroCoperti.Width, msNumeroCoperti.Height));
         }
     }
@@ -182,15 +182,15 @@ public static class Prints
             {
                 string labelHeaderSection = Resources.Strings.Uscita + " " + i.ToString();
                 var msHeaderSection = e1.Graphics.MeasureString(labelHeaderSection, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold));
-                e1.Graphics.DrawString(labelHeaderSection, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeight, msHeaderSection.Width, msHeaderSection.Height));
+                e1.Graphics.DrawString(labelHeaderSection, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, msHeaderSection.Width, msHeaderSection.Height));
                 nextHeight += (int)msHeaderSection.Height;
-                e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderQuantita, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeight, widthColumn1, msHeaderQuantita.Height));
+                e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderQuantita, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, widthColumn1, msHeaderQuantita.Height));
                 e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderDescrizione, new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumn1, nextHeight, widthColumn2, msHeaderQuantita.Height));
                 e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeight, (int)maxWidthTable, (int)msHeaderQuantita.Height));
                 nextHeight += (int)msHeaderQuantita.Height;
                 foreach (var item in printableItems[i - 1])
                 {
-                    e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeight, widthColumn1, msHeaderQuantita.Height));
+                    e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, widthColumn1, msHeaderQuantita.Height));
                     var msDescrizione = e1.Graphics.MeasureString(item.Descrizione, new Font(FONT_NAME, DimensioneCaratteri), (int)widthColumn2);
                     e1.Graphics.DrawString(item.Descrizione, new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumn1, nextHeight, widthColumn2, msDescrizione.Height));
                     e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeight, (int)maxWidthTable, (int)msDescrizione.Height));
@@ -203,7 +203,7 @@ public static class Prints
             var msLabelNumeroCoperti = e1.Graphics.MeasureString(Resources.Strings.WndAmministrazione_Statistiche_LblNumeroCoperti + " ", new Font(FONT_NAME, DimensioneCaratteri));
             var msNumeroCoperti = e1.Graphics.MeasureString(numeroCoperti.ToString(), new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold));
 
-            e1.Graphics.DrawString(Resources.Strings.WndAmministrazione_Statistiche_LblNumeroCoperti + " ", new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeight, msLabelNumeroCoperti.Width, msLabelNumeroCoperti.Height));
+            e1.Graphics.DrawString(Resources.Strings.WndAmministrazione_Statistiche_LblNumeroCoperti + " ", new Font(FONT_NAME, DimensioneCaratteri), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, msLabelNumeroCoperti.Width, msLabelNumeroCoperti.Height));
             e1.Graphics.DrawString(numeroCoperti.ToString(), new Font(FONT_NAME, DimensioneCaratteri, FontStyle.Bold), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + msLabelNumeroCoperti.Width, nextHeight, msNumeroCoperti.Width, msNumeroCoperti.Height));
         }
     }
@@ -262,10 +262,9 @@ public static class Prints
                 printableItems[i - 1] = new List<PrintableItem>();
                 var consegnePortate = new List<ConsegnaPortata>();
                 consegnePortate.AddRange(comanda.CP.Where(o => o.U == i).OrderBy(o => o.DescrizioneConNote).OrderBy(o => o.Po.TP.D));
-                var consegne = consegnePortate;
-                if (consegne.Count == 0)
+                if (consegnePortate.Count == 0)
                     continue;
-                foreach (var consegnaPortata in consegne)
+                foreach (var consegnaPortata in consegnePortate)
                 {
                     if (printableItems[i - 1].Where(o => o.Id == consegnaPortata.Po.I && o.Descrizione == consegnaPortata.DescrizioneConNote).Any())
                     {
@@ -341,10 +340,9 @@ public static class Prints
                 printableItems[i - 1] = new List<PrintableItem>();
                 var consegnePizze = new List<ConsegnaPizza>();
                 consegnePizze.AddRange(comanda.CPz.Where(o => o.U == i).OrderBy(o => o.DescrizioneConNote).OrderBy(o => o.Pz.TP.D));
-                var consegne = consegnePizze;
-                if (consegne.Count == 0)
+                if (consegnePizze.Count == 0)
                     continue;
-                foreach (var consegnaPizza in consegne)
+                foreach (var consegnaPizza in consegnePizze)
                 {
                     if (printableItems[i - 1].Where(o => o.Id == consegnaPizza.Pz.I && o.Descrizione == consegnaPizza.DescrizioneConNote).Any())
                     {
@@ -429,10 +427,8 @@ public static class Prints
         consegnePortate.AddRange(Conto.Com.Where(o => o.CP.Count != 0).SelectMany(o => o.CP).Where(o => !o.P).OrderBy(a => a.Po.N).OrderBy(o => o.Po.TP.D));
         var consegneBevande = new List<ConsegnaBevanda>();
         consegneBevande.AddRange(Conto.Com.Where(o => o.CB.Count != 0).SelectMany(o => o.CB).Where(o => !o.P).OrderBy(a => a.B.N).OrderBy(o => o.B.TB.D));
-        var consegneBevandeOrdinate = consegneBevande;
         var consegnePizze = new List<ConsegnaPizza>();
         consegnePizze.AddRange(Conto.Com.Where(o => o.CPz.Count != 0).SelectMany(o => o.CPz).Where(o => !o.P).OrderBy(a => a.Pz.N).OrderBy(o => o.Pz.TP.D));
-        var consegnePizzeOrdinate = consegnePizze;
         var printableItemsPortate = new List<PrintableItem>();
         foreach (var consegnaPortata in consegnePortate)
         {
@@ -454,7 +450,7 @@ public static class Prints
             });
         }
         var printableItemsPizze = new List<PrintableItem>();
-        foreach (var consegnaPizza in consegnePizzeOrdinate)
+        foreach (var consegnaPizza in consegnePizze)
         {
             if (printableItemsPizze.Where(o => o.Id == consegnaPizza.Pz.I && o.Descrizione == consegnaPizza.Descrizione).Any())
             {
@@ -471,7 +467,7 @@ public static class Prints
             });
         }
         var printableItemsBevande = new List<PrintableItem>();
-        foreach (var consegnaBevanda in consegneBevandeOrdinate)
+        foreach (var consegnaBevanda in consegneBevande)
         {
             // Drinks are merged by Id alone. The line shows the drink's N, and each merged unit
             // adds its C to the line total.
@@ -511,17 +507,16 @@ public static class Prints
         pdConto.DefaultPageSettings.Margins = new Margins(Margins, Margins, Margins, Margins);
         pdConto.PrintPage += delegate (object sender1, PrintPageEventArgs e1)
         {
-            int nextHeigth = e1.PageSettings.Margins.Top;
+            int nextHeight = e1.PageSettings.Margins.Top;
 
             if (logo != null)
             {
-                var LogoByteArray = logo;
                 // The logo is resized to the printable width between margins, and the following
                 // content starts below its height.
-                using MemoryStream logoStream = new MemoryStream(ImageUtility.ResizeImage(LogoByteArray, (int)(e1.PageSettings.PrintableArea.Width - e1.PageSettings.Margins.Left - e1.PageSettings.Margins.Right)));
+                using MemoryStream logoStream = new MemoryStream(ImageUtility.ResizeImage(logo, (int)(e1.PageSettings.PrintableArea.Width - e1.PageSettings.Margins.Left - e1.PageSettings.Margins.Right)));
                 using Image i = Image.FromStream(logoStream);
-                e1.Graphics.DrawImage(i, new RectangleF(e1.PageSettings.Margins.Left, nextHeigth, i.Width, i.Height));
-                nextHeigth += i.Height;
+                e1.Graphics.DrawImage(i, new RectangleF(e1.PageSettings.Margins.Left, nextHeight, i.Width, i.Height));
+                nextHeight += i.Height;
             }
 
             //Nome attività
@@ -531,27 +526,27 @@ public static class Prints
             {
                 msRiga = e1.Graphics.MeasureString(SettingsManager.StampeSetting.NomeAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri + 2, FontStyle.Bold | FontStyle.Italic));
                 // Lines are centered by offsetting half the free printable width.
-                e1.Graphics.DrawString(SettingsManager.StampeSetting.NomeAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri + 2, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msRiga.Width) / 2, nextHeigth, msRiga.Width, msRiga.Height));
-                nextHeigth += (int)msRiga.Height;
+                e1.Graphics.DrawString(SettingsManager.StampeSetting.NomeAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri + 2, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msRiga.Width) / 2, nextHeight, msRiga.Width, msRiga.Height));
+                nextHeight += (int)msRiga.Height;
 
                 //Indirizzo e telefono attività
                 if (!string.IsNullOrWhiteSpace(SettingsManager.StampeSetting.IndirizzoAttivita))
                 {
                     msRiga = e1.Graphics.MeasureString(SettingsManager.StampeSetting.IndirizzoAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Italic));
-                    e1.Graphics.DrawString(SettingsManager.StampeSetting.IndirizzoAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msRiga.Width) / 2, nextHeigth, msRiga.Width, msRiga.Height));
-                    nextHeigth += (int)msRiga.Height;
+                    e1.Graphics.DrawString(SettingsManager.StampeSetting.IndirizzoAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msRiga.Width) / 2, nextHeight, msRiga.Width, msRiga.Height));
+                    nextHeight += (int)msRiga.Height;
                 }
 
                 if (!string.IsNullOrWhiteSpace(SettingsManager.StampeSetting.TelefonoAttivita))
                 {
                     msRiga = e1.Graphics.MeasureString(Resources.Strings.WndTabletlblTelefonoAsporto + " " + SettingsManager.StampeSetting.TelefonoAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Italic));
-                    e1.Graphics.DrawString(Resources.Strings.WndTabletlblTelefonoAsporto + " " + SettingsManager.StampeSetting.TelefonoAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msRiga.Width) / 2, nextHeigth, msRiga.Width, msRiga.Height));
-                    nextHeigth += (int)msRiga.Height;
+                    e1.Graphics.DrawString(Resources.Strings.WndTabletlblTelefonoAsporto + " " + SettingsManager.StampeSetting.TelefonoAttivita, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msRiga.Width) / 2, nextHeight, msRiga.Width, msRiga.Height));
+                    nextHeight += (int)msRiga.Height;
                 }
 
                 // Leaves a gap after the business block, but only when a business name was
                 // printed.
-                nextHeigth += 2 * Margins;
+                nextHeight += 2 * Margins;
             }
 
             if (Conto.IdT != null)
@@ -564,14 +559,14 @@ public static class Prints
                     msNumeroTavolo = e1.Graphics.MeasureString(Conto.T.NumeroENome, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic));
                     // The table label and value are centered as one unit: the label starts at half
                     // the free width, and the value follows right after it.
-                    e1.Graphics.DrawString(Conto.T.NumeroENome, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msTavoloN.Width - msNumeroTavolo.Width) / 2 + msTavoloN.Width, nextHeigth, msNumeroTavolo.Width, msNumeroTavolo.Height));
+                    e1.Graphics.DrawString(Conto.T.NumeroENome, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msTavoloN.Width - msNumeroTavolo.Width) / 2 + msTavoloN.Width, nextHeight, msNumeroTavolo.Width, msNumeroTavolo.Height));
                 }
                 else
                 {
                     msNumeroTavolo = e1.Graphics.MeasureString(Conto.T.Num.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic));
-                    e1.Graphics.DrawString(Conto.T.Num.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msTavoloN.Width - msNumeroTavolo.Width) / 2 + msTavoloN.Width, nextHeigth, msNumeroTavolo.Width, msNumeroTavolo.Height));
+                    e1.Graphics.DrawString(Conto.T.Num.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msTavoloN.Width - msNumeroTavolo.Width) / 2 + msTavoloN.Width, nextHeight, msNumeroTavolo.Width, msNumeroTavolo.Height));
                 }
-                e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintComanda_TavoloN, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msTavoloN.Width - msNumeroTavolo.Width) / 2, nextHeigth, msTavoloN.Width, msTavoloN.Height));
+                e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintComanda_TavoloN, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msTavoloN.Width - msNumeroTavolo.Width) / 2, nextHeight, msTavoloN.Width, msTavoloN.Height));
             }
             else
             {
@@ -580,8 +575,8 @@ public static class Prints
                     var msAsportoPer = e1.Graphics.MeasureString(Resources.Strings.UtilityPrint_PrintComanda_AsportoPer, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic));
                     var msNomeAsporto = e1.Graphics.MeasureString(Conto.A.N, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic));
                     msRiga = msAsportoPer;
-                    e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintComanda_AsportoPer, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msAsportoPer.Width - msNomeAsporto.Width) / 2, nextHeigth, msAsportoPer.Width, msAsportoPer.Height));
-                    e1.Graphics.DrawString(Conto.A.N, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msAsportoPer.Width - msNomeAsporto.Width) / 2 + msAsportoPer.Width, nextHeigth, msNomeAsporto.Width, msNomeAsporto.Height));
+                    e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintComanda_AsportoPer, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msAsportoPer.Width - msNomeAsporto.Width) / 2, nextHeight, msAsportoPer.Width, msAsportoPer.Height));
+                    e1.Graphics.DrawString(Conto.A.N, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msAsportoPer.Width - msNomeAsporto.Width) / 2 + msAsportoPer.Width, nextHeight, msNomeAsporto.Width, msNomeAsporto.Height));
 
                     var labelsOA = string.Empty;
                     var infoOA = string.Empty;
@@ -610,15 +605,15 @@ public static class Prints
                         // are drawn one label-height below the name line.
                         msInfoAsporto = msContent;
 
-                        e1.Graphics.DrawString(labelsOA, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeigth + msAsportoPer.Height, msOra.Width, msOra.Height));
-                        e1.Graphics.DrawString(infoOA, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + msAsportoPer.Width, nextHeigth + msAsportoPer.Height, msContent.Width, msContent.Height));
+                        e1.Graphics.DrawString(labelsOA, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight + msAsportoPer.Height, msOra.Width, msOra.Height));
+                        e1.Graphics.DrawString(infoOA, new Font(FONT_NAME_TIMES, DimensioneCaratteri - 2, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + msAsportoPer.Width, nextHeight + msAsportoPer.Height, msContent.Width, msContent.Height));
                     }
                 }
             }
 
             // Advances past the table or takeaway line plus any takeaway details. With neither,
             // msRiga still holds the last business line's height.
-            nextHeigth += (int)msRiga.Height + (int)msInfoAsporto.Height;
+            nextHeight += (int)msRiga.Height + (int)msInfoAsporto.Height;
 
             var maxWidthTable = e1.PageSettings.PrintableArea.Width - e1.PageSettings.Margins.Left - e1.PageSettings.Margins.Right;
             var msHeaderQuantita = e1.Graphics.MeasureString(Resources.Strings.UtilityPrint_Print_HeaderQuantita, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic));
@@ -629,13 +624,13 @@ public static class Prints
             var widthColumnQuantita = msHeaderQuantita.Width;
             var widthColumnName = maxWidthTable - msHeaderQuantita.Width - widthColumnTotal;
 
-            e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderDescrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeigth, widthColumnName, msHeaderQuantita.Height));
-            e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderQuantita, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName, nextHeigth, widthColumnQuantita, msHeaderQuantita.Height));
-            e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderTotale, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName + widthColumnQuantita, nextHeigth, widthColumnTotal, msHeaderQuantita.Height));
-            e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeigth, (int)maxWidthTable, (int)msHeaderQuantita.Height));
-            nextHeigth += (int)msHeaderQuantita.Height;
+            e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderDescrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, widthColumnName, msHeaderQuantita.Height));
+            e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderQuantita, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName, nextHeight, widthColumnQuantita, msHeaderQuantita.Height));
+            e1.Graphics.DrawString(Resources.Strings.UtilityPrint_Print_HeaderTotale, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName + widthColumnQuantita, nextHeight, widthColumnTotal, msHeaderQuantita.Height));
+            e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeight, (int)maxWidthTable, (int)msHeaderQuantita.Height));
+            nextHeight += (int)msHeaderQuantita.Height;
 
-            var backupheight = nextHeigth;
+            var backupheight = nextHeight;
 
             // The first section is always drawn on the first page, without a fit check.
             if (!portateGiaStampate)
@@ -645,18 +640,18 @@ public static class Prints
                     totale += item.Totale;
                     var msDescrizione = e1.Graphics.MeasureString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)widthColumnName);
 
-                    e1.Graphics.DrawString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeigth, widthColumnName, msDescrizione.Height));
-                    e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left + widthColumnName, nextHeigth, widthColumnQuantita, msDescrizione.Height));
-                    e1.Graphics.DrawString(item.Totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left + widthColumnName + widthColumnQuantita, nextHeigth, widthColumnTotal, msDescrizione.Height));
-                    e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeigth, (int)maxWidthTable, (int)msDescrizione.Height));
-                    nextHeigth += (int)msDescrizione.Height;
+                    e1.Graphics.DrawString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, widthColumnName, msDescrizione.Height));
+                    e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName, nextHeight, widthColumnQuantita, msDescrizione.Height));
+                    e1.Graphics.DrawString(item.Totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName + widthColumnQuantita, nextHeight, widthColumnTotal, msDescrizione.Height));
+                    e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeight, (int)maxWidthTable, (int)msDescrizione.Height));
+                    nextHeight += (int)msDescrizione.Height;
                 }
                 portateGiaStampate = true;
             }
 
             if (!pizzeGiaStampate)
             {
-                var pizzaHeightRequested = nextHeigth;
+                var pizzaHeightRequested = nextHeight;
                 foreach (var item in printableItemsPizze)
                 {
                     var msDescrizione = e1.Graphics.MeasureString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)widthColumnName);
@@ -673,11 +668,11 @@ public static class Prints
                         totale += item.Totale;
                         var msDescrizione = e1.Graphics.MeasureString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)widthColumnName);
 
-                        e1.Graphics.DrawString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeigth, widthColumnName, msDescrizione.Height));
-                        e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left + widthColumnName, nextHeigth, widthColumnQuantita, msDescrizione.Height));
-                        e1.Graphics.DrawString(item.Totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left + widthColumnName + widthColumnQuantita, nextHeigth, widthColumnTotal, msDescrizione.Height));
-                        e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeigth, (int)maxWidthTable, (int)msDescrizione.Height));
-                        nextHeigth += (int)msDescrizione.Height;
+                        e1.Graphics.DrawString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, widthColumnName, msDescrizione.Height));
+                        e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName, nextHeight, widthColumnQuantita, msDescrizione.Height));
+                        e1.Graphics.DrawString(item.Totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName + widthColumnQuantita, nextHeight, widthColumnTotal, msDescrizione.Height));
+                        e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeight, (int)maxWidthTable, (int)msDescrizione.Height));
+                        nextHeight += (int)msDescrizione.Height;
                     }
                     pizzeGiaStampate = true;
                 }
@@ -691,7 +686,7 @@ public static class Prints
             // even when pizzas were pushed to a later page.
             if (pizzeGiaStampate && !bevandeGiaStampate)
             {
-                var bevandaHeightRequested = nextHeigth;
+                var bevandaHeightRequested = nextHeight;
                 foreach (var item in printableItemsBevande)
                 {
                     var msDescrizione = e1.Graphics.MeasureString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)widthColumnName);
@@ -705,19 +700,19 @@ public static class Prints
                         totale += item.Totale;
                         var msDescrizione = e1.Graphics.MeasureString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)widthColumnName);
 
-                        e1.Graphics.DrawString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeigth, widthColumnName, msDescrizione.Height));
-                        e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left + widthColumnName, nextHeigth, widthColumnQuantita, msDescrizione.Height));
-                        e1.Graphics.DrawString(item.Totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left + widthColumnName + widthColumnQuantita, nextHeigth, widthColumnTotal, msDescrizione.Height));
-                        e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeigth, (int)maxWidthTable, (int)msDescrizione.Height));
-                        nextHeigth += (int)msDescrizione.Height;
+                        e1.Graphics.DrawString(item.Descrizione, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, widthColumnName, msDescrizione.Height));
+                        e1.Graphics.DrawString(item.Quantita.ToString(), new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName, nextHeight, widthColumnQuantita, msDescrizione.Height));
+                        e1.Graphics.DrawString(item.Totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left + widthColumnName + widthColumnQuantita, nextHeight, widthColumnTotal, msDescrizione.Height));
+                        e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeight, (int)maxWidthTable, (int)msDescrizione.Height));
+                        nextHeight += (int)msDescrizione.Height;
                     }
                     // Pads the item table with an empty box up to MinimumTableHeight. For example,
                     // rows 90 high get a 60-high box, giving 150 in total. The padding is measured
                     // from backupheight, which is set below the column header on the current page.
-                    if (nextHeigth - backupheight < MinimumTableHeight)
+                    if (nextHeight - backupheight < MinimumTableHeight)
                     {
-                        e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeigth, (int)maxWidthTable, MinimumTableHeight - (nextHeigth - backupheight)));
-                        nextHeigth += MinimumTableHeight - (nextHeigth - backupheight);
+                        e1.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(e1.PageSettings.Margins.Left, nextHeight, (int)maxWidthTable, MinimumTableHeight - (nextHeight - backupheight)));
+                        nextHeight += MinimumTableHeight - (nextHeight - backupheight);
                     }
                     bevandeGiaStampate = true;
                 }
@@ -742,22 +737,22 @@ public static class Prints
                     {
                         // The service charge is rounded to two decimals before it is added. For
                         // example, 37.50 at 10% gives 3.75, and the total becomes 41.25.
-                        var sAtPercentage = Math.Round(totale * SettingsManager.CopertoServizioSetting.PercentualeServizio / 100, 2);
-                        totale += sAtPercentage;
-                        var string1 = e1.Graphics.MeasureString(Resources.Strings.UtilityPrint_PrintConto_Servizio + " " + sAtPercentage.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)maxWidthTable);
-                        e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintConto_Servizio + " " + sAtPercentage.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeigth, maxWidthTable, string1.Height));
-                        nextHeigth += (int)string1.Height;
+                        var importoServizio = Math.Round(totale * SettingsManager.CopertoServizioSetting.PercentualeServizio / 100, 2);
+                        totale += importoServizio;
+                        var msServizio = e1.Graphics.MeasureString(Resources.Strings.UtilityPrint_PrintConto_Servizio + " " + importoServizio.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)maxWidthTable);
+                        e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintConto_Servizio + " " + importoServizio.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, maxWidthTable, msServizio.Height));
+                        nextHeight += (int)msServizio.Height;
                     }
 
                     if (SettingsManager.CopertoServizioSetting.CopertoAttivo)
                     {
                         // Only covers with P false are charged. For example, 4 such covers at a
                         // CostoCoperto of 2.00 give 8.00.
-                        var covert = Conto.Cop.Where(o => !o.P).Count() * SettingsManager.CopertoServizioSetting.CostoCoperto;
-                        totale += covert;
-                        var string3 = e1.Graphics.MeasureString(Resources.Strings.UtilityPrint_PrintConto_Coperto + " " + Conto.Cop.Where(o => !o.P).Count().ToString() + " " + covert.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)maxWidthTable);
-                        e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintConto_Coperto + " " + Conto.Cop.Where(o => !o.P).Count().ToString() + " " + covert.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeigth, maxWidthTable, string3.Height));
-                        nextHeigth += (int)string3.Height;
+                        var costoCoperti = Conto.Cop.Where(o => !o.P).Count() * SettingsManager.CopertoServizioSetting.CostoCoperto;
+                        totale += costoCoperti;
+                        var msCoperto = e1.Graphics.MeasureString(Resources.Strings.UtilityPrint_PrintConto_Coperto + " " + Conto.Cop.Where(o => !o.P).Count().ToString() + " " + costoCoperti.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)maxWidthTable);
+                        e1.Graphics.DrawString(Resources.Strings.UtilityPrint_PrintConto_Coperto + " " + Conto.Cop.Where(o => !o.P).Count().ToString() + " " + costoCoperti.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, maxWidthTable, msCoperto.Height));
+                        nextHeight += (int)msCoperto.Height;
                     }
                 }
 
@@ -767,9 +762,9 @@ public static class Prints
                 {
                     totale += (decimal)Conto.Sovr;
 
-                    var string4 = e1.Graphics.MeasureString(Conto.DSovr + ": " + Conto.Sovr.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)maxWidthTable);
-                    e1.Graphics.DrawString(Conto.DSovr + ": " + Conto.Sovr.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeigth, maxWidthTable, string4.Height));
-                    nextHeigth += (int)string4.Height;
+                    var msSovrapprezzo = e1.Graphics.MeasureString(Conto.DSovr + ": " + Conto.Sovr.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)maxWidthTable);
+                    e1.Graphics.DrawString(Conto.DSovr + ": " + Conto.Sovr.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, maxWidthTable, msSovrapprezzo.Height));
+                    nextHeight += (int)msSovrapprezzo.Height;
                 }
                 if (Conto.Sc != null)
                 {
@@ -780,26 +775,26 @@ public static class Prints
                     else
                         totale = decimal.Zero;
 
-                    var string4 = e1.Graphics.MeasureString(Resources.Strings.WndMostraContoSconto + "\t-" + Conto.Sc.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)maxWidthTable);
-                    e1.Graphics.DrawString(Resources.Strings.WndMostraContoSconto + "\t-" + Conto.Sc.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeigth, maxWidthTable, string4.Height));
-                    nextHeigth += (int)string4.Height;
+                    var msSconto = e1.Graphics.MeasureString(Resources.Strings.WndMostraContoSconto + "\t-" + Conto.Sc.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), (int)maxWidthTable);
+                    e1.Graphics.DrawString(Resources.Strings.WndMostraContoSconto + "\t-" + Conto.Sc.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, maxWidthTable, msSconto.Height));
+                    nextHeight += (int)msSconto.Height;
                 }
                 // The leading newline leaves a blank line above the total. The bold font two
                 // points larger sets it apart from the charge lines.
-                var string2 = e1.Graphics.MeasureString("\n" + Resources.Strings.UtilityPrint_PrintConto_Totale + "\t" + totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri + 2, FontStyle.Bold | FontStyle.Italic), (int)maxWidthTable);
-                e1.Graphics.DrawString("\n" + Resources.Strings.UtilityPrint_PrintConto_Totale + "\t" + totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri + 2, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((float)e1.PageSettings.Margins.Left, nextHeigth, maxWidthTable, string2.Height));
-                nextHeigth += (int)string2.Height;
+                var msTotale = e1.Graphics.MeasureString("\n" + Resources.Strings.UtilityPrint_PrintConto_Totale + "\t" + totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri + 2, FontStyle.Bold | FontStyle.Italic), (int)maxWidthTable);
+                e1.Graphics.DrawString("\n" + Resources.Strings.UtilityPrint_PrintConto_Totale + "\t" + totale.ToString() + " " + SettingsManager.VarieSetting.Valuta, new Font(FONT_NAME_TIMES, DimensioneCaratteri + 2, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF(e1.PageSettings.Margins.Left, nextHeight, maxWidthTable, msTotale.Height));
+                nextHeight += (int)msTotale.Height;
 
                 var headerData = string.Format(Resources.Strings.DateFormat, DateTime.Now);
                 var msDate = e1.Graphics.MeasureString(headerData, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic));
-                e1.Graphics.DrawString(headerData, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msDate.Width) / 2, nextHeigth, msDate.Width, msDate.Height));
-                nextHeigth += (int)msDate.Height;
+                e1.Graphics.DrawString(headerData, new Font(FONT_NAME_TIMES, DimensioneCaratteri, FontStyle.Italic), new SolidBrush(Color.Black), new RectangleF((e1.PageSettings.PrintableArea.Width - msDate.Width) / 2, nextHeight, msDate.Width, msDate.Height));
+                nextHeight += (int)msDate.Height;
             }
 
             // Another page is requested while pizzas or drinks are still pending, or when the
             // content ran past the margin bounds. Because the flags live outside the handler, the
             // next PrintPage call skips sections already drawn and carries on from there.
-            e1.HasMorePages = nextHeigth > e1.MarginBounds.Height || (!pizzeGiaStampate || !bevandeGiaStampate);
+            e1.HasMorePages = nextHeight > e1.MarginBounds.Height || (!pizzeGiaStampate || !bevandeGiaStampate);
         };
         try
         {
@@ -813,20 +808,20 @@ public static class Prints
 
     public static List<string> GetPrinters()
     {
-        List<string> set1 = new List<string>();
+        List<string> stampanti = new List<string>();
 
         foreach (var item in PrinterSettings.InstalledPrinters)
         {
             // Printer names come back as objects from InstalledPrinters and are turned into
             // strings.
-            set1.Add(item!.ToString()!);
+            stampanti.Add(item!.ToString()!);
         }
 
-        List<string> set2 = new List<string>();
+        List<string> stampantiOrdinate = new List<string>();
 
         // Sorted by name with the default string comparer for a stable display order.
-        set2.AddRange(set1.OrderBy(o => o));
-        return set2;
+        stampantiOrdinate.AddRange(stampanti.OrderBy(o => o));
+        return stampantiOrdinate;
     }
 
     public static string GetDefaultPrinter()

@@ -233,12 +233,12 @@ namespace Presentation.Utilities
             }
         }
 
-        public static void ValidaIndirizzoIP(string ipAddress, string messsage, ref string errorMessage, ref bool result)
+        public static void ValidaIndirizzoIP(string ipAddress, string messaggio, ref string errorMessage, ref bool result)
         {
             // Both IPv4 and IPv6 forms are accepted.
             if (!IPAddress.TryParse(ipAddress, out var _))
             {
-                errorMessage += messsage + CarattereACapo;
+                errorMessage += messaggio + CarattereACapo;
                 result = false;
             }
         }
