@@ -170,7 +170,7 @@ namespace Presentation.Tablet
         /// Aggiorna la UI dei tavoli
         /// </summary>
         /// <param name="stateInfo">L'info di stato del timer</param>
-        private void UpdateGui(dynamic stateInfo)
+        private void UpdateGui(object stateInfo)
         {
             // The timer callback runs off the UI thread, so all control access is queued on the
             // Dispatcher.
@@ -618,10 +618,9 @@ namespace Presentation.Tablet
         private void txtOraAsporto_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             TextBox t = (TextBox)sender;
-            // Handled = true blocks the keystroke. IsTextAllowed is true when the text holds no
-            // digit, so only digits get through. Once the box holds two characters, nothing more
-            // is accepted.
-            e.Handled = t.Text.Length == 2 ? true : IsTextAllowed(e.Text);
+            // Handled = true blocks the keystroke. IsTextNotAllowed blocks text with no digit, so
+            // only digits get through. Once the box holds two characters, nothing more is accepted.
+            e.Handled = t.Text.Length == 2 ? true : IsTextNotAllowed(e.Text);
         }
 
         /// <summary>
@@ -631,14 +630,13 @@ namespace Presentation.Tablet
         {
             TextBox t = (TextBox)sender;
             // Same rule as the time boxes, capped at 15 characters.
-            e.Handled = t.Text.Length == 15 ? true : IsTextAllowed(e.Text);
+            e.Handled = t.Text.Length == 15 ? true : IsTextNotAllowed(e.Text);
         }
 
         /// <summary>
-        /// Returns true when the text contains no digit at all. Callers use the result directly as
-        /// the value for Handled.
+        /// Returns true (block) when the text contains no digit, so callers assign it to Handled.
         /// </summary>
-        private static bool IsTextAllowed(string text)
+        private static bool IsTextNotAllowed(string text)
         {
             Regex regex = new Regex("[0-9]");
             return !regex.IsMatch(text);
@@ -908,7 +906,7 @@ namespace Presentation.Tablet
 
             Comanda comandaRiepilogo = GetComandaForRiepilogo();
 
-            // Only entries with P false are listed. MostraComanda accumulates the total d through
+            // Only entries with P false are listed. MostraComanda accumulates the total through
             // the ref argument.
             var postazioneCucina = comandaRiepilogo.CP.Where(o => !o.P).ToList();
             var postazioneBevande = comandaRiepilogo.CB.Where(o => !o.P).ToList();
@@ -917,11 +915,11 @@ namespace Presentation.Tablet
             // With nothing ordered, only the heading is shown, without a total.
             if (postazioneCucina.Count != 0 || postazioneBevande.Count != 0 || postazionePizza.Count != 0)
             {
-                decimal d = 0;
+                decimal totale = 0;
                 // The waiter comes from settings because the throwaway comanda has no Cam.
-                stpRiepilogo.MostraComanda(SettingsManager.Cameriere, postazioneCucina, postazionePizza, postazioneBevande, ref d);
+                stpRiepilogo.MostraComanda(SettingsManager.Cameriere, postazioneCucina, postazionePizza, postazioneBevande, ref totale);
 
-                stpRiepilogo.AddLabelToStackPanel("\n" + Strings.WndTablet_GeneraOrdinazione_Totale, string.Empty, "\n" + d + " " + SettingsManager.VarieSetting.Valuta, 24);
+                stpRiepilogo.AddLabelToStackPanel("\n" + Strings.WndTablet_GeneraOrdinazione_Totale, string.Empty, "\n" + totale + " " + SettingsManager.VarieSetting.Valuta, 24);
             }
         }
 

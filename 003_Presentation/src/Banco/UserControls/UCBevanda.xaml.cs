@@ -62,13 +62,13 @@ namespace Presentation.Banco.UserControls
 
         private void btnMostraFoto_Click(object sender, RoutedEventArgs e)
         {
-            // Foto stays null when there is no photo, though the button is hidden in that case
+            // foto stays null when there is no photo, though the button is hidden in that case
             // anyway.
-            byte[] Foto = null;
+            byte[] foto = null;
             if (!string.IsNullOrEmpty(Bevanda.F))
-                Foto = Convert.FromBase64String(Bevanda.F);
+                foto = Convert.FromBase64String(Bevanda.F);
 
-            WndMostraFoto w = new WndMostraFoto() { Foto = Foto, Descrizione = Bevanda.D, Nome = Bevanda.N };
+            WndMostraFoto w = new WndMostraFoto() { Foto = foto, Descrizione = Bevanda.D, Nome = Bevanda.N };
 
             // Loads the properties set above into the window before it opens; ShowDialog then
             // blocks until it closes.

@@ -146,11 +146,11 @@ namespace Presentation.Banco.UserControls
 
         private void btnMostraFoto_Click(object sender, RoutedEventArgs e)
         {
-            byte[] Foto = null;
+            byte[] foto = null;
             if (!string.IsNullOrEmpty(Pizza.F))
-                Foto = Convert.FromBase64String(Pizza.F);
+                foto = Convert.FromBase64String(Pizza.F);
 
-            WndMostraFoto w = new WndMostraFoto() { Foto = Foto, Descrizione = Pizza.D, Nome = Pizza.N };
+            WndMostraFoto w = new WndMostraFoto() { Foto = foto, Descrizione = Pizza.D, Nome = Pizza.N };
 
             w.MostraFoto();
 

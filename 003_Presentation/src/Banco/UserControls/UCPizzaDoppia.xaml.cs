@@ -143,11 +143,11 @@ namespace Presentation.Banco.UserControls
         /// </summary>
         private void btnMostraFoto1_Click(object sender, RoutedEventArgs e)
         {
-            byte[] Foto = null;
+            byte[] foto = null;
             if (!string.IsNullOrEmpty(Pizza1.F))
-                Foto = Convert.FromBase64String(Pizza1.F);
+                foto = Convert.FromBase64String(Pizza1.F);
 
-            WndMostraFoto w = new WndMostraFoto() { Foto = Foto, Descrizione = Pizza1.D, Nome = Pizza1.N };
+            WndMostraFoto w = new WndMostraFoto() { Foto = foto, Descrizione = Pizza1.D, Nome = Pizza1.N };
 
             w.MostraFoto();
 
@@ -159,11 +159,11 @@ namespace Presentation.Banco.UserControls
         /// </summary>
         private void btnMostraFoto2_Click(object sender, RoutedEventArgs e)
         {
-            byte[] Foto = null;
+            byte[] foto = null;
             if (!string.IsNullOrEmpty(Pizza2.F))
-                Foto = Convert.FromBase64String(Pizza2.F);
+                foto = Convert.FromBase64String(Pizza2.F);
 
-            WndMostraFoto w = new WndMostraFoto() { Foto = Foto, Descrizione = Pizza2.D, Nome = Pizza2.N };
+            WndMostraFoto w = new WndMostraFoto() { Foto = foto, Descrizione = Pizza2.D, Nome = Pizza2.N };
 
             w.MostraFoto();
 

@@ -104,13 +104,13 @@ namespace Presentation.Banco.UserControls
 
         private void btnAggiungiIngrediente_Click(object sender, RoutedEventArgs e)
         {
-            WndListaIngredienti _wnd = new WndListaIngredienti();
-            _wnd.Ingredienti = this.Ingredienti;
-            var t = _wnd.ShowDialog();
+            WndListaIngredienti wndListaIngredienti = new WndListaIngredienti();
+            wndListaIngredienti.Ingredienti = this.Ingredienti;
+            var result = wndListaIngredienti.ShowDialog();
             // The list is replaced and the event raised only when the dialog returns true.
-            if (t != null && t == true)
+            if (result != null && result == true)
             {
-                this.Ingredienti = _wnd.Ingredienti;
+                this.Ingredienti = wndListaIngredienti.Ingredienti;
                 this.ShowText();
                 this.IngredienteClick?.Invoke(this, e);
             }
@@ -118,12 +118,12 @@ namespace Presentation.Banco.UserControls
 
         private void btnRimuoviIngrediente_Click(object sender, RoutedEventArgs e)
         {
-            WndListaIngredienti _wnd = new WndListaIngredienti();
-            _wnd.Ingredienti = this.IngredientiRimossi;
-            var t = _wnd.ShowDialog();
-            if (t != null && t == true)
+            WndListaIngredienti wndListaIngredienti = new WndListaIngredienti();
+            wndListaIngredienti.Ingredienti = this.IngredientiRimossi;
+            var result = wndListaIngredienti.ShowDialog();
+            if (result != null && result == true)
             {
-                this.IngredientiRimossi = _wnd.Ingredienti;
+                this.IngredientiRimossi = wndListaIngredienti.Ingredienti;
                 this.ShowText();
                 this.IngredienteClick?.Invoke(this, e);
             }
@@ -142,14 +142,14 @@ namespace Presentation.Banco.UserControls
                 foto = Convert.FromBase64String(this.Portata.F);
             }
 
-            WndMostraFoto _wnd = new WndMostraFoto();
+            WndMostraFoto wndMostraFoto = new WndMostraFoto();
 
-            _wnd.Foto = foto;
-            _wnd.Descrizione = this.Portata.D;
-            _wnd.Nome = this.Portata.N;
+            wndMostraFoto.Foto = foto;
+            wndMostraFoto.Descrizione = this.Portata.D;
+            wndMostraFoto.Nome = this.Portata.N;
 
-            _wnd.MostraFoto();
-            _wnd.ShowDialog();
+            wndMostraFoto.MostraFoto();
+            wndMostraFoto.ShowDialog();
         }
 
         private void btnMinus_Click(object sender, RoutedEventArgs e)

@@ -166,11 +166,11 @@ namespace Presentation.Tablet.UserControls
         {
             // The same dialog edits the removed list, and only the list it is given tells the two
             // uses apart.
-            WndListaIngredientiPizza wndAggiungiIngredienti = new WndListaIngredientiPizza { Ingredienti = IngredientiRimossi };
-            var result = wndAggiungiIngredienti.ShowDialog();
+            WndListaIngredientiPizza wndRimuoviIngredienti = new WndListaIngredientiPizza { Ingredienti = IngredientiRimossi };
+            var result = wndRimuoviIngredienti.ShowDialog();
             if (result.HasValue && result.Value)
             {
-                IngredientiRimossi = wndAggiungiIngredienti.Ingredienti;
+                IngredientiRimossi = wndRimuoviIngredienti.Ingredienti;
                 ShowText();
             }
         }

@@ -234,11 +234,11 @@ namespace Presentation.Tablet.UserControls
         {
             // The same dialog serves removals, and the list it receives is all that tells the two
             // uses apart.
-            WndListaIngredientiPizza wndAggiungiIngredienti = new WndListaIngredientiPizza { Ingredienti = IngredientiRimossi1 };
-            var result = wndAggiungiIngredienti.ShowDialog();
+            WndListaIngredientiPizza wndRimuoviIngredienti = new WndListaIngredientiPizza { Ingredienti = IngredientiRimossi1 };
+            var result = wndRimuoviIngredienti.ShowDialog();
             if (result.HasValue && result.Value)
             {
-                IngredientiRimossi1 = wndAggiungiIngredienti.Ingredienti;
+                IngredientiRimossi1 = wndRimuoviIngredienti.Ingredienti;
                 ShowText();
             }
         }
@@ -256,11 +256,11 @@ namespace Presentation.Tablet.UserControls
 
         private void btnRimuoviIngrediente2_Click(object sender, RoutedEventArgs e)
         {
-            WndListaIngredientiPizza wndAggiungiIngredienti = new WndListaIngredientiPizza { Ingredienti = IngredientiRimossi2 };
-            var result = wndAggiungiIngredienti.ShowDialog();
+            WndListaIngredientiPizza wndRimuoviIngredienti = new WndListaIngredientiPizza { Ingredienti = IngredientiRimossi2 };
+            var result = wndRimuoviIngredienti.ShowDialog();
             if (result.HasValue && result.Value)
             {
-                IngredientiRimossi2 = wndAggiungiIngredienti.Ingredienti;
+                IngredientiRimossi2 = wndRimuoviIngredienti.Ingredienti;
                 ShowText();
             }
         }
