@@ -93,10 +93,10 @@ namespace Presentation.Cassa
                 // Remaining amount = total (service and cover charges already included) minus what
                 // is already paid, minus discount, plus surcharge, minus the current selection.
                 // Example: Totale 50, Pagato 20, Sconto 5, no surcharge, Selezione 10 gives 15.
-                decimal t = Totale - Pagato - (Sconto ?? 0) + (Sovrapprezzo ?? 0) - value;
+                decimal residuo = Totale - Pagato - (Sconto ?? 0) + (Sovrapprezzo ?? 0) - value;
                 // A selection larger than what is owed is clamped to 0. btnSaldaParziale_Click
                 // reads 0 as "nothing left" and settles the whole bill.
-                _Residuo = t > 0 ? t : 0;
+                _Residuo = residuo > 0 ? residuo : 0;
                 lblRimasto.Content = Strings.WndMostraContoResiduo + " " + _Residuo.ToString() + SettingsManager.VarieSetting.Valuta;
             }
         }
@@ -241,12 +241,12 @@ namespace Presentation.Cassa
                         Pagato += Math.Round(Pagato * SettingsManager.CopertoServizioSetting.PercentualeServizio / 100, 2);
                         // This is the service amount alone, not the total plus service. It is
                         // added to Totale below, so Totale includes service from this point on.
-                        decimal TotalePiùServizio = Math.Round(Totale * SettingsManager.CopertoServizioSetting.PercentualeServizio / 100, 2);
+                        decimal ImportoServizio = Math.Round(Totale * SettingsManager.CopertoServizioSetting.PercentualeServizio / 100, 2);
                         lblServizio.Visibility = Visibility.Visible;
-                        lblServizio.Content = Strings.WndMostraContoServizio + " " + TotalePiùServizio.ToString() + SettingsManager.VarieSetting.Valuta;
+                        lblServizio.Content = Strings.WndMostraContoServizio + " " + ImportoServizio.ToString() + SettingsManager.VarieSetting.Valuta;
                         // Service is added before the cover charges, so cover charges never
                         // attract service.
-                        Totale += TotalePiùServizio;
+                        Totale += ImportoServizio;
                     }
                     if (SettingsManager.CopertoServizioSetting.CopertoAttivo)
                     {
@@ -327,12 +327,12 @@ namespace Presentation.Cassa
         private void OnSelezionaBevanda(object sender, RoutedEventArgs e)
         {
             ConsegnaBevanda cbev = (ConsegnaBevanda)((CheckBox)sender).DataContext;
-            bool flag = ((CheckBox)sender).IsChecked.Value;
+            bool selezionato = ((CheckBox)sender).IsChecked.Value;
             // P is changed only on the local object. The partial settle later sends Conto,
             // including these flags, to the server.
-            cbev.P = flag;
+            cbev.P = selezionato;
 
-            if (flag)
+            if (selezionato)
             {
                 // The selection adds the item plus its own rounded service share, matching how
                 // service is added to Totale.
@@ -387,10 +387,10 @@ namespace Presentation.Cassa
         private void OnSelezionaPortata(object sender, RoutedEventArgs e)
         {
             ConsegnaPortata cp = (ConsegnaPortata)((CheckBox)sender).DataContext;
-            bool flag = ((CheckBox)sender).IsChecked.Value;
-            cp.P = flag;
+            bool selezionato = ((CheckBox)sender).IsChecked.Value;
+            cp.P = selezionato;
 
-            if (flag)
+            if (selezionato)
             {
                 Selezione += cp.GetCosto(SettingsManager.VarieSetting.ScalaCostoIngrediente) + 
                     (SettingsManager.CopertoServizioSetting.ServizioAttivo ? Math.Round(cp.GetCosto(SettingsManager.VarieSetting.ScalaCostoIngrediente) * SettingsManager.CopertoServizioSetting.PercentualeServizio / 100, 2) : 0);
@@ -445,10 +445,10 @@ namespace Presentation.Cassa
         private void OnSelezionaPizza(object sender, RoutedEventArgs e)
         {
             ConsegnaPizza cpizz = (ConsegnaPizza)((CheckBox)sender).DataContext;
-            bool flag = ((CheckBox)sender).IsChecked.Value;
-            cpizz.P = flag;
+            bool selezionato = ((CheckBox)sender).IsChecked.Value;
+            cpizz.P = selezionato;
 
-            if (flag)
+            if (selezionato)
             {
                 Selezione += cpizz.GetCosto(SettingsManager.VarieSetting.ScalaCostoIngrediente,
                                             SettingsManager.VarieSetting.PercentualeScontoPizzaBaby) + 
@@ -477,7 +477,7 @@ namespace Presentation.Cassa
             uCContiAperti.PopolaTavoli(uCContiAperti.TavoliAsporti);
         }
 
-        private void btnSaldaCondo_Click(object sender, RoutedEventArgs e)
+        private void btnSaldaConto_Click(object sender, RoutedEventArgs e)
         {
             PagaTutto();            
 
@@ -588,7 +588,7 @@ namespace Presentation.Cassa
 
         private void btnAggiungi_Rimuovi_Sconto_Click(object sender, RoutedEventArgs e)
         {
-            decimal t;
+            decimal residuo;
 
             if (Sconto != null)
             {
@@ -617,14 +617,14 @@ namespace Presentation.Cassa
                 }
             }
             // Recomputed by hand because changing Sconto does not go through the Selezione setter.
-            t = Totale - Pagato - (Sconto ?? 0) + (Sovrapprezzo ?? 0) - Selezione;
-            _Residuo = t > 0 ? t : 0;
+            residuo = Totale - Pagato - (Sconto ?? 0) + (Sovrapprezzo ?? 0) - Selezione;
+            _Residuo = residuo > 0 ? residuo : 0;
             lblRimasto.Content = Strings.WndMostraContoResiduo + " " + _Residuo.ToString() + SettingsManager.VarieSetting.Valuta;
         }
 
         private void btnAggiungiRimuovi_Sovrapprezzo_Click(object sender, RoutedEventArgs e)
         {
-            decimal t;
+            decimal residuo;
             if (Sovrapprezzo == null)
             {
                 // The surcharge dialog receives the total and the number of covers.
@@ -655,8 +655,8 @@ namespace Presentation.Cassa
                 }
                 DataAccessManager.ContoManager.ImpostaSovrapprezzo(Conto.I, null);
             }
-            t = Totale - Pagato - (Sconto ?? 0) + (Sovrapprezzo ?? 0) - Selezione;
-            _Residuo = t > 0 ? t : 0;
+            residuo = Totale - Pagato - (Sconto ?? 0) + (Sovrapprezzo ?? 0) - Selezione;
+            _Residuo = residuo > 0 ? residuo : 0;
             lblRimasto.Content = Strings.WndMostraContoResiduo + " " + _Residuo.ToString() + SettingsManager.VarieSetting.Valuta;
         }
     }

@@ -129,21 +129,21 @@ namespace Presentation.Cassa
         {
             // Content starts as the int 0 and becomes a string after the first click. ToString
             // gives parseable text either way.
-            int num = int.Parse(txtPercentuale.Content.ToString());
-            if (num > 0)
+            int percentuale = int.Parse(txtPercentuale.Content.ToString());
+            if (percentuale > 0)
             {
-                num--;
-                txtPercentuale.Content = num.ToString();
+                percentuale--;
+                txtPercentuale.Content = percentuale.ToString();
             }
         }
 
         private void btnPiu_Click(object sender, RoutedEventArgs e)
         {
-            int num = int.Parse(txtPercentuale.Content.ToString());
-            if (num < 50)
+            int percentuale = int.Parse(txtPercentuale.Content.ToString());
+            if (percentuale < 50)
             {
-                num++;
-                txtPercentuale.Content = num.ToString();
+                percentuale++;
+                txtPercentuale.Content = percentuale.ToString();
             }
         }
 

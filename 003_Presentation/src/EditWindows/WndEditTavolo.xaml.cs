@@ -78,10 +78,10 @@ namespace Presentation.EditWindows
                 // Proposes the highest existing number plus one, e.g. tables 3 and 7 give 8. With
                 // no tables it starts at 1. Gaps left by deleted numbers are not reused.
                 int nextNumeroTavolo;
-                var tavolieList = TavoloManagerProxy.GetAllLocal();
-                if (tavolieList.Count > 0)
+                var tavoli = TavoloManagerProxy.GetAllLocal();
+                if (tavoli.Count > 0)
                 {
-                    nextNumeroTavolo = tavolieList.Max(o => o.Num) + 1;
+                    nextNumeroTavolo = tavoli.Max(o => o.Num) + 1;
                 }
                 else
                 {
@@ -93,9 +93,9 @@ namespace Presentation.EditWindows
 
         public bool ValidaCampi(ref string errorMessage)
         {
-            bool flag = true;
-            Validations.ValidaInteroNotNullAndPositivo(txtNumeroTavolo.Text, Strings.NumeroTavoloNonValido, ref errorMessage, ref flag);
-            return flag;
+            bool isValid = true;
+            Validations.ValidaInteroNotNullAndPositivo(txtNumeroTavolo.Text, Strings.NumeroTavoloNonValido, ref errorMessage, ref isValid);
+            return isValid;
         }
 
         public void GetFromForm()

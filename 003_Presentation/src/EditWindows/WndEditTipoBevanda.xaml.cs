@@ -50,9 +50,9 @@ namespace Presentation.EditWindows
 
         public bool ValidaCampi(ref string errorMessage)
         {
-            bool flag = true;
-            Validations.ValidaStringaObbligatoria(txtDescrizione.Text, Strings.DescrizioneTipoBevandaObbligatoria, ref errorMessage, ref flag);
-            return flag;
+            bool isValid = true;
+            Validations.ValidaStringaObbligatoria(txtDescrizione.Text, Strings.DescrizioneTipoBevandaObbligatoria, ref errorMessage, ref isValid);
+            return isValid;
         }
 
         /// <summary>

@@ -49,9 +49,9 @@ namespace Presentation.EditWindows
 
         public bool ValidaCampi(ref string errorMessage)
         {
-            bool flag = true;
-            Validations.ValidaStringaObbligatoria(txtDescrizione.Text, Strings.DescrizioneTipoPortataObbligatoria, ref errorMessage, ref flag);
-            return flag;
+            bool isValid = true;
+            Validations.ValidaStringaObbligatoria(txtDescrizione.Text, Strings.DescrizioneTipoPortataObbligatoria, ref errorMessage, ref isValid);
+            return isValid;
         }
 
         /// <summary>

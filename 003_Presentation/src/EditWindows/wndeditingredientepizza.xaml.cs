@@ -6,7 +6,6 @@ using Presentation.Utilities;
 using System;
 using System.Globalization;
 using System.Windows;
-using IngredientePizza = DataAccessRemote.Objects.IngredientePizza;
 
 namespace Presentation.EditWindows
 {

@@ -47,9 +47,9 @@ namespace Presentation.Magazzino
 
         private void InizializzaStringhe()
         {
-            (dtgMagazzino.Columns[0]).Header = Strings.DtgNome;
-            (dtgMagazzino.Columns[1]).Header = Strings.DtgGiacenzaMagazzino;
-            (dtgMagazzino.Columns[2]).Header = Strings.WndQuantitaLblQuantita;
+            dtgMagazzino.Columns[0].Header = Strings.DtgNome;
+            dtgMagazzino.Columns[1].Header = Strings.DtgGiacenzaMagazzino;
+            dtgMagazzino.Columns[2].Header = Strings.WndQuantitaLblQuantita;
             btnAnnulla.Content = Strings.BtnAnnulla;
             btnConferma.Content = Strings.BtnConferma;
         }

@@ -39,16 +39,16 @@ namespace Presentation.Magazzino
             Title = Strings.WndAmministrazioneTbiMagazzino;
             lblGrpBevandeMagazzino.Content = Strings.WndAmministrazioneHeaderBevande;
             lblGrpPortateMagazzino.Content = Strings.WndAmministrazioneHeaderPortate;
-            (dtgBevandeMagazzino.Columns[0]).Header = Strings.DtgNome;
-            (dtgBevandeMagazzino.Columns[1]).Header = Strings.DtgGestisciInMagazzino;
-            (dtgBevandeMagazzino.Columns[2]).Header = Strings.DtgGiacenzaMagazzino;
-            (dtgBevandeMagazzino.Columns[3]).Header = Strings.DtgCarica;
-            (dtgBevandeMagazzino.Columns[4]).Header = Strings.DtgScarica;
-            (dtgPortateMagazzino.Columns[0]).Header = Strings.DtgNome;
-            (dtgPortateMagazzino.Columns[1]).Header = Strings.DtgGestisciInMagazzino;
-            (dtgPortateMagazzino.Columns[2]).Header = Strings.DtgGiacenzaMagazzino;
-            (dtgPortateMagazzino.Columns[3]).Header = Strings.DtgCarica;
-            (dtgPortateMagazzino.Columns[4]).Header = Strings.DtgScarica;
+            dtgBevandeMagazzino.Columns[0].Header = Strings.DtgNome;
+            dtgBevandeMagazzino.Columns[1].Header = Strings.DtgGestisciInMagazzino;
+            dtgBevandeMagazzino.Columns[2].Header = Strings.DtgGiacenzaMagazzino;
+            dtgBevandeMagazzino.Columns[3].Header = Strings.DtgCarica;
+            dtgBevandeMagazzino.Columns[4].Header = Strings.DtgScarica;
+            dtgPortateMagazzino.Columns[0].Header = Strings.DtgNome;
+            dtgPortateMagazzino.Columns[1].Header = Strings.DtgGestisciInMagazzino;
+            dtgPortateMagazzino.Columns[2].Header = Strings.DtgGiacenzaMagazzino;
+            dtgPortateMagazzino.Columns[3].Header = Strings.DtgCarica;
+            dtgPortateMagazzino.Columns[4].Header = Strings.DtgScarica;
         }
 
         private void BindGriglie()
@@ -75,7 +75,7 @@ namespace Presentation.Magazzino
                 // The second OrderBy sets the primary key and the sort is stable, so items are
                 // grouped by TB.D and sorted by N within each group. The list is sorted again on
                 // every read.
-                _bevande = [.. _bevande.OrderBy(o => o.N).OrderBy(o => o.TB.D).ToList<Bevanda>()];
+                _bevande = [.. _bevande.OrderBy(o => o.N).OrderBy(o => o.TB.D)];
                 return _bevande;
             }
             set
@@ -99,7 +99,7 @@ namespace Presentation.Magazzino
                     }
                 }
 
-                _portate = [.. _portate.OrderBy(o => o.N).OrderBy(o => o.TP.D).ToList<Portata>()];
+                _portate = [.. _portate.OrderBy(o => o.N).OrderBy(o => o.TP.D)];
                 return _portate;
             }
             set
@@ -115,8 +115,8 @@ namespace Presentation.Magazzino
         /// </summary>
         private void BindPortateMagazzino()
         {
-            (dtgPortateMagazzino).ItemsSource = null;
-            (dtgPortateMagazzino).ItemsSource = Portate.Where(o => o.GestM);
+            dtgPortateMagazzino.ItemsSource = null;
+            dtgPortateMagazzino.ItemsSource = Portate.Where(o => o.GestM);
         }
 
         /// <summary>
@@ -193,8 +193,8 @@ namespace Presentation.Magazzino
         /// </summary>
         private void BindBevandeMagazzino()
         {
-            (dtgBevandeMagazzino).ItemsSource = null;
-            (dtgBevandeMagazzino).ItemsSource = Bevande.Where(o => o.GestM);
+            dtgBevandeMagazzino.ItemsSource = null;
+            dtgBevandeMagazzino.ItemsSource = Bevande.Where(o => o.GestM);
         }
 
         /// <summary>

@@ -81,11 +81,9 @@ namespace Presentation.EditWindows.UserControls
             // kept.
             if (result.HasValue && result.Value)
             {
-                var f = File.ReadAllBytes(dialog.FileName);
-
                 // The stored bytes are the resized copy, while the preview below loads the
                 // original file from disk.
-                Foto = ImageUtility.ResizeImage(f, 300);
+                Foto = ImageUtility.ResizeImage(File.ReadAllBytes(dialog.FileName), 300);
                 BitmapImage img = new BitmapImage(new Uri(dialog.FileName));
                 imgFoto.Source = img;
             }
