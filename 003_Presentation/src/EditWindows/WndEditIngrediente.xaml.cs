@@ -10,7 +10,7 @@ using System.Windows;
 namespace Presentation.EditWindows
 {
     /// <summary>
-    /// Logica di interazione per wndEditIngrediente.xaml
+    /// Logica di interazione per WndEditIngrediente.xaml
     /// </summary>
     public partial class WndEditIngrediente : Window, IEditWindow
     {

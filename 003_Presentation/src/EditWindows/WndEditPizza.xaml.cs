@@ -12,7 +12,7 @@ using System.Windows.Controls;
 namespace Presentation.EditWindows;
 
 /// <summary>
-/// Logica di interazione per wndEditPizza.xaml
+/// Logica di interazione per WndEditPizza.xaml
 /// </summary>
 public partial class WndEditPizza : Window, IEditWindow
 {

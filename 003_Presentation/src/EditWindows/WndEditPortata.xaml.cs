@@ -12,7 +12,7 @@ using System.Windows.Controls;
 namespace Presentation.EditWindows;
 
 /// <summary>
-/// Logica di interazione per wndEditPortata.xaml
+/// Logica di interazione per WndEditPortata.xaml
 /// </summary>
 public partial class WndEditPortata : Window, IEditWindow
 {
