@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using DataAccess.Objects;
 
 namespace Presentation {
-    /// <summary>
-    /// Logica di interazione per MainWindow.xaml
-    /// </summary>
     using DataAccessRemote.Managers.Base;
     using DataAccessRemote.Objects;
     using DataAccessRemote.Objects.Base;
@@ -24,6 +21,9 @@ namespace Presentation {
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
 
+    /// <summary>
+    /// Logica di interazione per MainWindow.xaml
+    /// </summary>
     public partial class MainWindow : Window, IDisposable {
         /// <summary>
         /// These counters and per-id maps live on the main window, which outlives each order window
